@@ -1,0 +1,19 @@
+using UnityEngine;
+
+public class BlockPortalBoss:Block{
+	public BlockPortalBoss(BlockType type) : base(type){
+		
+	}
+	
+	public BlockPortalBoss(BlockType type, DiggingType material) : base(type, material){
+		
+	}
+
+	/// <summary>
+	/// 获取额外的掉落物
+	/// </summary>
+	public override int GetExtraDropItem(int metaData){
+		// Never gives an extra drop, whatever the metaData.
+		return -1;
+	}
+}

@@ -1,0 +1,20 @@
+/// <summary>
+/// Drops a fixed item index whatever its metadata.
+/// </summary>
+public class BlockSurfaceCorrodedDirt : Block
+{
+    public BlockSurfaceCorrodedDirt(BlockType _type)
+        : base(_type)
+    {
+    }
+
+    public BlockSurfaceCorrodedDirt(BlockType _type, DiggingType _material)
+        : base(_type, _material)
+    {
+    }
+
+    public override int GetDropItem(int metaData)
+    {
+        return 45;
+    }
+}

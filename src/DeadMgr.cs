@@ -1,0 +1,128 @@
+using UnityEngine;
+
+/// <summary>
+/// Death screen: offers revival by video or gems during a ten-second countdown, then switches to
+/// the final screen with the village rename box.
+/// </summary>
+public class DeadMgr : MonoBehaviour {
+    float TimeForDead;
+    float TimeDown;
+    public UISprite Title;
+    public GameObject VideoToRevive;
+    public GameObject BaoshiToRevive;
+    public GameObject TimeDownUI;
+    public GameObject BtMenu;
+    public UISlider TimeSlider;
+    public GameObject CityName;
+    public UIInput uiInputByDead;
+    public bool isFirst;
+
+    public UILabel DiamondsNumber;
+	// Use this for initialization
+	void Start () {
+        TimeForDead=Time.time;
+        
+        // A third death (DeadNumber 3 or more) skips the revival offer.
+        if (EntityPlayer.DeadNumber >= 3)
+        {
+            Dead();
+        }
+        else
+        {
+            ViedoForDead();
+        }
+
+        isFirst = true;
+
+        uiInputByDead.onChange.Add(new EventDelegate(OnInputFinished));
+        // The name is saved per world under "VILLAGE_G" plus the world ID; the placeholder text is
+        // used when none is saved.
+        uiInputByDead.value = PlayerPrefs.GetString("VILLAGE_G" + GlobalData.worldID, "Your Village Name.");
+	}
+    void OnEnable()
+    {
+        TimeForDead = Time.time;
+
+        if (EntityPlayer.DeadNumber >= 3)
+        {
+            Dead();
+        }
+        else
+        {
+            ViedoForDead();
+        }
+        isFirst = true;
+    }
+    /// <summary>
+    /// 死亡
+    /// </summary>
+    void Dead()
+    {
+        isFirst = false;
+        RiseSdk.Instance.ShowAd("custom");
+        HomeKey.handAd = true;
+        Title.spriteName = "die";
+
+        VideoToRevive.SetActive(false);
+        BaoshiToRevive.SetActive(false);
+        TimeDownUI.SetActive(false);
+        BtMenu.SetActive(true);
+
+        CityName.SetActive(true);
+    }
+
+    void ViedoForDead()
+    {
+        // The gem price is twice the death count: DeadNumber 2 shows "x4".
+        DiamondsNumber.text = "x" + (EntityPlayer.DeadNumber * 2);
+        Title.spriteName = "REVICE";
+        VideoToRevive.SetActive(true);
+        BaoshiToRevive.SetActive(true);
+        TimeDownUI.SetActive(true);
+        BtMenu.SetActive(false);
+
+        CityName.SetActive(false);
+
+        // On the last revivable death only the gem option remains.
+        if (EntityPlayer.DeadNumber == 2)
+        {
+            VideoToRevive.transform.gameObject.SetActive(false);
+        }
+
+    }
+
+    public void OnInputFinished()
+    {
+        WorldInfo worldInfo = WorldInfoManager.GetCurWorldInfo(GlobalData.worldID);
+        if (worldInfo != null)
+        {
+            // Clears and refills the existing name object in place instead of replacing it.
+            worldInfo.name.Length = 0;
+            worldInfo.name.Append(uiInputByDead.value);
+            PlayerPrefs.SetString("VILLAGE_G" + GlobalData.worldID, uiInputByDead.value);
+            WorldInfoManager.SaveWorldData();
+
+        }
+    }
+
+	// Update is called once per frame
+	void Update () {
+        TimeDown = Time.time - TimeForDead;
+
+        if (10-TimeDown > 0)
+        {
+            // The slider drains from 1 to 0 over ten seconds: 3 s elapsed gives 0.7.
+            TimeSlider.value = (10 - TimeDown) / 10;
+        }
+        else
+        {
+            // CityName is only active after Dead(), so this fires once per showing even though
+            // isFirst was set back to true.
+            if (isFirst&&!CityName.activeSelf)
+            {
+                Dead();
+            }
+        }
+
+	}
+}

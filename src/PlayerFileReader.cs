@@ -1,0 +1,255 @@
+using System;
+using System.IO;
+using UnityEngine;
+
+public class PlayerFileReader {
+
+    private const string PLAYER_ARROW_FILE_NAME = "Player_Arrow";
+    private const string PLAYER_BUFF_FILE_NAME = "Player_Buff";
+    private const string PLAYER_COMBAT_SKILL_FILE_NAME = "Player_Combat_Skill";
+    private const string PLAYER_EXPERIENCE_FILE_NAME = "Player_Experience";
+    private const string PLAYER_PASSIVE_SKILL_FILE_NAME = "Player_Passive_Skill";
+
+    private static bool SetArrowAttribute()
+    {
+        try
+        {
+            char[] delemiters1 = { '\n' };
+            TextAsset textAsset = Resources.Load(PLAYER_ARROW_FILE_NAME) as TextAsset;
+            // Line 0 is a header row, so the count check includes it and parsing starts at line 1.
+            var strArr1 = textAsset.text.Trim().Split(delemiters1);
+
+            // Expects exactly 1 header plus 4 arrow rows; extra blank lines inside the text change
+            // the count and fail the load.
+            if (strArr1.Length != 5)
+            {
+                throw new IOException("Wrong data length");
+            }
+
+            float[] arrowAttackRate_L1 = new float[4];
+            float[] arrowSpeed_L1 = new float[4];
+
+
+            // Column 0 of each row is skipped; columns 1 and 2 are attack rate and speed for arrow
+            // i.
+            for (int i = 0; i < strArr1.Length - 1; ++i)
+            {
+                char[] delemiters2 = { ',' };
+                var strArr2 = strArr1[i + 1].Trim().Split(delemiters2);
+                if (strArr2.Length != 3)
+                {
+                    throw new IOException("Wrong data length");
+                }
+                arrowAttackRate_L1[i] = float.Parse(strArr2[1]);
+                arrowSpeed_L1[i] = float.Parse(strArr2[2]);
+            }
+
+            HoldBowState.InitializeArrow(arrowAttackRate_L1, arrowSpeed_L1);
+        }
+        catch (Exception e)
+        {
+            Debug.LogError(e.Message + "\n" + e.StackTrace);
+            return false;
+        }
+        return true;
+    }
+
+
+    private static bool SetBuffAttribute()
+    {
+        try
+        {
+            char[] delemiters1 = { '\n' };
+            TextAsset textAsset = Resources.Load(PLAYER_BUFF_FILE_NAME) as TextAsset;
+            var strArr1 = textAsset.text.Trim().Split(delemiters1);
+
+            // 1 header plus 3 groups of 5 rows, giving 16 lines.
+            if (strArr1.Length != 16)
+            {
+                throw new IOException("Wrong data length");
+            }
+
+            float[][] attackBuff = new float[3][];
+            float[][] defenseBuff = new float[3][];
+            for (int i1 = 0; i1 < 3; ++i1)
+            {
+                attackBuff[i1] = new float[6];
+                defenseBuff[i1] = new float[6];
+
+                for (int i = 0; i < 5; ++i)
+                {
+                    // Group i1 row i sits at line 1 + i1*5 + i, e.g. group 2 row 0 is line 11.
+                    int lineIndex = i + 1 + i1 * 5;
+
+                    char[] delemiters2 = { ',' };
+                    var strArr2 = strArr1[lineIndex].Trim().Split(delemiters2);
+                    if (strArr2.Length != 4)
+                    {
+                        throw new IOException("Wrong data length");
+                    }
+                    attackBuff[i1][i + 1] = float.Parse(strArr2[2]);
+                    defenseBuff[i1][i + 1] = float.Parse(strArr2[3]);
+                }
+            }
+
+            // Only the defense column of the third group is passed on; its attack column is parsed
+            // but not used.
+            BuffAttributes.Init(attackBuff[0], defenseBuff[0], attackBuff[1], defenseBuff[1], defenseBuff[2]);
+        }
+        catch (Exception e)
+        {
+            Debug.LogError(e.Message + "\n" + e.StackTrace);
+            return false;
+        }
+        return true;
+    }
+
+    private static bool SetExperience()
+    {
+        try
+        {
+            char[] delemiters1 = { '\n' };
+            TextAsset textAsset = Resources.Load(PLAYER_EXPERIENCE_FILE_NAME) as TextAsset;
+            var strArr1 = textAsset.text.Trim().Split(delemiters1);
+
+            SkillManager skillManager = MonoInstance<World>.instance.player.skillManager;
+
+            // 1 header plus 61 experience rows.
+            if (strArr1.Length != 62)
+            {
+                throw new IOException("Wrong data length");
+            }
+
+            int[] experienceArr = new int[61];           
+
+            for (int i = 0; i < strArr1.Length - 1; ++i)
+            {
+                char[] delemiters2 = { ',' };
+                var strArr2 = strArr1[i + 1].Trim().Split(delemiters2);
+                if (strArr2.Length != 2)
+                {
+                    throw new IOException("Wrong data length");
+                }
+                experienceArr[i] = int.Parse(strArr2[1]);
+            }
+            skillManager.SetLevelUpExperience(experienceArr);
+        }
+        catch (Exception e)
+        {
+            Debug.LogError(e.Message + "\n" + e.StackTrace);
+            return false;
+        }
+        return true;
+    }
+
+
+    public static bool SetPlayerAttribute()
+    {
+        // Short-circuits, so a failed table stops later tables from loading; order also matters
+        // because SetSkill and SetExperience read the player's skill manager.
+        return SetArrowAttribute() && SetBuffAttribute() && SetSkill() && SetExperience();
+    }
+
+    
+    private static bool SetSkill()
+    {
+        try
+        {
+            char[] delemiters1 = { '\n' };
+            TextAsset textAsset1 = Resources.Load(PLAYER_COMBAT_SKILL_FILE_NAME) as TextAsset;
+            var strArr1 = textAsset1.text.Trim().Split(delemiters1);
+            char[] delemiters2 = { '\n' };
+            TextAsset textAsset2 = Resources.Load(PLAYER_PASSIVE_SKILL_FILE_NAME) as TextAsset;
+            var strArr2 = textAsset2.text.Trim().Split(delemiters2);
+
+            // Combat file: 1 header plus 9 skills of 5 rows each (46). Passive file: 1 header plus
+            // 6 skills of 5 rows each (31).
+            if (strArr1.Length != 46 || strArr2.Length != 31)
+            {
+                throw new IOException("Wrong data length");
+            }
+
+            SkillTree skillTree = MonoInstance<World>.instance.player.skillManager.skillTree;
+
+            for (int i1 = 0; i1 < 9; ++i1)
+            {
+                string name = string.Empty;
+                string description = string.Empty;
+                float[] attackPower = new float[6];
+                int[] attackPowerConsume = new int[6];
+                float[] incAttackPower = new float[6];
+                int[] incAttackPowerConsume = new int[6];
+                float[] coolDownTime = new float[6];
+                int[] manaConsume = new int[6];
+
+                for (int i = 0; i < 5; ++i)
+                {
+                    int lineIndex = i + 1 + i1 * 5;
+
+                    char[] delemiters3 = { ',' };
+                    var strArr3 = strArr1[lineIndex].Trim().Split(delemiters3);
+                    if (strArr3.Length != 9)
+                    {
+                        throw new IOException("Wrong data length");
+                    }
+                    // Name and description come from every row, so the last of the 5 rows wins.
+                    name = strArr3[0].ToUpper();
+                    // '#' in the data stands for a comma, since a literal comma would split the
+                    // field.
+                    description = strArr3[7].Replace('#', ',');
+                    attackPower[i + 1] = float.Parse(strArr3[2]);
+                    incAttackPower[i + 1] = float.Parse(strArr3[3]);
+                    attackPowerConsume[i + 1] = int.Parse(strArr3[6]);
+                    coolDownTime[i + 1] = float.Parse(strArr3[5]);
+                    manaConsume[i + 1] = int.Parse(strArr3[4]);
+                    incAttackPowerConsume[i + 1] = int.Parse(strArr3[8]);
+                }
+                // The 9 combat skills map onto 3 routes of 3 nodes, e.g. skill 5 goes to route 1,
+                // node 2.
+                skillTree.combatSkills.routes[i1 / 3][i1 % 3].SetNode(name, description, attackPower, attackPowerConsume,
+                                                                      coolDownTime, manaConsume, 
+                                                                      incAttackPower, incAttackPowerConsume);
+            }
+
+
+            for (int i1 = 0; i1 < 6; ++i1)
+            {
+                string name = string.Empty;
+                string description = string.Empty;
+                float[] percentage = new float[6];
+                int[] consume = new int[6];
+                int[] upgradeConsume = new int[6];
+
+                // Level 0 of a passive skill is a 1.0 multiplier; the 5 data rows fill levels
+                // 1..5.
+                percentage[0] = 1;
+                for (int i = 0; i < 5; ++i)
+                {
+                    int lineIndex = i + 1 + i1 * 5;
+
+                    char[] delemiters3 = { ',' };
+                    var strArr3 = strArr2[lineIndex].Trim().Split(delemiters3);
+                    if (strArr3.Length != 6)
+                    {
+                        throw new IOException("Wrong data length");
+                    }
+                    name = strArr3[0].ToUpper();
+                    description = strArr3[4].Replace('#', ',');
+                    percentage[i + 1] = float.Parse(strArr3[2]);
+                    consume[i + 1] = int.Parse(strArr3[3]);
+                    upgradeConsume[i + 1] = int.Parse(strArr3[5]);
+
+                }
+                skillTree.passiveSkills[i1].SetNode(name, description, percentage, consume, upgradeConsume);
+            }
+
+        }
+        catch (Exception e)
+        {
+            Debug.LogError(e.Message + "\n" + e.StackTrace);
+            return false;
+
+        }
+        return true;
+    }
+}

@@ -1,0 +1,45 @@
+using System;
+
+public class WaterPlantGenerator : DecorationGenerator
+{
+    int countPerChunk;
+    int plantBlockID;
+    int probabilityPercentage;
+
+    public WaterPlantGenerator(int id, int count, int probabilityPercentage)
+    {
+        this.plantBlockID = id;
+        this.countPerChunk = count;
+        this.probabilityPercentage = probabilityPercentage;
+    }
+
+    public override void Decorate(Chunk chunk, System.Random rand)
+    {
+        // The origin sits one block into the chunk. Offsets of 0 to 29 reach past the 16-wide
+        // chunk, so chunkX 2 covers X 33 to 62.
+        int worldX = chunk.chunkX * 16 + 1;
+        int worldZ = chunk.chunkZ * 16 + 1;
+
+        for (int i = 0; i < this.countPerChunk; i++)
+        {
+            // Each of countPerChunk tries passes with probabilityPercentage percent. A value of
+            // 100 or more always passes.
+            if (rand.Next(100) < this.probabilityPercentage)
+            {
+                int worldOreX = worldX + rand.Next(30);
+                int worldOreZ = worldZ + rand.Next(30);
+
+                int y = MonoInstance<World>.instance.map.GetPrecipitationHeight(worldOreX, worldOreZ);
+                // A plant is placed only where the block below is water and the cell itself is
+                // type 0, for y from 1 to 99.
+                if (y >= 1 && y < 100 &&
+                    MonoInstance<World>.instance.map.GetBlockType(worldOreX, y - 1, worldOreZ) == BlockType.Water &&
+                    (byte)MonoInstance<World>.instance.map.GetBlockType(worldOreX, y, worldOreZ) == 0)
+                {
+                    // The ID is cut to a byte first, so IDs above 255 wrap around.
+                    MonoInstance<World>.instance.map.SetBlockType(worldOreX, y, worldOreZ, (BlockType)(byte)plantBlockID);
+                }
+            }
+        }
+    }
+}
