@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using System.Diagnostics;
 
-public class Block {
+public partial class Block {
 	public class BlockProperty {
 		public bool isOpaqueCube;
 		public bool hasColor;

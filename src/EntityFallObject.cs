@@ -194,7 +194,7 @@ public class EntityFallObject : Entity
 		catch
 		{
 		}
-		MonoInstance<FallObjectController>.instance.AddCreateRequest(new FallObjectController.FallObjectCreateRequest(spawnPos, entityCompound.Get<NbtInt>("itemID").Value, entityCompound.Get<NbtInt>("amount").Value, entityCompound.Get<NbtInt>("durability").Value, centerChunk));
+		MonoInstance<FallObjectController>.instance.AddCreateRequest(new FallObjectCreateRequest(spawnPos, entityCompound.Get<NbtInt>("itemID").Value, entityCompound.Get<NbtInt>("amount").Value, entityCompound.Get<NbtInt>("durability").Value, centerChunk));
 	}
 
 	public override NbtCompound GetNbtData()

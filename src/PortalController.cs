@@ -44,7 +44,7 @@ public class PortalController
         {
             return false;
         }
-        Player player = World.instance.player;
+        EntityPlayer player = World.instance.player;
         if (player.skillManager.Level < dungeonInfo.levelLimit)
         {
             return false;

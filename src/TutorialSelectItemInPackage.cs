@@ -30,7 +30,7 @@ public class TutorialSelectItemInPackage : Tutorial
     public override void Enter()
     {
         messageEntry = MonoInstance<GameSceneController>.instance.uiMessage.ShowMessage(description, UIMessage.MessageSize.Small, UIMessage.MessagePosition.Center);
-        UIPlaying playingPannel = MonoInstance<GameSceneController>.instance.uiPlaying;
+        NewUIPlaying playingPannel = MonoInstance<GameSceneController>.instance.uiPlaying;
         playingPannel.buttonMask.active = true;
         playingPannel.ShowShortPackage();
         playingPannel.imgPackage.gameObject.active = false;

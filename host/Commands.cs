@@ -1,0 +1,302 @@
+using System;
+using System.Globalization;
+using System.IO;
+using System.Reflection;
+using System.Text;
+using UnityEngine;
+
+// The typed commands of the host: each does what a player's touch, click or key would, then the
+// frames run on.
+public class Commands
+{
+	TextWriter output;
+	Vector2 heldTouch;
+
+	public Commands(TextWriter output)
+	{
+		this.output = output;
+	}
+
+	// Runs one command line; false when the host should stop.
+	public bool Run(string line)
+	{
+		string[] words = line.Trim().Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+		if (words.Length == 0 || words[0].StartsWith("#"))
+		{
+			return true;
+		}
+		try
+		{
+			return Execute(words, line.Trim());
+		}
+		catch (Exception e)
+		{
+			output.WriteLine("error: " + e.Message);
+			return true;
+		}
+	}
+
+	bool Execute(string[] words, string line)
+	{
+		switch (words[0])
+		{
+		case "quit":
+			return false;
+		case "frames":
+			EngineHost.Frames(int.Parse(words[1]));
+			break;
+		case "wait":
+			EngineHost.Frames((int)Math.Ceiling(Number(words[1]) * 30f));
+			break;
+		case "click":
+			Send(Object(words[1]), "OnClick");
+			EngineHost.Frame();
+			break;
+		case "call":
+			Call(Object(words[1]), words[2], words.Length > 3 ? Rest(line, 3) : null);
+			EngineHost.Frame();
+			break;
+		case "key":
+			Input.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), words[1], true));
+			EngineHost.Frame();
+			break;
+		case "touch":
+			heldTouch = new Vector2(Number(words[1]), Number(words[2]));
+			Input.SetTouch(heldTouch, TouchPhase.Began);
+			EngineHost.Frame();
+			Input.SetTouch(heldTouch, TouchPhase.Ended);
+			EngineHost.Frame();
+			Input.ClearTouches();
+			break;
+		case "hold":
+			heldTouch = new Vector2(Number(words[1]), Number(words[2]));
+			Input.SetTouch(heldTouch, TouchPhase.Began);
+			EngineHost.Frame();
+			Input.SetTouch(heldTouch, TouchPhase.Stationary);
+			break;
+		case "release":
+			Input.SetTouch(heldTouch, TouchPhase.Ended);
+			EngineHost.Frame();
+			Input.ClearTouches();
+			break;
+		case "stick":
+			Stick(new Vector2(Number(words[1]), Number(words[2])));
+			EngineHost.Frame();
+			break;
+		case "type":
+			Type(Object(words[1]), Rest(line, 2));
+			EngineHost.Frame();
+			break;
+		case "gui":
+			GUI.PressButton(Rest(line, 1));
+			EngineHost.Frame();
+			break;
+		case "show":
+			Show(words.Length > 1 ? words[1] : null);
+			break;
+		case "get":
+			output.WriteLine(Get(Object(words[1]), words[2]));
+			break;
+		default:
+			output.WriteLine("unknown command: " + words[0]);
+			break;
+		}
+		return true;
+	}
+
+	static float Number(string word)
+	{
+		return float.Parse(word, CultureInfo.InvariantCulture);
+	}
+
+	// The text of the line after its first n words.
+	static string Rest(string line, int n)
+	{
+		string rest = line;
+		for (int i = 0; i < n; i++)
+		{
+			rest = rest.Substring(rest.IndexOf(' ') + 1).TrimStart();
+		}
+		return rest;
+	}
+
+	static GameObject Object(string path)
+	{
+		GameObject go = EngineHost.Find(path);
+		if (go == null)
+		{
+			throw new ArgumentException("no object at " + path);
+		}
+		return go;
+	}
+
+	static void Send(GameObject go, string message)
+	{
+		go.SendMessage(message, SendMessageOptions.DontRequireReceiver);
+	}
+
+	// Calls METHOD on every component of the object that has it, converting the argument to the
+	// parameter's type, as a scene button's handler would be called.
+	void Call(GameObject go, string method, string argument)
+	{
+		bool found = false;
+		foreach (Component component in go.GetComponents<Component>())
+		{
+			for (System.Type type = component.GetType(); type != null; type = type.BaseType)
+			{
+				MethodInfo info = FindMethod(type, method, argument != null ? 1 : 0);
+				if (info == null)
+				{
+					continue;
+				}
+				object[] args = null;
+				if (argument != null)
+				{
+					System.Type parameter = info.GetParameters()[0].ParameterType;
+					args = new object[] { Convert(argument, parameter) };
+				}
+				info.Invoke(component, args);
+				found = true;
+				break;
+			}
+		}
+		if (!found)
+		{
+			output.WriteLine("no method " + method + " on " + go.name);
+		}
+	}
+
+	static MethodInfo FindMethod(System.Type type, string name, int parameters)
+	{
+		foreach (MethodInfo info in type.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+		{
+			if (info.Name == name && info.GetParameters().Length == parameters)
+			{
+				return info;
+			}
+		}
+		return null;
+	}
+
+	static object Convert(string text, System.Type type)
+	{
+		if (type.IsEnum)
+		{
+			return Enum.Parse(type, text, true);
+		}
+		if (type == typeof(GameObject))
+		{
+			return Object(text);
+		}
+		return System.Convert.ChangeType(text, type, CultureInfo.InvariantCulture);
+	}
+
+	// Moves the on-screen joystick as a drag from its centre would.
+	static void Stick(Vector2 position)
+	{
+		JoyStick stick = UnityEngine.Object.FindObjectOfType(typeof(JoyStick)) as JoyStick;
+		if (stick == null)
+		{
+			throw new ArgumentException("no joystick in this scene");
+		}
+		stick.position = position;
+		stick.isInActiveState = position != Vector2.zero;
+	}
+
+	static void Type(GameObject go, string text)
+	{
+		UIInput input = go.GetComponent<UIInput>();
+		if (input == null)
+		{
+			throw new ArgumentException(go.name + " has no UIInput");
+		}
+		input.value = text;
+		input.Submit();
+	}
+
+	// Prints the active objects under the path (or every scene root) with the text of labels and the
+	// names of sprites: the screen as text.
+	void Show(string path)
+	{
+		StringBuilder text = new StringBuilder();
+		if (path == null)
+		{
+			foreach (GameObject root in EngineHost.RootObjects)
+			{
+				Show(root.transform, 0, text);
+			}
+		}
+		else
+		{
+			Show(Object(path).transform, 0, text);
+		}
+		output.Write(text.ToString());
+	}
+
+	static void Show(Transform transform, int depth, StringBuilder text)
+	{
+		if (!transform.gameObject.activeSelf)
+		{
+			return;
+		}
+		text.Append(' ', depth * 2).Append(transform.name);
+		UILabel label = transform.GetComponent<UILabel>();
+		if (label != null)
+		{
+			text.Append(" \"").Append(label.text).Append('"');
+		}
+		UISprite sprite = transform.GetComponent<UISprite>();
+		if (sprite != null)
+		{
+			text.Append(" [").Append(sprite.spriteName).Append(']');
+		}
+		text.AppendLine();
+		foreach (Transform child in transform)
+		{
+			Show(child, depth + 1, text);
+		}
+	}
+
+	// Reads Component.member.member... of the object at PATH.
+	static string Get(GameObject go, string members)
+	{
+		string[] names = members.Split('.');
+		object value = null;
+		foreach (Component component in go.GetComponents<Component>())
+		{
+			if (component.GetType().Name == names[0])
+			{
+				value = component;
+				break;
+			}
+		}
+		if (value == null)
+		{
+			throw new ArgumentException(go.name + " has no " + names[0]);
+		}
+		for (int i = 1; i < names.Length && value != null; i++)
+		{
+			value = Member(value, names[i]);
+		}
+		return value == null ? "null" : System.Convert.ToString(value, CultureInfo.InvariantCulture);
+	}
+
+	static object Member(object target, string name)
+	{
+		for (System.Type type = target.GetType(); type != null; type = type.BaseType)
+		{
+			BindingFlags flags = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
+			FieldInfo field = type.GetField(name, flags);
+			if (field != null)
+			{
+				return field.GetValue(target);
+			}
+			PropertyInfo property = type.GetProperty(name, flags);
+			if (property != null)
+			{
+				return property.GetValue(target, null);
+			}
+		}
+		throw new ArgumentException("no member " + name + " on " + target.GetType().Name);
+	}
+}

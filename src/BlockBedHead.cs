@@ -1,0 +1,9 @@
+/// <summary>
+/// Head half of a bed.
+/// </summary>
+public class BlockBedHead : Block
+{
+	public BlockBedHead(BlockType type, DiggingType material) : base(type, material)
+	{
+	}
+}

@@ -1,0 +1,9 @@
+/// <summary>
+/// Leaves of the corroded land.
+/// </summary>
+public class BlockCorrodedLeaves : Block
+{
+	public BlockCorrodedLeaves(BlockType type, DiggingType material) : base(type, material)
+	{
+	}
+}

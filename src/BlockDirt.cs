@@ -1,0 +1,9 @@
+/// <summary>
+/// Dirt.
+/// </summary>
+public class BlockDirt : Block
+{
+	public BlockDirt(BlockType type, DiggingType material) : base(type, material)
+	{
+	}
+}

@@ -1,0 +1,9 @@
+/// <summary>
+/// Upper half of a door.
+/// </summary>
+public class BlockDoorTop : Block
+{
+	public BlockDoorTop(BlockType type, DiggingType material) : base(type, material)
+	{
+	}
+}

@@ -1,0 +1,9 @@
+/// <summary>
+/// Fire.
+/// </summary>
+public class BlockFire : Block
+{
+	public BlockFire(BlockType type) : base(type)
+	{
+	}
+}

@@ -1,0 +1,9 @@
+/// <summary>
+/// Tall grass.
+/// </summary>
+public class BlockGrass : Block
+{
+	public BlockGrass(BlockType type) : base(type)
+	{
+	}
+}

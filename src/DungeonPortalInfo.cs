@@ -1,0 +1,14 @@
+using System.Text;
+
+/// <summary>
+/// A portal entry that leads to a dungeon rather than to a built portal.
+/// </summary>
+public class DungeonPortalInfo : PortalInfo
+{
+	public DungeonInfo dungeonInfo;
+
+	public DungeonPortalInfo(StringBuilder name, DungeonInfo dungeonInfo) : base(name, new Vector3i(0, 0, 0))
+	{
+		this.dungeonInfo = dungeonInfo;
+	}
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Spawn list category of a biome.
+/// </summary>
+public enum EntityLivingType
+{
+	Animal
+}

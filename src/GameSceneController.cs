@@ -1,0 +1,64 @@
+using UnityEngine;
+
+/// <summary>
+/// The game scene's UI hub: every in-game window and HUD part is reached through it.
+/// </summary>
+public class GameSceneController : MonoInstance<GameSceneController>
+{
+	public NewUIPlaying uiPlaying;
+	public NewUIPackage uiPackage;
+	public NewUIConverter uiConverter;
+	public UIChest uiChest;
+	public UIPortal uiPortal;
+	public UIShop uiShop;
+	public UIMessage uiMessage;
+	public UIGainMagic uiGainMagic;
+	public UIInAppPurchase uiInAppPurchase;
+	public UIPurchaseComfirmation uiPurchaseComfirmation;
+	public UIPanel uiMap;
+
+	public NewUITabItems newUITabItems;
+	public NewUITabTool newUITabTool;
+	public NewUITabFlower newUITabFlower;
+	public NewUITabFood newUITabFood;
+	public NewUITabFurniture newUITabFurniture;
+
+	public AdDisplayManager adDisplayManager;
+	public DiggingProgress diggingProgress;
+
+	/// <summary>
+	/// The packages name the items tab this way; it is the same tab as newUITabItems.
+	/// </summary>
+	public NewUITabItems uiTabItems
+	{
+		get
+		{
+			return newUITabItems;
+		}
+	}
+
+	public void BackToTitle()
+	{
+		throw new System.NotImplementedException();
+	}
+
+	public void ShowPortalInterface(Vector3i key)
+	{
+		throw new System.NotImplementedException();
+	}
+
+	public void ShowPortalBossInterface()
+	{
+		throw new System.NotImplementedException();
+	}
+
+	public void HidePortalInterface()
+	{
+		throw new System.NotImplementedException();
+	}
+
+	public void TweenBlackMask()
+	{
+		throw new System.NotImplementedException();
+	}
+}

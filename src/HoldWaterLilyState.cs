@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Holding a water lily or lily pad.
+/// </summary>
+public class HoldWaterLilyState : HandState
+{
+}

@@ -1,0 +1,9 @@
+/// <summary>
+/// Actions the player completes, reported through EntityPlayer.OnActionComplete.
+/// </summary>
+public enum PlayerAction
+{
+	Dig,
+	Attack,
+	MagicAttack
+}

@@ -1,0 +1,8 @@
+// Stand-in for UnityEngine.AudioClip: a sound placeholder one second long; it holds no samples.
+namespace UnityEngine
+{
+	public class AudioClip : Object
+	{
+		public float length = 1f;
+	}
+}
