@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Reflection;
@@ -120,14 +121,49 @@ public class Commands
 		return rest;
 	}
 
+	// A path of object names from a scene root; NAME#N names the N-th of same-named siblings.
 	static GameObject Object(string path)
 	{
-		GameObject go = EngineHost.Find(path);
+		GameObject go = path.Contains("#") ? FindIndexed(path.Split('/')) : EngineHost.Find(path);
 		if (go == null)
 		{
 			throw new ArgumentException("no object at " + path);
 		}
 		return go;
+	}
+
+	static GameObject FindIndexed(string[] names)
+	{
+		List<Transform> candidates = new List<Transform>();
+		foreach (GameObject root in EngineHost.RootObjects)
+		{
+			candidates.Add(root.transform);
+		}
+		Transform found = null;
+		foreach (string segment in names)
+		{
+			string[] parts = segment.Split('#');
+			int wanted = parts.Length > 1 ? int.Parse(parts[1]) : 1;
+			found = null;
+			foreach (Transform t in candidates)
+			{
+				if (t != null && t.name == parts[0] && --wanted == 0)
+				{
+					found = t;
+					break;
+				}
+			}
+			if (found == null)
+			{
+				return null;
+			}
+			candidates = new List<Transform>();
+			foreach (Transform child in found)
+			{
+				candidates.Add(child);
+			}
+		}
+		return found.gameObject;
 	}
 
 	static void Send(GameObject go, string message)
@@ -240,6 +276,11 @@ public class Commands
 			return;
 		}
 		text.Append(' ', depth * 2).Append(transform.name);
+		UIWidget widget = transform.GetComponent<UIWidget>();
+		if (widget != null && !widget.enabled)
+		{
+			text.Append(" (off)");
+		}
 		UILabel label = transform.GetComponent<UILabel>();
 		if (label != null)
 		{
