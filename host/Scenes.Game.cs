@@ -1,9 +1,199 @@
+using System.Collections.Generic;
 using UnityEngine;
 
 // The "interlude" scene and the game scene.
 public static partial class Scenes
 {
+	public const string Interlude = "interlude";
+	public const string Game = "game";
+
 	static void RegisterGame()
 	{
+		EngineHost.RegisterScene(Interlude, BuildInterlude);
+		EngineHost.RegisterScene(Game, BuildGame);
+	}
+
+	static void BuildInterlude()
+	{
+		AddCamera();
+		Root("Interlude").AddComponent<InterludeSceneController>();
+	}
+
+	// The world, the player with the camera and the hand, the scene singletons and the in-game UI.
+	static void BuildGame()
+	{
+		GameObject managers = Root("Managers");
+		managers.AddComponent<TimeManager>();
+		managers.AddComponent<AudioManager>();
+		managers.AddComponent<DayNightCycleController>();
+		managers.AddComponent<ChunkProvider>();
+		BlockMaterials(managers.AddComponent<BlockMaterialController>());
+		ItemMaterials(managers.AddComponent<ItemMaterialController>());
+		managers.AddComponent<UIItemIconFactory>();
+		managers.AddComponent<ParticleController>().prefabList = new GameObject[] { Prefab<ParticleSystem>("TorchFire"), Prefab<ParticleSystem>("PortalLight") };
+		FallObjectController fall = managers.AddComponent<FallObjectController>();
+		fall.prefabFallObjectBlock = FallObjectPrefab("FallObjectBlock");
+		fall.prefabFallObjectPlane = FallObjectPrefab("FallObjectPlane");
+		managers.AddComponent<AnimalCreator>();
+		managers.AddComponent<ProjectileFactory>();
+		managers.AddComponent<EntityFactory>();
+		managers.AddComponent<SimpleEffectPool>();
+		managers.AddComponent<MissionController>();
+		managers.AddComponent<IndicatorManager>();
+		managers.AddComponent<AABBWireFrame>();
+
+		GameObject player = Root("Player");
+		EntityPlayer entityPlayer = player.AddComponent<EntityPlayer>();
+		entityPlayer.Width = 0.6f;
+		entityPlayer.Height = 1.8f;
+		Transform camera = Child<Camera>(player, "Camera", true).transform;
+		camera.localPosition = new Vector3(0, 1.7f, 0);
+		camera.gameObject.tag = "MainCamera";
+		entityPlayer.trCamera = camera;
+		CameraController cameraController = camera.gameObject.AddComponent<CameraController>();
+		cameraController.cameraHolder = camera;
+		HandHolder hand = Child<HandHolder>(camera.gameObject, "HandHolder", true);
+		// A model for each tool type, in ToolType order, hidden until held.
+		hand.ojTools = new GameObject[(int)ToolType.Weapon + 1];
+		for (int i = 0; i < hand.ojTools.Length; i++)
+		{
+			hand.ojTools[i] = new GameObject("tool" + i);
+			hand.ojTools[i].transform.parent = hand.transform;
+			hand.ojTools[i].SetActive(false);
+		}
+		InputHandler input = player.AddComponent<InputHandler>();
+
+		GameObject world = Root("World");
+		World w = world.AddComponent<World>();
+		w.player = entityPlayer;
+		w.handHolder = hand;
+		w.chunkPrefab = EngineHost.CreatePrefab("Chunk");
+		w.chunkPrefab.AddComponent<MeshFilter>();
+		w.chunkPrefab.AddComponent<MeshRenderer>();
+		w.chunkPrefab.AddComponent<ChunkGameObject>();
+
+		GameObject ui = Root("GameUI");
+		ui.AddComponent<UIRoot>();
+		GameSceneController game = ui.AddComponent<GameSceneController>();
+		game.uiPlaying = Child<NewUIPlaying>(ui, "uiPlaying", true);
+		game.uiPlaying.imgDropPercentage = Child<UISprite>(game.uiPlaying.gameObject, "imgDropPercentage", false);
+		Child<UIEventListener>(game.uiPlaying.gameObject, "joyStick", true).gameObject.AddComponent<JoyStick>();
+		Child<UILabel>(ui, "FPS", true).gameObject.AddComponent<FPS>();
+		game.uiMessage = Messages(ui);
+		game.diggingProgress = Child<DiggingProgress>(ui, "diggingProgress", false);
+		game.uiPackage = Child<NewUIPackage>(ui, "uiPackage", false);
+		game.newUITabItems = Child<NewUITabItems>(game.uiPackage.gameObject, "newUITabItems", false);
+		game.newUITabTool = Child<NewUITabTool>(game.uiPackage.gameObject, "newUITabTool", false);
+		game.newUITabFlower = Child<NewUITabFlower>(game.uiPackage.gameObject, "newUITabFlower", false);
+		game.newUITabFood = Child<NewUITabFood>(game.uiPackage.gameObject, "newUITabFood", false);
+		game.newUITabFurniture = Child<NewUITabFurniture>(game.uiPackage.gameObject, "newUITabFurniture", false);
+		game.uiConverter = Child<NewUIConverter>(ui, "uiConverter", false);
+		game.uiChest = Child<UIChest>(ui, "uiChest", false);
+		game.uiPortal = Child<UIPortal>(ui, "uiPortal", false);
+		game.uiShop = Child<UIShop>(ui, "uiShop", false);
+		game.uiGainMagic = Child<UIGainMagic>(ui, "uiGainMagic", false);
+		game.uiInAppPurchase = Child<UIInAppPurchase>(ui, "uiInAppPurchase", false);
+		game.uiPurchaseComfirmation = Child<UIPurchaseComfirmation>(ui, "uiPurchaseComfirmation", false);
+		game.uiMap = Child<UIPanel>(ui, "uiMap", false);
+		TutorialManager tutorialManager = Root("Tutorial").AddComponent<TutorialManager>();
+		tutorialManager.inputHandler = input;
+		// The tutorials set their creatures when they start.
+		EngineHost.LeaveEmpty(tutorialManager, "entityEnemy");
+		EngineHost.LeaveEmpty(tutorialManager, "entityToBeTamed");
+		EngineHost.LeaveEmpty(tutorialManager, "entitySummoned");
+	}
+
+	// The message panel: tutorial messages by size, three rising messages and the error messages,
+	// all hidden until shown.
+	static UIMessage Messages(GameObject ui)
+	{
+		UIMessage message = Child<UIMessage>(ui, "uiMessage", true);
+		message.messagePosition = MessagePositions();
+		message.tutorialMessageEntryList = new UITutorialMessageEntry[3];
+		for (int i = 0; i < 3; i++)
+		{
+			message.tutorialMessageEntryList[i] = MessageEntry(message.gameObject, "tutorialMessageEntry" + i);
+		}
+		message.tutorialMessageEntryWithPic = MessageEntry(message.gameObject, "tutorialMessageEntryWithPic");
+		message.entryOffset = 40;
+		message.messageEntryList = new UIMessageEntry[3];
+		for (int i = 0; i < 3; i++)
+		{
+			UIMessageEntry entry = Child<UIMessageEntry>(message.gameObject, "messageEntry" + i, false);
+			entry.zoomAnimation = Zoom(entry.transform);
+			entry.translateAnimation = new UIAnimationTranslate();
+			entry.translateAnimation.target = entry.transform;
+			entry.translateAnimation.moveSpeed = new Vector3(0, 200, 0);
+			message.messageEntryList[i] = entry;
+		}
+		message.errorMessageEntry = Child<UIErrorMessage>(message.gameObject, "errorMessageEntry", false);
+		message.errorMessageEntry.zoomAnimation = Zoom(message.errorMessageEntry.transform);
+		message.bigErrorMessageEntry = Child<UIErrorMessage>(message.gameObject, "bigErrorMessageEntry", false);
+		message.bigErrorMessageEntry.zoomAnimation = Zoom(message.bigErrorMessageEntry.transform);
+		return message;
+	}
+
+	static UIAnimationZoom Zoom(Transform target)
+	{
+		UIAnimationZoom zoom = new UIAnimationZoom();
+		zoom.target = target;
+		zoom.minScale = new Vector3(0.1f, 0.1f, 1);
+		zoom.maxScale = Vector3.one;
+		zoom.zoomSpeed = new Vector3(4, 4, 0);
+		return zoom;
+	}
+
+	static GameObject Prefab<T>(string name) where T : Component
+	{
+		GameObject prefab = EngineHost.CreatePrefab(name);
+		prefab.AddComponent<T>();
+		return prefab;
+	}
+
+	// A dropped item: the entity with its model's mesh on a child.
+	static GameObject FallObjectPrefab(string name)
+	{
+		GameObject prefab = EngineHost.CreatePrefab(name);
+		EntityFallObject entity = prefab.AddComponent<EntityFallObject>();
+		entity.modelMeshFilter = Child<MeshFilter>(prefab, "model", true);
+		entity.modelMeshFilter.gameObject.AddComponent<MeshRenderer>();
+		return prefab;
+	}
+
+	// The block atlases: twelve textures of 8 x 8 tiles.
+	static void BlockMaterials(BlockMaterialController controller)
+	{
+		controller.materialCount = 12;
+		controller.atlasList = new AtlasTexture[controller.materialCount];
+		controller.materials = new Material[controller.materialCount];
+		controller.fallMaterials = new Material[controller.materialCount];
+		for (int i = 0; i < controller.materialCount; i++)
+		{
+			controller.atlasList[i] = new AtlasTexture();
+			controller.atlasList[i].uv = new List<Rect>();
+			for (int tile = 0; tile < 64; tile++)
+			{
+				controller.atlasList[i].uv.Add(new Rect((tile % 8) / 8f, (tile / 8) / 8f, 1 / 8f, 1 / 8f));
+			}
+			controller.materials[i] = new Material(Shader.Find("Diffuse"));
+			controller.fallMaterials[i] = new Material(Shader.Find("Diffuse"));
+		}
+	}
+
+	// One tile of the item atlas (32 x 32 tiles) for each item that is not a block.
+	static void ItemMaterials(ItemMaterialController controller)
+	{
+		List<TextureUVUnion> uvs = new List<TextureUVUnion>();
+		for (int id = 256; id < Item.MAX_ITEM_COUNT; id++)
+		{
+			if (Item.itemList[id] != null)
+			{
+				TextureUVUnion union = new TextureUVUnion();
+				union.id = id;
+				union.uv = new Rect((uvs.Count % 32) / 32f, (uvs.Count / 32) / 32f, 1 / 32f, 1 / 32f);
+				uvs.Add(union);
+			}
+		}
+		controller.itemUVArray = uvs.ToArray();
 	}
 }

@@ -6,4 +6,12 @@ public class BlockAir : Block
 	public BlockAir(BlockType type) : base(type)
 	{
 	}
+
+	/// <summary>
+	/// Nothing to drop when water or a tree takes the cell.
+	/// </summary>
+	public override int GetDropItem(int metaData)
+	{
+		return -1;
+	}
 }

@@ -1,7 +1,7 @@
 /// <summary>
-/// Berry bush.
+/// Berry bush: a plant like the flowers.
 /// </summary>
-public class BlockBerryTree : Block
+public class BlockBerryTree : BlockFlower
 {
 	public BlockBerryTree(BlockType type) : base(type)
 	{

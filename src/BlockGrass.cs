@@ -1,7 +1,7 @@
 /// <summary>
-/// Tall grass.
+/// Tall grass: a plant like the flowers.
 /// </summary>
-public class BlockGrass : Block
+public class BlockGrass : BlockFlower
 {
 	public BlockGrass(BlockType type) : base(type)
 	{

@@ -130,7 +130,7 @@ public class BlockLavaFlow : BlockLavaStill
             case OccupyType.Override:
                 // Skips rewriting when the lava below already holds max decay, so a settled column
                 // does not keep marking the chunk dirty.
-                if (chunk.GetBlockMetaData(x, y - 1, z) < maxDecay)
+                if (chunk.GetBlockType(x, y - 1, z) != BlockType.LavaFlow || chunk.GetBlockMetaData(x, y - 1, z) < maxDecay)
                 {
                     // Always produce max decay lava below
                     chunk.SetBlockType(x, y - 1, z, BlockType.LavaFlow);

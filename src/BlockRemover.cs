@@ -397,7 +397,7 @@ public class BlockRemover
         }
         // block light
         if (block.type == BlockType.Fire || block.type == BlockType.Torch || block.type == BlockType.Furnance
-            || block.type == BlockType.Oven || block.type == BlockType.LightFlower)
+            || block.type == BlockType.Oven || block.type == BlockType.LightFlower || block.type == BlockType.Lamp)
         {
             // Light-emitting blocks remove their own light; the last argument is the new light
             // level.

@@ -57,8 +57,8 @@ public class BlockWaterFlow : BlockWaterStill
 			}
 			
 
-			if (map.IsBlockExist(worldX, worldY, worldZ)) {
-				switch (map.GetBlockType (worldX, worldY, worldZ)) {
+			if (map.IsBlockExist(blockSearchX, worldY, blockSearchZ)) {
+				switch (map.GetBlockType (blockSearchX, worldY, blockSearchZ)) {
 				case BlockType.WaterFlow:
 				case BlockType.WaterStill:
 					int searchMetaData = map.GetBlockMetaData(blockSearchX, worldY, blockSearchZ);

@@ -27,10 +27,20 @@ public class Chunk
 	/// </summary>
 	public bool isLightDirt;
 	public bool needGenMesh;
+	/// <summary>
+	/// Set once the decorations (ore, trees, plants) of the chunk were placed.
+	/// </summary>
+	public bool isDecorated;
+	/// <summary>
+	/// Whether the chunk may hold blocks that need (random) update ticks; a scan that finds none
+	/// clears it, setting such a block sets it.
+	/// </summary>
+	private bool hasUpdateBlocks = true;
+	private bool hasRandomUpdateBlocks = true;
 
 	public byte[] blockIds = new byte[SizeX * SizeY * SizeZ];
 	public byte[] lights = new byte[SizeX * SizeY * SizeZ];
-	private byte[] metaDatas = new byte[SizeX * SizeY * SizeZ];
+	public byte[] metaDatas = new byte[SizeX * SizeY * SizeZ];
 	/// <summary>
 	/// Per column, the y of the top block drawn as a normal cube (or of the top water).
 	/// </summary>
@@ -43,11 +53,22 @@ public class Chunk
 	/// <summary>
 	/// Per column, the index into Biome.biomeList.
 	/// </summary>
-	private byte[] biomes = new byte[SizeX * SizeZ];
+	public byte[] biomes = new byte[SizeX * SizeZ];
 
 	public ChunkGameObject chunkGameObject;
 
 	private Dictionary<Vector3i, ItemPackage> chestPackages = new Dictionary<Vector3i, ItemPackage>();
+
+	/// <summary>
+	/// Per block id, whether the block needs update ticks and random update ticks.
+	/// </summary>
+	private static bool[] needUpdate;
+	private static bool[] needRandomUpdate;
+	/// <summary>
+	/// Cells found by a tick scan, ticked after the scan so a block set during the tick is not
+	/// ticked twice.
+	/// </summary>
+	private static List<int> tickCells = new List<int>();
 
 	public Chunk(int chunkX, int chunkZ)
 	{
@@ -73,6 +94,29 @@ public class Chunk
 	public void SetBlockType(int x, int y, int z, BlockType type)
 	{
 		blockIds[Index(x, y, z)] = (byte)type;
+		InitializeTickTables();
+		hasUpdateBlocks |= needUpdate[(byte)type];
+		hasRandomUpdateBlocks |= needRandomUpdate[(byte)type];
+	}
+
+	/// <summary>
+	/// Empties the chunk for other blocks (a new position of the grid).
+	/// </summary>
+	public void Clear()
+	{
+		System.Array.Clear(blockIds, 0, blockIds.Length);
+		System.Array.Clear(lights, 0, lights.Length);
+		System.Array.Clear(metaDatas, 0, metaDatas.Length);
+		System.Array.Clear(heightMap, 0, heightMap.Length);
+		System.Array.Clear(precipitationHeightMap, 0, precipitationHeightMap.Length);
+		System.Array.Clear(biomes, 0, biomes.Length);
+		maxPrecipitationHeight = 0;
+		isDecorated = false;
+		isBlockDirty = false;
+		isLightDirt = false;
+		hasUpdateBlocks = true;
+		hasRandomUpdateBlocks = true;
+		chestPackages.Clear();
 	}
 
 	public int GetBlockMetaData(int x, int y, int z)
@@ -146,9 +190,20 @@ public class Chunk
 		return precipitationHeightMap[x * 16 + z];
 	}
 
+	/// <summary>
+	/// In a boss stage the arena has a ceiling: the first open cell going up from the bottom (the
+	/// floor of the arena); 0 when the column is solid.
+	/// </summary>
 	public int GetPrecipitationHeightInBossStage(int x, int z)
 	{
-		throw new System.NotImplementedException();
+		for (int y = 1; y < SizeY; y++)
+		{
+			if (!Block.IsSolid(GetBlockType(x, y, z)))
+			{
+				return y;
+			}
+		}
+		return 0;
 	}
 
 	public int GetBiomeAt(int x, int z)
@@ -161,25 +216,87 @@ public class Chunk
 	/// </summary>
 	public void UpdateTick(World world)
 	{
-		throw new System.NotImplementedException();
+		InitializeTickTables();
+		if (hasUpdateBlocks)
+		{
+			hasUpdateBlocks = Tick(world, needUpdate);
+		}
 	}
 
 	/// <summary>
-	/// Runs UpdateTick of a few random blocks that NeedRandomUpdate.
+	/// Runs UpdateTick of every block that NeedRandomUpdate (Map picks the chunks at random).
 	/// </summary>
 	public void RandomUpdateTick(World world)
 	{
-		throw new System.NotImplementedException();
+		InitializeTickTables();
+		if (hasRandomUpdateBlocks)
+		{
+			hasRandomUpdateBlocks = Tick(world, needRandomUpdate);
+		}
 	}
 
+	/// <summary>
+	/// Ticks the cells whose block is marked in the table; false when there were none.
+	/// </summary>
+	private bool Tick(World world, bool[] table)
+	{
+		tickCells.Clear();
+		for (int i = 0; i < blockIds.Length; i++)
+		{
+			if (table[blockIds[i]])
+			{
+				tickCells.Add(i);
+			}
+		}
+		int count = tickCells.Count;
+		for (int i = 0; i < tickCells.Count; i++)
+		{
+			int index = tickCells[i];
+			byte id = blockIds[index];
+			// A block that changed during this tick waits for the next one.
+			if (table[id])
+			{
+				Block.blocks[id].UpdateTick(world, this, index >> 11, (index >> 4) & 127, index & 15);
+			}
+		}
+		return count > 0;
+	}
+
+	private static void InitializeTickTables()
+	{
+		if (needUpdate != null)
+		{
+			return;
+		}
+		bool[] update = new bool[Block.MAX_COUNT];
+		bool[] randomUpdate = new bool[Block.MAX_COUNT];
+		for (int i = 0; i < Block.MAX_COUNT; i++)
+		{
+			Block block = Block.blocks[i];
+			update[i] = block != null && block.NeedUpdate();
+			randomUpdate[i] = block != null && block.NeedRandomUpdate();
+		}
+		needRandomUpdate = randomUpdate;
+		needUpdate = update;
+	}
+
+	/// <summary>
+	/// At night the biome's creatures (dark monsters among them) may appear on the chunk.
+	/// </summary>
 	public void SpawnMonster(World world)
 	{
-		throw new System.NotImplementedException();
+		if (MonoInstance<DayNightCycleController>.instance.IsAtNight())
+		{
+			Biome biome = Biome.biomeList[GetBiomeAt(8, 8)];
+			MonoInstance<AnimalCreator>.instance.SpawnAnimalsOnChunkLoaded(world.map, world.worldRandom, biome, chunkX << 4, chunkZ << 4);
+		}
 	}
 
 	public void SpawnAnimal()
 	{
-		throw new System.NotImplementedException();
+		World world = MonoInstance<World>.instance;
+		Biome biome = Biome.biomeList[GetBiomeAt(8, 8)];
+		MonoInstance<AnimalCreator>.instance.SpawnAnimalsOnChunkLoaded(world.map, world.worldRandom, biome, chunkX << 4, chunkZ << 4);
 	}
 
 	/// <summary>

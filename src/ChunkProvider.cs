@@ -1,10 +1,235 @@
+using System.Collections.Generic;
+using System.IO;
+using System.IO.Compression;
+using UnityEngine;
+
 /// <summary>
-/// Loads, generates and saves the chunks of the map.
+/// Loads, generates and saves the chunks of the map. A world is the folder
+/// SaveHelper.GetWorldPath(id): "world.txt" holds the line "seed,&lt;number&gt;", and each chunk that
+/// was ever loaded is a file "chunk_&lt;x&gt;_&lt;z&gt;.dat" (deflate: version byte, decorated flag,
+/// block ids, metadata, biome of each column). Light is not saved; it is recalculated on load.
+/// The same seed always gives the same terrain.
 /// </summary>
 public class ChunkProvider : MonoInstance<ChunkProvider>
 {
+	public const int SEA_LEVEL = 48;
+	private const byte SAVE_VERSION = 1;
+
+	public int seed;
+	public string worldPath;
+
+	private NoiseGenerator heightNoise;
+	private NoiseGenerator detailNoise;
+	private NoiseGenerator climateNoise;
+	private NoiseGenerator corrosionNoise;
+	private IBatchProcessor<Chunk> batchProcessor = new BatchProcessor<Chunk>();
+
+	/// <summary>
+	/// Opens the world's folder: reads its seed, or gives a new world a seed from the clock.
+	/// </summary>
+	public void Open(int worldId)
+	{
+		worldPath = SaveHelper.GetWorldPath(worldId);
+		Directory.CreateDirectory(worldPath);
+		string infoPath = Path.Combine(worldPath, "world.txt");
+		if (File.Exists(infoPath))
+		{
+			seed = int.Parse(File.ReadAllText(infoPath).Trim().Split(',')[1]);
+		}
+		else
+		{
+			seed = (int)(System.DateTime.Now.Ticks ^ (System.DateTime.Now.Ticks >> 32)) ^ (worldId * 7919);
+			File.WriteAllText(infoPath, "seed," + seed + "\n");
+		}
+		heightNoise = new NoiseGenerator(seed, 4, new Vector2(96, 96), 4);
+		detailNoise = new NoiseGenerator(seed + 1, 2, new Vector2(20, 20), 2);
+		climateNoise = new NoiseGenerator(seed + 2, 2, new Vector2(160, 160), 4);
+		corrosionNoise = new NoiseGenerator(seed + 3, 2, new Vector2(120, 120), 4);
+	}
+
+	/// <summary>
+	/// Fills the chunks from their files or the generator (several at once), then decorates, in
+	/// grid order, every chunk whose neighbours at +x, +z and +x+z are loaded, since the
+	/// decorations reach into those.
+	/// </summary>
+	public void LoadChunks(List<Chunk> chunks)
+	{
+		batchProcessor.Process(chunks, LoadChunk, true);
+		Map map = MonoInstance<World>.instance.map;
+		for (int i = 0; i < map.chunkRectWidthX - 1; i++)
+		{
+			for (int j = 0; j < map.chunkRectWidthZ - 1; j++)
+			{
+				Chunk chunk = map.GetRectLocalChunk(i, j);
+				if (!chunk.isDecorated)
+				{
+					Decorate(chunk);
+					map.GetRectLocalChunk(i + 1, j).isBlockDirty = true;
+					map.GetRectLocalChunk(i, j + 1).isBlockDirty = true;
+					map.GetRectLocalChunk(i + 1, j + 1).isBlockDirty = true;
+				}
+			}
+		}
+	}
+
+	private void LoadChunk(Chunk chunk)
+	{
+		string path = GetChunkPath(chunk.chunkX, chunk.chunkZ);
+		if (File.Exists(path))
+		{
+			using (BinaryReader reader = new BinaryReader(new DeflateStream(File.OpenRead(path), CompressionMode.Decompress)))
+			{
+				reader.ReadByte();
+				chunk.isDecorated = reader.ReadBoolean();
+				Read(reader, chunk.blockIds);
+				Read(reader, chunk.metaDatas);
+				Read(reader, chunk.biomes);
+			}
+			chunk.isBlockDirty = false;
+			// The decorations of neighbours read these before the chunk is lit.
+			for (int x = 0; x < 16; x++)
+			{
+				for (int z = 0; z < 16; z++)
+				{
+					chunk.UpdateHeightMap(x, z);
+					int y = 127;
+					while (y > 0 && (chunk.GetBlockType(x, y, z) == BlockType.Air || chunk.GetBlockType(x, y, z) == BlockType.AirWall))
+					{
+						y--;
+					}
+					chunk.precipitationHeightMap[x * 16 + z] = y + 1;
+				}
+			}
+		}
+		else
+		{
+			GenerateTerrain(chunk);
+			chunk.isBlockDirty = true;
+		}
+	}
+
+	private static void Read(BinaryReader reader, byte[] array)
+	{
+		int count = 0;
+		while (count < array.Length)
+		{
+			int read = reader.Read(array, count, array.Length - count);
+			if (read <= 0)
+			{
+				throw new EndOfStreamException();
+			}
+			count += read;
+		}
+	}
+
 	public void SaveChunk(Chunk chunk, bool waitForCompletion)
 	{
-		throw new System.NotImplementedException();
+		using (BinaryWriter writer = new BinaryWriter(new DeflateStream(File.Create(GetChunkPath(chunk.chunkX, chunk.chunkZ)), CompressionLevel.Fastest)))
+		{
+			writer.Write(SAVE_VERSION);
+			writer.Write(chunk.isDecorated);
+			writer.Write(chunk.blockIds);
+			writer.Write(chunk.metaDatas);
+			writer.Write(chunk.biomes);
+		}
+		chunk.isBlockDirty = false;
+	}
+
+	private string GetChunkPath(int chunkX, int chunkZ)
+	{
+		return Path.Combine(worldPath, "chunk_" + chunkX + "_" + chunkZ + ".dat");
+	}
+
+	/// <summary>
+	/// A random sequence of its own for each chunk of the world.
+	/// </summary>
+	private System.Random ChunkRandom(int chunkX, int chunkZ, int salt)
+	{
+		unchecked
+		{
+			return new System.Random(seed ^ (chunkX * 73856093) ^ (chunkZ * 19349663) ^ (salt * 83492791));
+		}
+	}
+
+	/// <summary>
+	/// Columns from the noise: bedrock at the bottom, stone, three blocks of the biome's filler
+	/// under its surface block, sand and water where the ground lies below the sea.
+	/// </summary>
+	private void GenerateTerrain(Chunk chunk)
+	{
+		float[] height = new float[256];
+		float[] detail = new float[256];
+		float[] climate = new float[256];
+		float[] corrosion = new float[256];
+		heightNoise.Noise(chunk.chunkX, chunk.chunkZ, height);
+		detailNoise.Noise(chunk.chunkX, chunk.chunkZ, detail);
+		climateNoise.Noise(chunk.chunkX, chunk.chunkZ, climate);
+		corrosionNoise.Noise(chunk.chunkX, chunk.chunkZ, corrosion);
+		System.Random rand = ChunkRandom(chunk.chunkX, chunk.chunkZ, 0);
+		for (int x = 0; x < 16; x++)
+		{
+			for (int z = 0; z < 16; z++)
+			{
+				int noiseIndex = x + z * 16;
+				int h = Mathf.Clamp(SEA_LEVEL + 4 + (int)(height[noiseIndex] * 40f + detail[noiseIndex] * 3f), 8, 110);
+				Biome biome;
+				if (climate[noiseIndex] > 0.2f)
+				{
+					biome = Biome.desert;
+				}
+				else if (corrosion[noiseIndex] > 0.25f)
+				{
+					biome = Biome.corroded;
+				}
+				else if (climate[noiseIndex] < -0.12f)
+				{
+					biome = Biome.forest;
+				}
+				else
+				{
+					biome = Biome.plain;
+				}
+				bool underSea = h <= SEA_LEVEL;
+				BlockType surface = underSea ? BlockType.Sand : biome.surfaceBlock;
+				BlockType filler = underSea ? BlockType.Sand : biome.fillerBlock;
+				int column = x * 2048 + z;
+				chunk.blockIds[column] = (byte)BlockType.BedRock;
+				for (int y = 1; y <= h; y++)
+				{
+					BlockType type = y == h ? surface : (y > h - 4 ? filler : BlockType.Stone);
+					if (y < 3 && rand.Next(y + 1) == 0)
+					{
+						type = BlockType.BedRock;
+					}
+					chunk.blockIds[column + y * 16] = (byte)type;
+				}
+				for (int y = h + 1; y <= SEA_LEVEL; y++)
+				{
+					chunk.blockIds[column + y * 16] = (byte)BlockType.Water;
+				}
+				int top = underSea ? SEA_LEVEL : h;
+				chunk.biomes[x * 16 + z] = (byte)biome.biomeID;
+				chunk.heightMap[x * 16 + z] = top;
+				chunk.precipitationHeightMap[x * 16 + z] = top + 1;
+				if (chunk.maxPrecipitationHeight < top)
+				{
+					chunk.maxPrecipitationHeight = top;
+				}
+			}
+		}
+	}
+
+	/// <summary>
+	/// Runs the decorations of the biome at the chunk's centre with the chunk's own random.
+	/// </summary>
+	private void Decorate(Chunk chunk)
+	{
+		System.Random rand = ChunkRandom(chunk.chunkX, chunk.chunkZ, 1);
+		Biome biome = Biome.biomeList[chunk.GetBiomeAt(8, 8)];
+		for (int i = 0; i < biome.decorations.Count; i++)
+		{
+			biome.decorations[i].Decorate(chunk, rand);
+		}
+		chunk.isDecorated = true;
 	}
 }

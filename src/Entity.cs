@@ -133,9 +133,20 @@ public class Entity : MonoBehaviour
 		throw new System.NotImplementedException();
 	}
 
+	/// <summary>
+	/// Clears the motion state, for an entity taken from a pool or spawned anew.
+	/// </summary>
 	public virtual void Reset()
 	{
-		throw new System.NotImplementedException();
+		velocity = Vector3.zero;
+		pushVelocity = Vector3.zero;
+		lastPosition = pos;
+		nextPosition = pos;
+		isGrounded = false;
+		isInWater = false;
+		isOnWater = false;
+		isCollidedHorizontally = false;
+		isCollidedVertically = false;
 	}
 
 	public void ResetSavedChunk()

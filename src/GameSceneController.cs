@@ -37,9 +37,20 @@ public class GameSceneController : MonoInstance<GameSceneController>
 		}
 	}
 
+	void Start()
+	{
+		MonoInstance<ItemMaterialController>.instance.InitializeIndex();
+	}
+
+	/// <summary>
+	/// Leaves the world through the interlude to the menu; the world saves its chunks as the scene
+	/// goes.
+	/// </summary>
 	public void BackToTitle()
 	{
-		throw new System.NotImplementedException();
+		MonoInstance<TimeManager>.instance.Resume();
+		GlobalData.interludeType = GlobalData.InterludeType.ToMain;
+		Application.LoadLevel("interlude");
 	}
 
 	public void ShowPortalInterface(Vector3i key)

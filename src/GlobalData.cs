@@ -17,6 +17,7 @@ public class GlobalData
 	public enum InterludeType
 	{
 		ToGame,
+		ToMain,
 	}
 
 	// Mounts the daily bonus can unlock, by mount index.

@@ -28,6 +28,10 @@ public class NewUIPlaying : MonoBehaviour
 	public UISprite imgHealth;
 	public UISprite imgHealthBack;
 	public UISprite imgHealthContainer;
+	/// <summary>
+	/// The bar that fills while the held stack is kept pressed to drop it.
+	/// </summary>
+	public UISprite imgDropPercentage;
 
 	void Awake()
 	{
@@ -102,12 +106,13 @@ public class NewUIPlaying : MonoBehaviour
 
 	public void ShowDropPercentage(float percentage)
 	{
-		throw new System.NotImplementedException();
+		NGUITools.SetActive(imgDropPercentage.gameObject, true);
+		imgDropPercentage.fillAmount = percentage;
 	}
 
 	public void HideDropPercentage()
 	{
-		throw new System.NotImplementedException();
+		NGUITools.SetActive(imgDropPercentage.gameObject, false);
 	}
 
 	public void SetBossHealth(float ratio)

@@ -18,7 +18,7 @@ public class OreGenerator : DecorationGenerator {
         // from cx*16+4 to cx*16+27, spilling into the next chunk.
         int minX = chunk.chunkX * Block.ChunkWidth + Block.ChunkWidth / 4,
             minZ = chunk.chunkZ * Block.ChunkWidth + Block.ChunkWidth / 4;
-        for (int i = 0; i <= countPerChunk; ++i) {
+        for (int i = 0; i < countPerChunk; ++i) {
             // At 100 or more no roll is made, so no random number is consumed.
             if (probabilityPercentage >= 100 || rand.Next(100) < probabilityPercentage) {
                 int x = minX + rand.Next(Block.ChunkWidth + Block.ChunkWidth / 2),
@@ -27,7 +27,7 @@ public class OreGenerator : DecorationGenerator {
                 int size = 1 + rand.Next(3);
                 // Cells form a diamond where |xx| + |zz| + |yy| <= size, with size 1 to 3.
                 for (int xx = -size; xx <= size; ++xx) {
-                    if (xx >= 2) {
+                    if (y + xx >= 2) {
                         int zHeight = size - UnityEngine.Mathf.Abs(xx);
                         for (int zz = -zHeight; zz <= zHeight; ++zz) {
                             int yHeight = zHeight - UnityEngine.Mathf.Abs(zz);

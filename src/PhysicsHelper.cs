@@ -36,9 +36,24 @@ public static class PhysicsHelper
 		public Vector3 point;
 	}
 
+	/// <summary>
+	/// The box of the block cell at world (x, y, z) in scene coordinates; with useBlockOffset the
+	/// block's own box inside the cell (null when it has none), else the whole cell.
+	/// </summary>
 	public static AABB GetBlockAABB(int x, int y, int z, bool useBlockOffset)
 	{
-		throw new System.NotImplementedException();
+		World world = MonoInstance<World>.instance;
+		float[] offset = new float[] { 0f, 0f, 0f, 1f, 1f, 1f };
+		if (useBlockOffset)
+		{
+			offset = world.map.GetBlock(x, y, z).GetAABBOffset(world.map.GetBlockMetaData(x, y, z));
+			if (offset == null)
+			{
+				return null;
+			}
+		}
+		Vector3i p = new Vector3i(x, y, z) - world.centerAxis;
+		return new AABB(p.x + offset[0], p.y + offset[1], p.z + offset[2], p.x + offset[3], p.y + offset[4], p.z + offset[5]);
 	}
 
 	public static bool RayCast(Ray ray, out RayHitInfo hitInfo, float distance, bool ignoreLiquid)

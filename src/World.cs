@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using System.Threading;
 using UnityEngine;
 
 /// <summary>
@@ -15,6 +17,17 @@ public class World : MonoInstance<World>
 	/// Shader brightness ("_Light") for each light level 0..15.
 	/// </summary>
 	public static float[] lightValue = CreateLightValues();
+
+	/// <summary>
+	/// Seconds between two update ticks (liquids); random ticks run every frame.
+	/// </summary>
+	public const float TICK_INTERVAL = 0.25f;
+	private const float SAVE_INTERVAL = 30f;
+
+	/// <summary>
+	/// The object each chunk's mesh is shown on (with a ChunkGameObject).
+	/// </summary>
+	public GameObject chunkPrefab;
 
 	public Map map;
 	public EntityPlayer player;
@@ -49,9 +62,16 @@ public class World : MonoInstance<World>
 
 	private volatile bool backgroundThreadWorking;
 	private volatile bool needUpdateSkyLight;
+	private Thread backgroundThread;
+	/// <summary>
+	/// Chunks the background thread loaded and lit; the main thread meshes them.
+	/// </summary>
+	private List<Chunk> chunksToShow;
+	private float tickTime;
+	private float saveTime;
 
 	/// <summary>
-	/// True while the background thread loads, lights or meshes chunks.
+	/// True while chunks are loaded and lit (on the background thread after the first load).
 	/// </summary>
 	public bool IsBackgroundThreadWorking
 	{
@@ -83,9 +103,253 @@ public class World : MonoInstance<World>
 		return values;
 	}
 
+	void Awake()
+	{
+		base.Awake();
+		isTutorial = GlobalData.isTutorial;
+		worldRandom = new System.Random();
+		// 8, 12 or 16 chunks a side: a boss stage leaves mapSizeLevel * 2 of them on each side of
+		// its six-chunk arena and one more ring unseen.
+		int width = 8 + 4 * GlobalData.mapSizeLevel;
+		map = new Map(width, width);
+		lightProcessor = new LightProcessor(new BatchProcessor<Chunk>(), map);
+		meshGenerator = new MeshGenerator();
+		itemMeshGenerator = new ItemMeshGenerator();
+		blockRemover = new BlockRemover(this, map);
+		blockAdder = new BlockAdder();
+		itemPackage = new ItemPackage();
+		foodPackage = new FoodPackage();
+		flowerPackage = new FlowerPackage();
+		furnaturePackage = new FurnaturePackage();
+		toolPackage = new ToolPackage();
+		portalController = new PortalController(this, map);
+		shop = new Shop();
+	}
+
+	void Start()
+	{
+		MonoInstance<ChunkProvider>.instance.Open(GlobalData.worldID);
+		MonoInstance<ParticleController>.instance.ResetRecycleDistance(map.chunkRectWidthX);
+		MonoInstance<AnimalCreator>.instance.IncreaseMaxCountByMapSize(GlobalData.mapSizeLevel);
+		map.InitializeGridChunks(0, 0);
+		List<Chunk> chunks = map.GetAllChunks();
+		for (int i = 0; i < chunks.Count; i++)
+		{
+			GameObject go = Instantiate(chunkPrefab) as GameObject;
+			go.name = "Chunk";
+			go.transform.parent = transform;
+			chunks[i].chunkGameObject = go.GetComponent<ChunkGameObject>();
+		}
+		// The first load is part of entering the scene; later ones run beside the game.
+		StartLoading(chunks, chunks, false);
+	}
+
+	/// <summary>
+	/// Loads (or generates) the chunks and lights the chunks of lightList, on a background thread
+	/// when asked and isUseMultiThread; Update meshes them when done.
+	/// </summary>
+	private void StartLoading(List<Chunk> chunks, List<Chunk> lightList, bool inBackground)
+	{
+		backgroundThreadWorking = true;
+		needUpdateSkyLight = true;
+		if (inBackground && isUseMultiThread)
+		{
+			backgroundThread = new Thread(() => LoadChunks(chunks, lightList));
+			backgroundThread.IsBackground = true;
+			backgroundThread.Start();
+		}
+		else
+		{
+			LoadChunks(chunks, lightList);
+		}
+	}
+
+	private void LoadChunks(List<Chunk> chunks, List<Chunk> lightList)
+	{
+		try
+		{
+			MonoInstance<ChunkProvider>.instance.LoadChunks(chunks);
+			lightProcessor.LightChunks(lightList);
+			lightProcessor.SpreadExtBoundarySkyLight(lightList);
+			for (int i = 0; i < chunks.Count; i++)
+			{
+				MonoInstance<AnimalCreator>.instance.SpawnRandomAnimalsOnChunkLoaded(chunks[i]);
+			}
+			chunksToShow = lightList;
+		}
+		catch (System.Exception e)
+		{
+			Debug.LogException(e);
+		}
+		needUpdateSkyLight = false;
+		backgroundThreadWorking = false;
+	}
+
+	void Update()
+	{
+		if (backgroundThreadWorking)
+		{
+			return;
+		}
+		if (chunksToShow != null)
+		{
+			for (int i = 0; i < chunksToShow.Count; i++)
+			{
+				chunksToShow[i].markedUpdate = true;
+			}
+			chunksToShow = null;
+			map.GenMesh(this);
+			if (!isLoaded)
+			{
+				PlacePlayer();
+				isLoaded = true;
+			}
+			return;
+		}
+		if (!isLoaded)
+		{
+			return;
+		}
+		tickTime += Time.deltaTime;
+		if (tickTime >= TICK_INTERVAL)
+		{
+			tickTime -= TICK_INTERVAL;
+			map.UpdateTick(this);
+			map.SpawnMonster(this);
+		}
+		map.RandomUpdateTick(this);
+		map.GenMesh(this);
+		saveTime += Time.deltaTime;
+		if (saveTime >= SAVE_INTERVAL)
+		{
+			saveTime = 0;
+			map.SaveDirtChunks();
+		}
+		Vector3 pos = player.pos;
+		int chunkX = (Mathf.FloorToInt(pos.x) + centerAxis.x) >> 4;
+		int chunkZ = (Mathf.FloorToInt(pos.z) + centerAxis.z) >> 4;
+		if (chunkX != map.GetChunkRectCenterX() || chunkZ != map.GetChunkRectCenterZ())
+		{
+			MoveGrid(chunkX, chunkZ);
+		}
+	}
+
+	/// <summary>
+	/// Centres the grid on a chunk: chunks still inside keep their data, the others are reused for
+	/// the chunks that came into the grid, which are loaded and lit with their neighbours.
+	/// </summary>
+	private void MoveGrid(int chunkX, int chunkZ)
+	{
+		map.SaveDirtChunks();
+		List<Chunk> chunks = map.GetAllChunks();
+		int[] oldX = new int[chunks.Count];
+		int[] oldZ = new int[chunks.Count];
+		for (int i = 0; i < chunks.Count; i++)
+		{
+			oldX[i] = chunks[i].chunkX;
+			oldZ[i] = chunks[i].chunkZ;
+		}
+		map.ResetMapCenter(chunkX, chunkZ);
+		bool[] kept = new bool[chunks.Count];
+		Queue<Chunk> spare = new Queue<Chunk>();
+		for (int i = 0; i < chunks.Count; i++)
+		{
+			if (map.IsChunkExist(oldX[i], oldZ[i]))
+			{
+				chunks[i].chunkX = oldX[i];
+				chunks[i].chunkZ = oldZ[i];
+				map.SetChunk(chunks[i]);
+				kept[(oldX[i] - map.chunkRectMinX) * map.chunkRectWidthZ + oldZ[i] - map.chunkRectMinZ] = true;
+			}
+			else
+			{
+				spare.Enqueue(chunks[i]);
+			}
+		}
+		List<Chunk> newChunks = new List<Chunk>();
+		List<Chunk> lightList = new List<Chunk>();
+		for (int x = 0; x < map.chunkRectWidthX; x++)
+		{
+			for (int z = 0; z < map.chunkRectWidthZ; z++)
+			{
+				if (!kept[x * map.chunkRectWidthZ + z])
+				{
+					Chunk chunk = spare.Dequeue();
+					chunk.Clear();
+					chunk.markedUpdate = false;
+					chunk.chunkX = map.chunkRectMinX + x;
+					chunk.chunkZ = map.chunkRectMinZ + z;
+					map.SetRectLocalChunk(chunk, x, z);
+					newChunks.Add(chunk);
+				}
+			}
+		}
+		// The new chunks and those next to them, whose light and decorations they share.
+		for (int x = 0; x < map.chunkRectWidthX; x++)
+		{
+			for (int z = 0; z < map.chunkRectWidthZ; z++)
+			{
+				bool near = false;
+				for (int dx = -1; dx <= 1 && !near; dx++)
+				{
+					for (int dz = -1; dz <= 1 && !near; dz++)
+					{
+						int nx = x + dx;
+						int nz = z + dz;
+						near = nx >= 0 && nz >= 0 && nx < map.chunkRectWidthX && nz < map.chunkRectWidthZ && !kept[nx * map.chunkRectWidthZ + nz];
+					}
+				}
+				if (near)
+				{
+					lightList.Add(map.GetRectLocalChunk(x, z));
+				}
+			}
+		}
+		StartLoading(newChunks, lightList, true);
+	}
+
+	/// <summary>
+	/// Puts the player on the ground of the first dry column found around the centre of the grid.
+	/// </summary>
+	private void PlacePlayer()
+	{
+		int centerX = (map.GetChunkRectCenterX() << 4) + 8;
+		int centerZ = (map.GetChunkRectCenterZ() << 4) + 8;
+		for (int radius = 0; radius < 24; radius++)
+		{
+			for (int x = centerX - radius; x <= centerX + radius; x++)
+			{
+				for (int z = centerZ - radius; z <= centerZ + radius; z++)
+				{
+					int y = map.GetPrecipitationHeight(x, z);
+					if (y > 0 && Block.IsSolid(map.GetBlockType(x, y - 1, z)) && map.GetBlockType(x, y - 1, z) != BlockType.Leaves)
+					{
+						player.pos = new Vector3(x + 0.5f - centerAxis.x, y, z + 0.5f - centerAxis.z);
+						player.lastPosition = player.pos;
+						return;
+					}
+				}
+			}
+		}
+		player.pos = new Vector3(centerX + 0.5f - centerAxis.x, map.GetPrecipitationHeight(centerX, centerZ), centerZ + 0.5f - centerAxis.z);
+		player.lastPosition = player.pos;
+	}
+
+	void OnDestroy()
+	{
+		if (backgroundThread != null)
+		{
+			backgroundThread.Join();
+		}
+		if (isLoaded)
+		{
+			map.SaveDirtChunks();
+		}
+	}
+
 	public void CancelDropItem()
 	{
-		throw new System.NotImplementedException();
+		handHolder.CancelDropItem();
 	}
 
 	/// <summary>
@@ -96,9 +360,13 @@ public class World : MonoInstance<World>
 		throw new System.NotImplementedException();
 	}
 
+	/// <summary>
+	/// Moves the player to a scene position; the grid follows in Update.
+	/// </summary>
 	public void TransportPlayer(Vector3 position)
 	{
-		throw new System.NotImplementedException();
+		player.pos = position;
+		player.lastPosition = position;
 	}
 
 	public void EnterBossStage(DungeonPortalInfo portalInfo, int index)
@@ -108,6 +376,6 @@ public class World : MonoInstance<World>
 
 	public int GetSurvivedDays()
 	{
-		throw new System.NotImplementedException();
+		return (int)(MonoInstance<TimeManager>.instance.time / MonoInstance<DayNightCycleController>.instance.dayLength);
 	}
 }
