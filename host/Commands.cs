@@ -50,7 +50,8 @@ public class Commands
 			EngineHost.Frames((int)Math.Ceiling(Number(words[1]) * 30f));
 			break;
 		case "click":
-			Send(Object(words[1]), "OnClick");
+			// A tap: press, release and click, as NGUI sends them.
+			UICamera.Click(Object(words[1]));
 			EngineHost.Frame();
 			break;
 		case "call":
@@ -70,12 +71,22 @@ public class Commands
 			Input.ClearTouches();
 			break;
 		case "hold":
+			if (words.Length == 2)
+			{
+				// A finger kept on an NGUI object, like a quick-bar slot.
+				UICamera.Press(Object(words[1]), Vector2.zero);
+				EngineHost.Frame();
+				break;
+			}
+			// A second hold while the touch is down drags the finger to the new place.
+			bool drag = Input.touchCount > 0;
 			heldTouch = new Vector2(Number(words[1]), Number(words[2]));
-			Input.SetTouch(heldTouch, TouchPhase.Began);
+			Input.SetTouch(heldTouch, drag ? TouchPhase.Moved : TouchPhase.Began);
 			EngineHost.Frame();
 			Input.SetTouch(heldTouch, TouchPhase.Stationary);
 			break;
 		case "release":
+			UICamera.Release();
 			Input.SetTouch(heldTouch, TouchPhase.Ended);
 			EngineHost.Frame();
 			Input.ClearTouches();
@@ -164,11 +175,6 @@ public class Commands
 			}
 		}
 		return found.gameObject;
-	}
-
-	static void Send(GameObject go, string message)
-	{
-		go.SendMessage(message, SendMessageOptions.DontRequireReceiver);
 	}
 
 	// Calls METHOD on every component of the object that has it, converting the argument to the

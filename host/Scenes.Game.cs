@@ -24,12 +24,12 @@ public static partial class Scenes
 	{
 		GameObject managers = Root("Managers");
 		managers.AddComponent<TimeManager>();
-		managers.AddComponent<AudioManager>();
+		Sounds(managers.AddComponent<AudioManager>());
 		managers.AddComponent<DayNightCycleController>();
 		managers.AddComponent<ChunkProvider>();
 		BlockMaterials(managers.AddComponent<BlockMaterialController>());
 		ItemMaterials(managers.AddComponent<ItemMaterialController>());
-		managers.AddComponent<UIItemIconFactory>();
+		managers.AddComponent<UIItemIconFactory>().textureIDEntrys = ItemIcons();
 		managers.AddComponent<ParticleController>().prefabList = new GameObject[] { Prefab<ParticleSystem>("TorchFire"), Prefab<ParticleSystem>("PortalLight") };
 		FallObjectController fall = managers.AddComponent<FallObjectController>();
 		fall.prefabFallObjectBlock = FallObjectPrefab("FallObjectBlock");
@@ -39,7 +39,7 @@ public static partial class Scenes
 		managers.AddComponent<EntityFactory>();
 		managers.AddComponent<SimpleEffectPool>();
 		managers.AddComponent<MissionController>();
-		managers.AddComponent<IndicatorManager>();
+		IndicatorManager indicators = managers.AddComponent<IndicatorManager>();
 		managers.AddComponent<AABBWireFrame>();
 
 		GameObject player = Root("Player");
@@ -61,6 +61,11 @@ public static partial class Scenes
 			hand.ojTools[i].transform.parent = hand.transform;
 			hand.ojTools[i].SetActive(false);
 		}
+		// The held block's model and the flat model of a held item that is not a block or tool.
+		hand.blockMeshFilter = Child<MeshFilter>(hand.gameObject, "blockMeshFilter", false);
+		hand.blockMeshFilter.gameObject.AddComponent<MeshRenderer>();
+		hand.itemPlane = Child<MeshFilter>(hand.gameObject, "itemPlane", false).gameObject;
+		hand.itemPlane.AddComponent<MeshRenderer>();
 		InputHandler input = player.AddComponent<InputHandler>();
 
 		GameObject world = Root("World");
@@ -75,9 +80,10 @@ public static partial class Scenes
 		GameObject ui = Root("GameUI");
 		ui.AddComponent<UIRoot>();
 		GameSceneController game = ui.AddComponent<GameSceneController>();
-		game.uiPlaying = Child<NewUIPlaying>(ui, "uiPlaying", true);
-		game.uiPlaying.imgDropPercentage = Child<UISprite>(game.uiPlaying.gameObject, "imgDropPercentage", false);
-		Child<UIEventListener>(game.uiPlaying.gameObject, "joyStick", true).gameObject.AddComponent<JoyStick>();
+		game.uiPlaying = Playing(ui);
+		indicators.objCompass = Child<UISprite>(game.uiPlaying.gameObject, "objCompass", false).gameObject;
+		indicators.compassNeedle = Child<UISprite>(indicators.objCompass, "compassNeedle", true).transform;
+		entityPlayer.uiPlayerStatus = game.uiPlaying.objPlayerStatus.GetComponent<NewUIPlayerStatus>();
 		Child<UILabel>(ui, "FPS", true).gameObject.AddComponent<FPS>();
 		game.uiMessage = Messages(ui);
 		game.diggingProgress = Child<DiggingProgress>(ui, "diggingProgress", false);
@@ -95,12 +101,119 @@ public static partial class Scenes
 		game.uiInAppPurchase = Child<UIInAppPurchase>(ui, "uiInAppPurchase", false);
 		game.uiPurchaseComfirmation = Child<UIPurchaseComfirmation>(ui, "uiPurchaseComfirmation", false);
 		game.uiMap = Child<UIPanel>(ui, "uiMap", false);
+		game.blackMask = Child<UISprite>(ui, "blackMask", false).gameObject.AddComponent<TweenAlpha>();
+		game.blackMask.from = 1;
+		game.blackMask.to = 0;
 		TutorialManager tutorialManager = Root("Tutorial").AddComponent<TutorialManager>();
 		tutorialManager.inputHandler = input;
 		// The tutorials set their creatures when they start.
 		EngineHost.LeaveEmpty(tutorialManager, "entityEnemy");
 		EngineHost.LeaveEmpty(tutorialManager, "entityToBeTamed");
 		EngineHost.LeaveEmpty(tutorialManager, "entitySummoned");
+		Look(cameraController, input, game.uiPlaying, game.uiMap);
+	}
+
+	// The HUD: joystick, quick bar of six slots, money, health and food bars, the drop bar, the
+	// player status and the boss bar.
+	static NewUIPlaying Playing(GameObject ui)
+	{
+		NewUIPlaying playing = Child<NewUIPlaying>(ui, "uiPlaying", true);
+		GameObject go = playing.gameObject;
+		playing.imgDropPercentage = Child<UISprite>(go, "imgDropPercentage", false);
+		Child<UIEventListener>(go, "joyStick", true).gameObject.AddComponent<JoyStick>();
+		playing.shortPackage = new GameObject("shortPackage");
+		playing.shortPackage.transform.parent = go.transform;
+		playing.itemEntrys = new NewUIItemPackageEntry[ItemPackage.SHORT_BAR_COUNT];
+		for (int i = 0; i < playing.itemEntrys.Length; i++)
+		{
+			NewUIItemPackageEntry entry = Child<NewUIItemPackageEntry>(playing.shortPackage, "item" + i, true);
+			entry.normalSpriteName = "slot";
+			entry.selectedSpriteName = "slotSelected";
+			entry.imgBack = entry.gameObject.AddComponent<UISprite>();
+			entry.imgBack.spriteName = entry.normalSpriteName;
+			entry.imgBt = Child<UISprite>(entry.gameObject, "imgBt", false);
+			entry.txtNum = Child<UILabel>(entry.gameObject, "txtNum", false);
+			entry.durabilityBar = Child<UIDurabilityBar>(entry.gameObject, "durabilityBar", false);
+			entry.durabilityBar.imgBar = entry.durabilityBar.gameObject.AddComponent<UISprite>();
+			entry.gameObject.AddComponent<UIEventListener>();
+			UIPlayingItemButtonEvent button = entry.gameObject.AddComponent<UIPlayingItemButtonEvent>();
+			button.uiPlaying = playing;
+			button.index = i;
+			playing.itemEntrys[i] = entry;
+		}
+		playing.money = new GameObject("money");
+		playing.money.transform.parent = go.transform;
+		playing.txtCoins = Child<UILabel>(playing.money, "txtCoins", true);
+		playing.txtGems = Child<UILabel>(playing.money, "txtGems", true);
+		playing.imgHealthContainer = Bar(go, "imgHealthContainer", out playing.imgHealthBack, out playing.imgHealth);
+		playing.imgFoodContainer = Bar(go, "imgFoodContainer", out playing.imgFoodBack, out playing.imgFood);
+		playing.objBossHealth = new GameObject("objBossHealth");
+		playing.objBossHealth.transform.parent = go.transform;
+		playing.imgBossHealth = Child<UISprite>(playing.objBossHealth, "imgBossHealth", true);
+		playing.objPlayerStatus = Child<NewUIPlayerStatus>(go, "objPlayerStatus", true).gameObject;
+		return playing;
+	}
+
+	// A bar: its frame with the back and the fill (named after the container without "Container").
+	static UISprite Bar(GameObject parent, string name, out UISprite back, out UISprite fill)
+	{
+		UISprite container = Child<UISprite>(parent, name, true);
+		string bar = name.Replace("Container", "");
+		back = Child<UISprite>(container.gameObject, bar + "Back", true);
+		fill = Child<UISprite>(container.gameObject, bar, true);
+		container.spriteName = bar + "Frame";
+		back.spriteName = bar + "Back";
+		fill.spriteName = bar;
+		return container;
+	}
+
+	// A sound for each thing the game plays.
+	static void Sounds(AudioManager audio)
+	{
+		audio.buttonClip = Sound("button");
+		audio.blockInterfaceClip = Sound("blockInterface");
+		audio.blockWaterClip = Sound("blockWater");
+		audio.arrowShootClip = Sound("arrowShoot");
+		audio.pickUpClip = Sound("pickUp");
+		audio.eatClip = Sound("eat");
+		audio.digClips = Sounds("dig", System.Enum.GetValues(typeof(Block.DiggingType)).Length);
+		audio.digFinishClips = Sounds("digFinish", audio.digClips.Length);
+		audio.projectileMagicClips = Sounds("magic", System.Enum.GetValues(typeof(ProjectileType)).Length);
+		audio.gainMagicClips = Sounds("gain", System.Enum.GetValues(typeof(GainType)).Length);
+	}
+
+	static AudioClip[] Sounds(string name, int count)
+	{
+		AudioClip[] clips = new AudioClip[count];
+		for (int i = 0; i < count; i++)
+		{
+			clips[i] = Sound(name + i);
+		}
+		return clips;
+	}
+
+	static AudioClip Sound(string name)
+	{
+		AudioClip clip = new AudioClip();
+		clip.name = name;
+		return clip;
+	}
+
+	// An icon sprite for every item and block.
+	static TextureIDEntry[] ItemIcons()
+	{
+		List<TextureIDEntry> icons = new List<TextureIDEntry>();
+		for (int id = 0; id < Item.MAX_ITEM_COUNT; id++)
+		{
+			if (Item.itemList[id] != null || (id < Block.blocks.Length && Block.blocks[id] != null))
+			{
+				TextureIDEntry icon = new TextureIDEntry();
+				icon.id = id;
+				icon.spriteName = "icon" + id;
+				icons.Add(icon);
+			}
+		}
+		return icons.ToArray();
 	}
 
 	// The message panel: tutorial messages by size, three rising messages and the error messages,

@@ -5,18 +5,29 @@ using UnityEngine;
 /// </summary>
 public class AABBWireFrame : MonoInstance<AABBWireFrame>
 {
+	/// <summary>
+	/// The box model, a unit cube scaled to the aimed box.
+	/// </summary>
+	public Transform frame;
+
+	void Start()
+	{
+		Hide();
+	}
+
 	public void Show()
 	{
-		throw new System.NotImplementedException();
+		this.frame.gameObject.SetActive(true);
 	}
 
 	public void Hide()
 	{
-		throw new System.NotImplementedException();
+		this.frame.gameObject.SetActive(false);
 	}
 
 	public void SetByAABB(AABB aabb)
 	{
-		throw new System.NotImplementedException();
+		this.frame.position = aabb.center;
+		this.frame.localScale = new Vector3(aabb.maxX - aabb.minX, aabb.maxY - aabb.minY, aabb.maxZ - aabb.minZ);
 	}
 }

@@ -1,7 +1,7 @@
 using BehaviorTree;
 
 /// <summary>
-/// Waits out the attack cool time after an attack.
+/// Waits out the attack cool time after an attack, facing the target while it stays in range.
 /// </summary>
 public class AnimalBehavior_CoolDown : BevNodeTerminal
 {
@@ -11,16 +11,34 @@ public class AnimalBehavior_CoolDown : BevNodeTerminal
 
 	protected override bool _DoEvaluate(object input)
 	{
-		throw new System.NotImplementedException();
+		BevInputData inputData = (BevInputData)input;
+		Entity target = AnimalBehavior_MagicAttackTarget.GetTarget(null, inputData);
+		return target != null && IsCooling(inputData)
+			&& UnityEngine.Vector3.Distance(inputData.entity.pos, target.pos) <= AnimalBehavior_MagicAttackTarget.ATTACK_RANGE;
 	}
 
 	protected override void _DoEnter(object input)
 	{
-		throw new System.NotImplementedException();
+		BevInputData inputData = (BevInputData)input;
+		inputData.entity.velocity.x = 0.0f;
+		inputData.entity.velocity.z = 0.0f;
+		inputData.entity.animationController.PlayAnimIdle();
 	}
 
 	protected override BevRunningStatus _DoExecute(object input, object output)
 	{
-		throw new System.NotImplementedException();
+		BevInputData inputData = (BevInputData)input;
+		Entity target = AnimalBehavior_MagicAttackTarget.GetTarget(null, inputData);
+		if(target == null || !IsCooling(inputData))
+		{
+			return BevRunningStatus.k_BRS_Finish;
+		}
+		AnimalBehavior_MagicAttackTarget.Face(inputData, target);
+		return BevRunningStatus.k_BRS_Executing;
+	}
+
+	private static bool IsCooling(BevInputData inputData)
+	{
+		return MonoInstance<TimeManager>.instance.time - inputData.lastAttackTime < inputData.entity.cooltime;
 	}
 }

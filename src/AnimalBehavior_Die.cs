@@ -1,3 +1,4 @@
+using UnityEngine;
 using BehaviorTree;
 
 /// <summary>
@@ -6,22 +7,46 @@ using BehaviorTree;
 /// </summary>
 public class AnimalBehavior_Die : BevNodeTerminal
 {
+	protected float timeFlag;
+	protected bool isRecycled;
+
 	public AnimalBehavior_Die(BevNode parentNode) : base(parentNode)
 	{
 	}
 
 	protected override bool _DoEvaluate(object input)
 	{
-		throw new System.NotImplementedException();
+		return ((BevInputData)input).entity.GetHealth() <= 0.0f;
 	}
 
 	protected override void _DoEnter(object input)
 	{
-		throw new System.NotImplementedException();
+		EntityLiving entity = ((BevInputData)input).entity;
+		timeFlag = 0.0f;
+		isRecycled = false;
+		entity.velocity.x = 0.0f;
+		entity.velocity.z = 0.0f;
+		entity.animationController.PlayDieAnim();
+		MonoInstance<AudioManager>.instance.PlayAnimalAudio(entity.deathAudio);
+		entity.DropItems();
+		entity.AddPlayerExperience();
 	}
 
+	// The body lies for disappearTime, then goes up in smoke and back to the pool. The node keeps
+	// running until the pool takes the creature, so the loot is dropped only once.
 	protected override BevRunningStatus _DoExecute(object input, object output)
 	{
-		throw new System.NotImplementedException();
+		BevInputData inputData = (BevInputData)input;
+		EntityLiving entity = inputData.entity;
+		entity.velocity.x = 0.0f;
+		entity.velocity.z = 0.0f;
+		timeFlag += inputData.deltaTime;
+		if(!isRecycled && timeFlag > entity.disappearTime)
+		{
+			isRecycled = true;
+			entity.SpawnSmoke();
+			entity.Recycle(true);
+		}
+		return BevRunningStatus.k_BRS_Executing;
 	}
 }

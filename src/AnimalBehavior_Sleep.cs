@@ -11,16 +11,19 @@ public class AnimalBehavior_Sleep : BevNodeTerminal
 
 	protected override bool _DoEvaluate(object input)
 	{
-		throw new System.NotImplementedException();
+		return ((BevInputData)input).entity.buffController.GetBuff() == BuffType.Sleep;
 	}
 
 	protected override void _DoEnter(object input)
 	{
-		throw new System.NotImplementedException();
+		((BevInputData)input).entity.animationController.StopAllAnimation();
 	}
 
 	protected override BevRunningStatus _DoExecute(object input, object output)
 	{
-		throw new System.NotImplementedException();
+		EntityLiving entity = ((BevInputData)input).entity;
+		entity.velocity.x = 0.0f;
+		entity.velocity.z = 0.0f;
+		return BevRunningStatus.k_BRS_Executing;
 	}
 }

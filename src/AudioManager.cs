@@ -1,77 +1,118 @@
 using UnityEngine;
 
 /// <summary>
-/// Plays the game's sounds: buttons, digging, eating, magic, creatures and dungeon music.
+/// Plays the game's sounds: buttons, digging, eating, magic, creatures and dungeon music. Short
+/// sounds go to their source and replace what it played; digging and eating loop until stopped.
 /// </summary>
 public class AudioManager : MonoInstance<AudioManager>
 {
+	public AudioSource buttonSource;
+	public AudioSource effectSource;
+	public AudioSource animalSource;
+	public AudioSource digSource;
+	public AudioSource eatSource;
+	public AudioSource musicSource;
+
+	public AudioClip buttonClip;
+	public AudioClip blockInterfaceClip;
+	public AudioClip blockWaterClip;
+	public AudioClip arrowShootClip;
+	public AudioClip pickUpClip;
+	public AudioClip eatClip;
+	/// <summary>
+	/// Indexed by Block.DiggingType.
+	/// </summary>
+	public AudioClip[] digClips;
+	public AudioClip[] digFinishClips;
+	/// <summary>
+	/// Indexed by ProjectileType and by GainType.
+	/// </summary>
+	public AudioClip[] projectileMagicClips;
+	public AudioClip[] gainMagicClips;
+
+	private static void Play(AudioSource source, AudioClip clip, bool loop)
+	{
+		source.clip = clip;
+		source.loop = loop;
+		source.Play();
+	}
+
 	public void PlayAnimalAudio(AudioClip clip)
 	{
-		throw new System.NotImplementedException();
+		Play(animalSource, clip, false);
 	}
 
 	public void PlayArrowShootAudio()
 	{
-		throw new System.NotImplementedException();
+		Play(effectSource, arrowShootClip, false);
 	}
 
 	public void PlayBlockInterface()
 	{
-		throw new System.NotImplementedException();
+		Play(effectSource, blockInterfaceClip, false);
 	}
 
 	public void PlayBlockWater()
 	{
-		throw new System.NotImplementedException();
+		Play(effectSource, blockWaterClip, false);
 	}
 
 	public void PlayButtonSound()
 	{
-		throw new System.NotImplementedException();
+		Play(buttonSource, buttonClip, false);
 	}
 
+	/// <summary>
+	/// Loops the digging sound of the material; a dig that goes on keeps it running.
+	/// </summary>
 	public void PlayDigAudio(Block.DiggingType material)
 	{
-		throw new System.NotImplementedException();
+		AudioClip clip = digClips[(int)material];
+		if (digSource.isPlaying && digSource.clip == clip)
+		{
+			return;
+		}
+		Play(digSource, clip, true);
 	}
 
 	public void PlayDigFinishAudio(Block.DiggingType material)
 	{
-		throw new System.NotImplementedException();
+		StopDigAudio();
+		Play(effectSource, digFinishClips[(int)material], false);
 	}
 
 	public void PlayEatAudio()
 	{
-		throw new System.NotImplementedException();
+		Play(eatSource, eatClip, true);
 	}
 
 	public void PlayMagicAudio(GainType type)
 	{
-		throw new System.NotImplementedException();
+		Play(effectSource, gainMagicClips[(int)type], false);
 	}
 
 	public void PlayMagicAudio(ProjectileType type)
 	{
-		throw new System.NotImplementedException();
+		Play(effectSource, projectileMagicClips[(int)type], false);
 	}
 
 	public void PlayPickUpAudio()
 	{
-		throw new System.NotImplementedException();
+		Play(effectSource, pickUpClip, false);
 	}
 
 	public void StopDigAudio()
 	{
-		throw new System.NotImplementedException();
+		digSource.Stop();
 	}
 
 	public void StopDungeonMusic()
 	{
-		throw new System.NotImplementedException();
+		musicSource.Stop();
 	}
 
 	public void StopEatAudio()
 	{
-		throw new System.NotImplementedException();
+		eatSource.Stop();
 	}
 }

@@ -8,9 +8,12 @@ public class BevInputData
 	public EntityPlayer entityPlayer;
 	public float deltaTime;
 	public bool isHited;
+	// Game time (TimeManager) of the last attack, for the attack and cool-down nodes.
+	public float lastAttackTime = -100.0f;
 
 	public void Reset()
 	{
 		isHited = false;
+		lastAttackTime = -100.0f;
 	}
 }

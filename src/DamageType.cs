@@ -8,5 +8,6 @@ public enum DamageType
 	Entity = 2,
 	Cactus = 4,
 	Burning = 8,
-	Frozen = 16
+	Frozen = 16,
+	Hunger = 32
 }

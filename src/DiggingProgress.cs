@@ -12,12 +12,14 @@ public class DiggingProgress : MonoBehaviour
 	public void Play()
 	{
 		this.isPlaying = true;
+		base.gameObject.SetActive(true);
 	}
 
 	public void Stop()
 	{
 		this.isPlaying = false;
 		this.progress = 0f;
+		base.gameObject.SetActive(false);
 	}
 
 	public bool IsPlaying()
@@ -30,14 +32,14 @@ public class DiggingProgress : MonoBehaviour
 	/// </summary>
 	public void ResetPosition(Vector3i blockPos, Vector3 hitPoint)
 	{
-		throw new System.NotImplementedException();
+		base.transform.position = hitPoint;
 	}
 
 	/// <summary>
-	/// 0 to 1.
+	/// 0 to 1; bedrock's negative hardness gives a falling value, shown as none.
 	/// </summary>
 	public void SetProgress(float progress)
 	{
-		this.progress = progress;
+		this.progress = Mathf.Clamp01(progress);
 	}
 }

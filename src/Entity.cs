@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 using LibNbt.Tags;
 
@@ -16,6 +17,18 @@ public class Entity : MonoBehaviour
 		Animal
 	}
 
+	/// <summary>
+	/// Downward acceleration in blocks per second squared, and the fastest fall.
+	/// </summary>
+	public const float GRAVITY = 25f;
+	public const float MAX_FALL_SPEED = 40f;
+	public const float SAFE_FALL_HEIGHT = 3f;
+
+	/// <summary>
+	/// Entities whose objects are active: the boxes that rays and moving boxes may hit.
+	/// </summary>
+	public static List<Entity> activeEntities = new List<Entity>();
+
 	public int entityID;
 	public float Height;
 	public float Width;
@@ -31,14 +44,25 @@ public class Entity : MonoBehaviour
 	public Vector3 lastPosition;
 	public Quaternion lastRotation;
 	public float moveSpeed;
+	/// <summary>
+	/// How far the entity has fallen since it last stood, swam or rose.
+	/// </summary>
+	public float fallDistance;
 
 	public bool isGrounded;
 	public bool isInWater;
 	public bool isOnWater;
-	public bool isGravity;
+	public bool isGravity = true;
 	public bool isCollidedHorizontally;
 	public bool isCollidedVertically;
 	public bool canAutoSwing;
+
+	/// <summary>
+	/// The chunk this entity is kept in for saving, if any.
+	/// </summary>
+	public bool hasSavedChunk;
+	public int savedChunkX;
+	public int savedChunkZ;
 
 	public Vector3 pos
 	{
@@ -65,6 +89,108 @@ public class Entity : MonoBehaviour
 	protected void Update()
 	{
 		UpdateInternal();
+		if (!IsStaticEntity())
+		{
+			UpdatePhysics();
+		}
+	}
+
+	void OnEnable()
+	{
+		activeEntities.Add(this);
+	}
+
+	void OnDisable()
+	{
+		activeEntities.Remove(this);
+	}
+
+	/// <summary>
+	/// One physics step: gravity (weaker in water), the move by velocity against the blocks, then
+	/// the water flags.
+	/// </summary>
+	protected void UpdatePhysics()
+	{
+		float deltaTime = Time.deltaTime;
+		if (deltaTime <= 0f)
+		{
+			return;
+		}
+		// Nothing moves until the world is loaded around the entity.
+		World world = MonoInstance<World>.instance;
+		if (world == null || !world.isLoaded)
+		{
+			return;
+		}
+		int blockX = Mathf.FloorToInt(pos.x) + world.centerAxis.x;
+		int blockZ = Mathf.FloorToInt(pos.z) + world.centerAxis.z;
+		if (!world.map.IsBlockExist(blockX, 0, blockZ))
+		{
+			return;
+		}
+		RefreshAABB();
+		if (isGravity)
+		{
+			if (isInWater)
+			{
+				// Water slows the fall; a swimming creature drifts up instead.
+				velocity.y = canAutoSwing ? Mathf.Min(velocity.y + GRAVITY * 0.2f * deltaTime, 1f) : Mathf.Max(velocity.y - GRAVITY * 0.2f * deltaTime, -2f);
+			}
+			else
+			{
+				velocity.y = Mathf.Max(velocity.y - GRAVITY * deltaTime, -MAX_FALL_SPEED);
+			}
+		}
+		lastPosition = pos;
+		MoveEntity(velocity.x * deltaTime, velocity.y * deltaTime, velocity.z * deltaTime);
+		pos = nextPosition;
+		if (isCollidedVertically)
+		{
+			velocity.y = 0f;
+		}
+		pushVelocity *= Mathf.Max(0f, 1f - 5f * deltaTime);
+		UpdateWaterState();
+		// A landing after a long fall hurts: a point for each block past SAFE_FALL_HEIGHT.
+		if (pos.y < lastPosition.y)
+		{
+			fallDistance += lastPosition.y - pos.y;
+		}
+		else if (velocity.y > 0f)
+		{
+			fallDistance = 0f;
+		}
+		if (isGrounded || isInWater)
+		{
+			if (isGrounded && fallDistance > SAFE_FALL_HEIGHT)
+			{
+				OnDamage(DamageType.Fall, Mathf.Floor(fallDistance - SAFE_FALL_HEIGHT));
+			}
+			fallDistance = 0f;
+		}
+	}
+
+	/// <summary>
+	/// In water: a water block overlaps the lower half of the box. On water: water just under the
+	/// feet.
+	/// </summary>
+	protected void UpdateWaterState()
+	{
+		World world = MonoInstance<World>.instance;
+		if (world == null || world.map == null)
+		{
+			return;
+		}
+		Vector3i axis = world.centerAxis;
+		int x = Mathf.FloorToInt(pos.x) + axis.x;
+		int z = Mathf.FloorToInt(pos.z) + axis.z;
+		isInWater = IsWaterAt(world.map, x, Mathf.FloorToInt(pos.y + Height * 0.4f) + axis.y, z);
+		isOnWater = !isInWater && IsWaterAt(world.map, x, Mathf.FloorToInt(pos.y - 0.1f) + axis.y, z);
+	}
+
+	static bool IsWaterAt(Map map, int x, int y, int z)
+	{
+		Block block = map.GetBlock(x, y, z);
+		return block != null && block.IsWater();
 	}
 
 	protected virtual void AwakeInternal()
@@ -88,14 +214,24 @@ public class Entity : MonoBehaviour
 	{
 	}
 
+	/// <summary>
+	/// Restores the position saved by GetNbtData.
+	/// </summary>
 	public virtual void Create(NbtCompound entityCompound)
 	{
-		throw new System.NotImplementedException();
+		pos = new Vector3(entityCompound.Get<NbtFloat>("x").Value, entityCompound.Get<NbtFloat>("y").Value, entityCompound.Get<NbtFloat>("z").Value);
+		Reset();
+		RefreshAABB();
 	}
 
 	public virtual NbtCompound GetNbtData()
 	{
-		throw new System.NotImplementedException();
+		NbtCompound compound = new NbtCompound();
+		compound.Tags.Add(new NbtInt("id", entityID));
+		compound.Tags.Add(new NbtFloat("x", lastPosition.x));
+		compound.Tags.Add(new NbtFloat("y", lastPosition.y));
+		compound.Tags.Add(new NbtFloat("z", lastPosition.z));
+		return compound;
 	}
 
 	public virtual bool IsStaticEntity()
@@ -103,9 +239,35 @@ public class Entity : MonoBehaviour
 		return false;
 	}
 
+	/// <summary>
+	/// Moves the box by (x, y, z) as far as the blocks let it, Y first, then X, then Z; the
+	/// result is in nextPosition and the collision flags.
+	/// </summary>
 	public virtual void MoveEntity(float x, float y, float z)
 	{
-		throw new System.NotImplementedException();
+		float wantedX = x;
+		float wantedY = y;
+		float wantedZ = z;
+		List<PhysicsHelper.CollideInfo> boxes = PhysicsHelper.GetCollidingAABBs(this, aabb.AddCoord(x, y, z), false, true, CollideLayer.All);
+		for (int i = 0; i < boxes.Count; i++)
+		{
+			y = boxes[i].aabb.CalculateYOffset(aabb, y);
+		}
+		aabb.Offset(0f, y, 0f);
+		for (int i = 0; i < boxes.Count; i++)
+		{
+			x = boxes[i].aabb.CalculateXOffset(aabb, x);
+		}
+		aabb.Offset(x, 0f, 0f);
+		for (int i = 0; i < boxes.Count; i++)
+		{
+			z = boxes[i].aabb.CalculateZOffset(aabb, z);
+		}
+		aabb.Offset(0f, 0f, z);
+		nextPosition = aabb.getPos();
+		isCollidedHorizontally = !Mathf.Approximately(wantedX, x) || !Mathf.Approximately(wantedZ, z);
+		isCollidedVertically = !Mathf.Approximately(wantedY, y);
+		isGrounded = isCollidedVertically && wantedY < 0f;
 	}
 
 	public virtual void OnDamage(DamageType damageType, float amount)
@@ -118,19 +280,56 @@ public class Entity : MonoBehaviour
 		OnDamage(damageType, amount);
 	}
 
+	/// <summary>
+	/// After a move of (x, y, z), the creatures this box now touches are pushed the same way.
+	/// </summary>
 	public void PushEntity(float x, float y, float z)
 	{
-		throw new System.NotImplementedException();
+		float deltaTime = Time.deltaTime;
+		if (deltaTime <= 0f || (x == 0f && z == 0f))
+		{
+			return;
+		}
+		List<PhysicsHelper.CollideInfo> touching = PhysicsHelper.GetCollidingAABBs(this, aabb, true, false, CollideLayer.Animal);
+		for (int i = 0; i < touching.Count; i++)
+		{
+			Entity other = touching[i].entity;
+			if (other != null)
+			{
+				other.pushVelocity = new Vector3(x / deltaTime, 0f, z / deltaTime);
+			}
+		}
 	}
 
+	/// <summary>
+	/// Takes the entity out of the world; the pools of the subclasses keep it for reuse.
+	/// </summary>
 	public virtual void Recycle(bool removeFromChunk = false)
 	{
-		throw new System.NotImplementedException();
+		if (removeFromChunk)
+		{
+			ResetSavedChunk();
+		}
+		gameObject.SetActiveRecursively(false);
 	}
 
+	/// <summary>
+	/// Rebuilds the box from the position: Width wide, Height tall, standing on pos.
+	/// </summary>
 	public void RefreshAABB()
 	{
-		throw new System.NotImplementedException();
+		Vector3 p = pos;
+		float half = Width * 0.5f;
+		if (aabb == null)
+		{
+			aabb = new AABB();
+		}
+		aabb.minX = p.x - half;
+		aabb.minY = p.y;
+		aabb.minZ = p.z - half;
+		aabb.maxX = p.x + half;
+		aabb.maxY = p.y + Height;
+		aabb.maxZ = p.z + half;
 	}
 
 	/// <summary>
@@ -140,6 +339,7 @@ public class Entity : MonoBehaviour
 	{
 		velocity = Vector3.zero;
 		pushVelocity = Vector3.zero;
+		fallDistance = 0f;
 		lastPosition = pos;
 		nextPosition = pos;
 		isGrounded = false;
@@ -151,11 +351,21 @@ public class Entity : MonoBehaviour
 
 	public void ResetSavedChunk()
 	{
-		throw new System.NotImplementedException();
+		hasSavedChunk = false;
 	}
 
+	/// <summary>
+	/// Keeps the chunk the entity now stands in as the one it is saved with.
+	/// </summary>
 	public void UpdateSavedChunk()
 	{
-		throw new System.NotImplementedException();
+		World world = MonoInstance<World>.instance;
+		if (world == null)
+		{
+			return;
+		}
+		savedChunkX = (Mathf.FloorToInt(pos.x) + world.centerAxis.x) >> 4;
+		savedChunkZ = (Mathf.FloorToInt(pos.z) + world.centerAxis.z) >> 4;
+		hasSavedChunk = true;
 	}
 }

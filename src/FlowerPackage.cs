@@ -512,7 +512,7 @@ public class FlowerPackage
 
 	public void SwitchItem(int index1, int index2)
 	{
-		if (index1 < currentCapacity && index1 < SHORT_BAR_COUNT && index2 < currentCapacity)
+		if (index1 < currentCapacity && index1 < SHORT_BAR_COUNT && index2 >= 0 && index2 < currentCapacity)
 		{
 			for (int i = 0; i < SHORT_BAR_COUNT; i ++)
 			{

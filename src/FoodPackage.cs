@@ -430,7 +430,7 @@ public class FoodPackage {
     /// one bar slot. Entries with an id of 0 or below are not placed.
     /// </summary>
     public void SwitchItem(int index1, int index2) {
-        if (index1 < this.currentCapacity && index1 < SHORT_BAR_COUNT && index2 < this.currentCapacity) {
+        if (index1 < this.currentCapacity && index1 < SHORT_BAR_COUNT && index2 >= 0 && index2 < this.currentCapacity) {
             for (int index = 0; index < 6; ++index) {
                 if (MonoInstance<World>.instance.itemPackage.itemEntrys[index] == foodEntrys[index2]) {
                     MonoInstance<World>.instance.itemPackage.itemEntrys[index] = ItemPackageEntry.emptyPackageEntry;

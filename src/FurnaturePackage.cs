@@ -408,7 +408,7 @@ public class FurnaturePackage {
     /// is above 0.
     /// </summary>
     public void SwitchItem(int index1, int index2) {
-        if (index1 < this.currentCapacity && index1 < FurnaturePackage.SHORT_BAR_COUNT && index2 < this.currentCapacity) {
+        if (index1 < this.currentCapacity && index1 < FurnaturePackage.SHORT_BAR_COUNT && index2 >= 0 && index2 < this.currentCapacity) {
             for (int index = 0; index < FurnaturePackage.SHORT_BAR_COUNT; ++index) {
                 if (MonoInstance<World>.instance.itemPackage.itemEntrys[index] ==
                     this.furnatureEntrys[index2]) {

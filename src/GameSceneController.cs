@@ -25,6 +25,10 @@ public class GameSceneController : MonoInstance<GameSceneController>
 
 	public AdDisplayManager adDisplayManager;
 	public DiggingProgress diggingProgress;
+	/// <summary>
+	/// The black screen of TweenBlackMask, its alpha going from 1 to 0.
+	/// </summary>
+	public TweenAlpha blackMask;
 
 	/// <summary>
 	/// The packages name the items tab this way; it is the same tab as newUITabItems.
@@ -53,23 +57,34 @@ public class GameSceneController : MonoInstance<GameSceneController>
 		Application.LoadLevel("interlude");
 	}
 
+	/// <summary>
+	/// The portal window of the portal at key takes the place of the HUD.
+	/// </summary>
 	public void ShowPortalInterface(Vector3i key)
 	{
-		throw new System.NotImplementedException();
+		uiPlaying.Hide();
+		uiPortal.Show(key);
 	}
 
 	public void ShowPortalBossInterface()
 	{
-		throw new System.NotImplementedException();
+		uiPlaying.Hide();
+		uiPortal.ShowInBossStage();
 	}
 
 	public void HidePortalInterface()
 	{
-		throw new System.NotImplementedException();
+		uiPortal.Hide();
+		uiPlaying.Show();
 	}
 
+	/// <summary>
+	/// Fades the screen through black, as time passes in a tutorial.
+	/// </summary>
 	public void TweenBlackMask()
 	{
-		throw new System.NotImplementedException();
+		NGUITools.SetActive(blackMask.gameObject, true);
+		blackMask.ResetToBeginning();
+		blackMask.PlayForward();
 	}
 }

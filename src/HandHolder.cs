@@ -304,7 +304,63 @@ public class HandHolder : MonoBehaviour
 	
 	public void RemoveCurrentHoldItem(bool removeAll = false)
 	{
+		ItemPackageEntry entry = this.holdPackageEntry;
+		if (entry != null && entry.id >= 0 && entry.count > 0)
+		{
+			int count = removeAll ? entry.count : 1;
+			World world = World.instance;
+			// The entry belongs to one of the packages, which keeps the count of each id; an empty
+			// entry leaves its slot.
+			if (Holds(world.itemPackage.itemEntrys, entry))
+			{
+				world.itemPackage.RemoveItem(entry, count);
+			}
+			else if (Holds(world.foodPackage.foodEntrys, entry))
+			{
+				world.foodPackage.RemoveItem(entry, count);
+			}
+			else if (Holds(world.flowerPackage.flowerEntrys, entry))
+			{
+				world.flowerPackage.RemoveItem(entry, count);
+			}
+			else if (Holds(world.furnaturePackage.furnatureEntrys, entry))
+			{
+				world.furnaturePackage.RemoveItem(entry, count);
+			}
+			else
+			{
+				entry.count -= count;
+			}
+			if (entry.count <= 0)
+			{
+				Clear(world.itemPackage.itemEntrys, entry);
+				Clear(world.foodPackage.foodEntrys, entry);
+				Clear(world.flowerPackage.flowerEntrys, entry);
+				Clear(world.furnaturePackage.furnatureEntrys, entry);
+				Clear(world.toolPackage.toolEntrys, entry);
+				if (this.holdPackageEntry == entry)
+				{
+					this.SetHoldItem(ItemPackageEntry.emptyPackageEntry, false);
+				}
+			}
+		}
 		GameSceneController.instance.uiPlaying.RefreshShortPackage();
+	}
+
+	private static bool Holds(ItemPackageEntry[] entries, ItemPackageEntry entry)
+	{
+		return System.Array.IndexOf(entries, entry) >= 0;
+	}
+
+	private static void Clear(ItemPackageEntry[] entries, ItemPackageEntry entry)
+	{
+		for (int i = 0; i < entries.Length; i++)
+		{
+			if (entries[i] == entry)
+			{
+				entries[i] = ItemPackageEntry.emptyPackageEntry;
+			}
+		}
 	}
 	
 	public void ResetStates()
@@ -339,6 +395,7 @@ public class HandHolder : MonoBehaviour
 				if (num == Item.compass.id)
 				{
 					IndicatorManager.instance.ShowCompass();
+					this.currentHoldItemId = num;
 					this.holdPackageEntry = itemPackageEntry;
 					this.isInDropping = true;
 				}
@@ -417,7 +474,7 @@ public class HandHolder : MonoBehaviour
 		// 0.5, and at 2.3 s the whole stack falls.
 		if (this.isInDropping && TimeManager.instance.time - this.dropTimeFlag > 0.3f)
 		{
-			GameSceneController.instance.uiPlaying.ShowDropPercentage((TimeManager.instance.time - this.dropTimeFlag) / 2f);
+			GameSceneController.instance.uiPlaying.ShowDropPercentage((TimeManager.instance.time - this.dropTimeFlag - DROPPING_PREPARE_TIME) / DROPPING_DURTION);
 			if (TimeManager.instance.time - this.dropTimeFlag > 2.3f)
 			{
 				this.isInDropping = false;

@@ -91,6 +91,7 @@ public class HoldFoodState : HandState
 	{
 		if (this.foodProperty.isEatable)
 		{
+			this.OnStartEating();
 		}
 		else
 		{
@@ -117,8 +118,8 @@ public class HoldFoodState : HandState
 			HandState.handHolder.animationController.StopEatAnimation();
 			this.isInEating = false;
 			// Hunger is only restored when the animation has run past 0.9 and at least one of the
-			// held item is still in the package.
-			if (this.foodProperty != null && this.foodProperty.isEatable && eatAnimationTime > 0.9f && World.instance.itemPackage.GetItemCount(HandState.handHolder.currentHoldItemId) > 0)
+			// held item is still in hand.
+			if (this.foodProperty != null && this.foodProperty.isEatable && eatAnimationTime > 0.9f && HandState.handHolder.GetCurrentHoldItemCount() > 0)
 			{
 				HandState.player.hungerController.OnRecovery(this.foodProperty.foodLevelValue, this.foodProperty.foodSaturationLevelValue);
 				if (World.instance.isTutorial)

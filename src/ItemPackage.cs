@@ -614,7 +614,7 @@ public class ItemPackage {
 
     public void SwitchItem(int index1, int index2)
     {
-        if (index1 < currentCapacity && index1 < SHORT_BAR_COUNT && index2 < currentCapacity)
+        if (index1 < currentCapacity && index1 < SHORT_BAR_COUNT && index2 >= 0 && index2 < currentCapacity)
         {
             // Empties any short bar slot that already holds the same entry, so it never shows up
             // twice.

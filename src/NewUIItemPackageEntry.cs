@@ -5,39 +5,59 @@ using UnityEngine;
 /// </summary>
 public class NewUIItemPackageEntry : MonoBehaviour
 {
+	/// <summary>
+	/// How far SetDepthUp lifts the slot's widgets; ResetDepth takes it back, so calls are paired.
+	/// </summary>
+	private const int DEPTH_UP = 21;
+
 	public UISprite imgBt;
 	public UISprite imgBack;
 	public UILabel txtNum;
 	public UIDurabilityBar durabilityBar;
 
+	public string normalSpriteName;
+	public string selectedSpriteName;
+
+	/// <summary>
+	/// Shows the item in the slot: icon and count.
+	/// </summary>
 	public void Show()
 	{
-		throw new System.NotImplementedException();
+		NGUITools.SetActive(imgBt.gameObject, true);
+		NGUITools.SetActive(txtNum.gameObject, true);
 	}
 
+	/// <summary>
+	/// Empties the slot; its frame stays.
+	/// </summary>
 	public void Hide()
 	{
-		throw new System.NotImplementedException();
+		NGUITools.SetActive(imgBt.gameObject, false);
+		NGUITools.SetActive(txtNum.gameObject, false);
+		if (durabilityBar != null)
+		{
+			durabilityBar.Hide();
+		}
 	}
 
 	public void ShowAll()
 	{
-		throw new System.NotImplementedException();
+		NGUITools.SetActive(gameObject, true);
 	}
 
 	public void HideAll()
 	{
-		throw new System.NotImplementedException();
+		NGUITools.SetActive(gameObject, false);
 	}
 
 	public void SetSelected()
 	{
-		throw new System.NotImplementedException();
+		imgBack.spriteName = selectedSpriteName;
 	}
 
 	public void SetUnselected()
 	{
-		throw new System.NotImplementedException();
+		imgBack.spriteName = normalSpriteName;
 	}
 
 	/// <summary>
@@ -45,11 +65,15 @@ public class NewUIItemPackageEntry : MonoBehaviour
 	/// </summary>
 	public void SetDepthUp()
 	{
-		throw new System.NotImplementedException();
+		imgBack.depth += DEPTH_UP;
+		imgBt.depth += DEPTH_UP;
+		txtNum.depth += DEPTH_UP;
 	}
 
 	public void ResetDepth()
 	{
-		throw new System.NotImplementedException();
+		imgBack.depth -= DEPTH_UP;
+		imgBt.depth -= DEPTH_UP;
+		txtNum.depth -= DEPTH_UP;
 	}
 }

@@ -1,26 +1,39 @@
 using UnityEngine;
 
 /// <summary>
-/// The player status panel: experience, defence and food level.
+/// The player status panel: level (which the mount tab reads back as the player's experience),
+/// defence and food level.
 /// </summary>
 public class NewUIPlayerStatus : MonoBehaviour
 {
 	public static NewUIPlayerStatus _instance;
 
 	public UILabel expValue;
+	public UILabel defenseValue;
+	public UILabel foodValue;
 
 	void Awake()
 	{
 		_instance = this;
+		expValue.text = "0";
+		defenseValue.text = "0";
+		foodValue.text = "0";
+	}
+
+	void Update()
+	{
+		EntityPlayer player = MonoInstance<World>.instance.player;
+		expValue.text = player.skillManager.Level.ToString();
+		SetFoodLevel(player.hungerController.foodLevel);
 	}
 
 	public void SetDefenseLevel(int defense)
 	{
-		throw new System.NotImplementedException();
+		defenseValue.text = defense.ToString();
 	}
 
 	public void SetFoodLevel(int foodLevel)
 	{
-		throw new System.NotImplementedException();
+		foodValue.text = foodLevel.ToString();
 	}
 }

@@ -18,6 +18,17 @@ public class NewUIPlaying : MonoBehaviour
 	public GameObject shortPackage;
 	public GameObject testView;
 	public GameObject objPlayerStatus;
+	public GameObject objBossHealth;
+	public GameObject objMissionHint;
+
+	/// <summary>
+	/// The six quick bar slots; slot i shows slot i of the item package, which the other packages
+	/// link their items into.
+	/// </summary>
+	public NewUIItemPackageEntry[] itemEntrys;
+
+	public UILabel txtCoins;
+	public UILabel txtGems;
 
 	public UISprite imgPackage;
 	public UISprite imgDismount;
@@ -28,6 +39,7 @@ public class NewUIPlaying : MonoBehaviour
 	public UISprite imgHealth;
 	public UISprite imgHealthBack;
 	public UISprite imgHealthContainer;
+	public UISprite imgBossHealth;
 	/// <summary>
 	/// The bar that fills while the held stack is kept pressed to drop it.
 	/// </summary>
@@ -38,70 +50,191 @@ public class NewUIPlaying : MonoBehaviour
 		_instance = this;
 	}
 
+	void Start()
+	{
+		// The tutorials show health, food and the mount button when they teach them.
+		bool isTutorial = MonoInstance<World>.instance.isTutorial;
+		NGUITools.SetActive(imgHealthContainer.gameObject, !isTutorial);
+		NGUITools.SetActive(imgFoodContainer.gameObject, !isTutorial);
+		NGUITools.SetActive(objBtMount, !isTutorial);
+		NGUITools.SetActive(objBossHealth, false);
+		NGUITools.SetActive(objMissionHint, false);
+		HideDropPercentage();
+		RefreshMoney();
+		RefreshShortPackage();
+		SetSelect(ItemPackage.IsSelected, false);
+	}
+
+	void Update()
+	{
+		EntityPlayer player = MonoInstance<World>.instance.player;
+		imgHealth.fillAmount = player.GetHealth() / player.maxHealth;
+		imgFood.fillAmount = (float)player.hungerController.foodLevel / HungerController.MAX_FOOD_LEVEL;
+	}
+
 	public void Show()
 	{
-		throw new System.NotImplementedException();
+		NGUITools.SetActive(gameObject, true);
+		RefreshMoney();
+		RefreshShortPackage();
 	}
 
 	public void Hide()
 	{
-		throw new System.NotImplementedException();
+		MonoInstance<World>.instance.CancelDropItem();
+		NGUITools.SetActive(gameObject, false);
 	}
 
 	/// <summary>
-	/// Selects quick bar slot index; the flag says whether the player pressed it.
+	/// Selects quick bar slot index and puts its item in the hand; the flag says whether the player
+	/// pressed it (a press that is kept drops the stack, see HandHolder).
 	/// </summary>
 	public void SetSelect(int index, bool isPressed)
 	{
-		throw new System.NotImplementedException();
+		if (index < 0 || index >= itemEntrys.Length)
+		{
+			return;
+		}
+		if (ItemPackage.IsSelected >= 0 && ItemPackage.IsSelected < itemEntrys.Length)
+		{
+			itemEntrys[ItemPackage.IsSelected].SetUnselected();
+		}
+		ItemPackage.IsSelected = index;
+		UIPlayingItemButtonEvent.currentIndex = index;
+		itemEntrys[index].SetSelected();
+		ItemPackageEntry entry = MonoInstance<World>.instance.itemPackage.GetItemPackageEntry(index);
+		if (entry == null || entry.id < 0 || entry.count <= 0)
+		{
+			entry = ItemPackageEntry.emptyPackageEntry;
+		}
+		MonoInstance<World>.instance.handHolder.SetHoldItem(entry, false);
+		if (!isPressed)
+		{
+			MonoInstance<World>.instance.CancelDropItem();
+		}
 	}
 
 	/// <summary>
-	/// The quick bar slot a picked-up item goes to.
+	/// The quick bar slot a picked-up item goes to: the slot that already shows it, else the first
+	/// empty one, else SHORT_BAR_COUNT (no slot; SwitchItem then does nothing).
 	/// </summary>
 	public int IsEmptyPack(int itemID)
 	{
-		throw new System.NotImplementedException();
+		ItemPackage package = MonoInstance<World>.instance.itemPackage;
+		int empty = ItemPackage.SHORT_BAR_COUNT;
+		for (int i = ItemPackage.SHORT_BAR_COUNT - 1; i >= 0; i--)
+		{
+			ItemPackageEntry entry = package.GetItemPackageEntry(i);
+			if (entry != null && entry.id == itemID)
+			{
+				return i;
+			}
+			if (entry == null || entry.id < 0 || entry.count <= 0)
+			{
+				empty = i;
+			}
+		}
+		return empty;
 	}
 
+	/// <summary>
+	/// The quick bar slot showing itemID, or null.
+	/// </summary>
 	public NewUIItemPackageEntry GetItemEntry(int itemID)
 	{
-		throw new System.NotImplementedException();
+		ItemPackage package = MonoInstance<World>.instance.itemPackage;
+		for (int i = 0; i < itemEntrys.Length; i++)
+		{
+			ItemPackageEntry entry = package.GetItemPackageEntry(i);
+			if (entry != null && entry.id == itemID && entry.count > 0)
+			{
+				return itemEntrys[i];
+			}
+		}
+		return null;
 	}
 
+	/// <summary>
+	/// Shows the quick bar as the package now stands and holds the selected slot's item.
+	/// </summary>
 	public void InitialItemPackage()
 	{
-		throw new System.NotImplementedException();
+		ShowShortPackage();
+		RefreshShortPackage();
+		SetSelect(ItemPackage.IsSelected, false);
 	}
 
 	public void RefreshMoney()
 	{
-		throw new System.NotImplementedException();
+		txtCoins.text = GlobalData.coins.ToString();
+		txtGems.text = GlobalData.gems.ToString();
 	}
 
 	public void RefreshShortPackage()
 	{
-		throw new System.NotImplementedException();
+		ItemPackage package = MonoInstance<World>.instance.itemPackage;
+		for (int i = 0; i < itemEntrys.Length; i++)
+		{
+			NewUIItemPackageEntry slot = itemEntrys[i];
+			ItemPackageEntry entry = package.GetItemPackageEntry(i);
+			if (entry == null || entry.id < 0 || entry.count <= 0 || string.IsNullOrEmpty(MonoInstance<UIItemIconFactory>.instance.spriteNames[entry.id]))
+			{
+				slot.Hide();
+				continue;
+			}
+			slot.Show();
+			slot.imgBt.spriteName = MonoInstance<UIItemIconFactory>.instance.spriteNames[entry.id];
+			Item item = Item.GetItem(entry.id);
+			// Only stacks show their count.
+			bool canOverlap = item == null || item.canOverlap;
+			NGUITools.SetActive(slot.txtNum.gameObject, canOverlap);
+			slot.txtNum.text = entry.count.ToString();
+			if (slot.durabilityBar != null)
+			{
+				if (entry.maxDurability > 0 && entry.maxDurability != entry.durability)
+				{
+					slot.durabilityBar.Show();
+					slot.durabilityBar.SetDurability((float)entry.durability / (float)entry.maxDurability);
+				}
+				else
+				{
+					slot.durabilityBar.Hide();
+				}
+			}
+		}
 	}
 
+	/// <summary>
+	/// Redraws the HUD after a tutorial showed or hid a part of it.
+	/// </summary>
 	public void RefreshPanel()
 	{
-		throw new System.NotImplementedException();
+		RefreshMoney();
+		RefreshShortPackage();
+		UIPanel panel = GetComponent<UIPanel>();
+		if (panel != null)
+		{
+			panel.RebuildAllDrawCalls();
+		}
 	}
 
+	/// <summary>
+	/// Leaves the HUD for the package window.
+	/// </summary>
 	public void ShowUIPackage()
 	{
-		throw new System.NotImplementedException();
+		Hide();
+		NGUITools.SetActive(MonoInstance<GameSceneController>.instance.uiPackage.gameObject, true);
 	}
 
 	public void ShowShortPackage()
 	{
-		throw new System.NotImplementedException();
+		NGUITools.SetActive(shortPackage, true);
 	}
 
 	public void HideShortPackage()
 	{
-		throw new System.NotImplementedException();
+		NGUITools.SetActive(shortPackage, false);
 	}
 
 	public void ShowDropPercentage(float percentage)
@@ -117,31 +250,41 @@ public class NewUIPlaying : MonoBehaviour
 
 	public void SetBossHealth(float ratio)
 	{
-		throw new System.NotImplementedException();
+		SetBossHealthVisibility(true);
+		imgBossHealth.fillAmount = ratio;
 	}
 
 	public void SetBossHealthVisibility(bool visible)
 	{
-		throw new System.NotImplementedException();
+		NGUITools.SetActive(objBossHealth, visible);
 	}
 
 	public void ShowFood()
 	{
-		throw new System.NotImplementedException();
+		NGUITools.SetActive(imgFoodContainer.gameObject, true);
 	}
 
 	public void ShowHealth()
 	{
-		throw new System.NotImplementedException();
+		NGUITools.SetActive(imgHealthContainer.gameObject, true);
 	}
 
+	/// <summary>
+	/// The mount button: dismount while riding, else summon.
+	/// </summary>
 	public void ShowMountButton()
 	{
-		throw new System.NotImplementedException();
+		NGUITools.SetActive(objBtMount, true);
+		bool isRiding = MonoInstance<World>.instance.player.isRiding;
+		NGUITools.SetActive(imgDismount.gameObject, isRiding);
+		NGUITools.SetActive(imgSummon.gameObject, !isRiding);
 	}
 
+	/// <summary>
+	/// A hint dot reached the mission button.
+	/// </summary>
 	public void ShowMissionHint()
 	{
-		throw new System.NotImplementedException();
+		NGUITools.SetActive(objMissionHint, true);
 	}
 }

@@ -124,7 +124,7 @@ public class SkillManager
 	{
 		get
 		{
-			throw new System.NotImplementedException();
+			return PassiveAddition(PASSIVE_PICKAXE);
 		}
 	}
 
@@ -132,13 +132,41 @@ public class SkillManager
 	{
 		get
 		{
-			throw new System.NotImplementedException();
+			return PassiveAddition(PASSIVE_SAW);
 		}
 	}
 
+	/// <summary>
+	/// Experience past the next level's need raises the level and gives a skill point; the level
+	/// table comes from Player_Experience (SetLevelUpExperience).
+	/// </summary>
 	public void AddExperience(int amount)
 	{
-		throw new System.NotImplementedException();
+		experience += amount;
+		while (levelUpExperience != null && level < MAX_LEVEL && level + 1 < levelUpExperience.Length
+			&& experience >= levelUpExperience[level + 1])
+		{
+			level++;
+			skillPoints++;
+		}
+	}
+
+	// The passive skills that speed up digging with a saw (axe) and with a pickaxe, by their index
+	// in skillTree.passiveSkills.
+	private const int PASSIVE_SAW = 2;
+	private const int PASSIVE_PICKAXE = 4;
+
+	/// <summary>
+	/// The multiplier of a passive skill at its level: 1 at level 0 or before the table is loaded.
+	/// </summary>
+	private float PassiveAddition(int index)
+	{
+		SkillNode node = skillTree.passiveSkills[index];
+		if (node.addition == null || node.level <= 0 || node.level >= node.addition.Length)
+		{
+			return 1f;
+		}
+		return node.addition[node.level];
 	}
 
 	public bool CanUseMount()

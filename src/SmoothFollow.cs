@@ -13,4 +13,17 @@ public class SmoothFollow : MonoBehaviour
 	{
 		this.height = height;
 	}
+
+	/// <summary>
+	/// Stays raduis behind the target and height above it, looking at it.
+	/// </summary>
+	void LateUpdate()
+	{
+		if (target == null)
+		{
+			return;
+		}
+		transform.position = target.position - target.forward * raduis + Vector3.up * height;
+		transform.LookAt(target.position + Vector3.up * 1.5f);
+	}
 }

@@ -1,3 +1,5 @@
+using UnityEngine;
+
 /// <summary>
 /// Bag of tools, like FoodPackage: indexes 0 to 5 stand for the quick bar, new tools go to slot 6
 /// and above.
@@ -26,7 +28,43 @@ public class ToolPackage
 	/// </summary>
 	public int AddItem(int id, int count, int durability = -1)
 	{
-		throw new System.NotImplementedException();
+		int maxDurability = -1;
+		ItemCommonProperty property = Item.GetItemProperty(id);
+		if (property != null && (property.itemType == ItemType.Tool || property.itemType == ItemType.Armor))
+		{
+			maxDurability = (property as ItemToolProperty).durability;
+		}
+		Item item = Item.GetItem(id);
+		bool canOverlap = item == null || item.canOverlap;
+		int addedCount = 0;
+		// Stackable tools first fill a stack of the same id up to 150; the rest take empty slots,
+		// one each for tools that do not stack.
+		for (int i = ToolPackage.SHORT_BAR_COUNT; i < this.currentCapacity && count > 0 && canOverlap; i++)
+		{
+			if (this.toolEntrys[i] != null && this.toolEntrys[i].id == id)
+			{
+				int add = Mathf.Min(count, 150 - this.toolEntrys[i].count);
+				this.toolEntrys[i].count += add;
+				count -= add;
+				addedCount += add;
+			}
+		}
+		for (int i = ToolPackage.SHORT_BAR_COUNT; i < this.currentCapacity && count > 0; i++)
+		{
+			if (this.toolEntrys[i] == null || this.toolEntrys[i].id < 0)
+			{
+				ItemPackageEntry entry = new ItemPackageEntry(id, canOverlap ? Mathf.Min(count, 150) : 1);
+				if (maxDurability > 0)
+				{
+					entry.durability = (durability < 0) ? maxDurability : durability;
+					entry.maxDurability = maxDurability;
+				}
+				this.toolEntrys[i] = entry;
+				count -= entry.count;
+				addedCount += entry.count;
+			}
+		}
+		return addedCount;
 	}
 
 	/// <summary>
@@ -58,6 +96,20 @@ public class ToolPackage
 	/// </summary>
 	public void SwitchItem(int index1, int index2)
 	{
-		throw new System.NotImplementedException();
+		if (index1 >= 0 && index1 < ToolPackage.SHORT_BAR_COUNT && index2 >= 0 && index2 < this.currentCapacity)
+		{
+			ItemPackageEntry[] shortBar = MonoInstance<World>.instance.itemPackage.itemEntrys;
+			for (int i = 0; i < ToolPackage.SHORT_BAR_COUNT; i++)
+			{
+				if (shortBar[i] == this.toolEntrys[index2])
+				{
+					shortBar[i] = ItemPackageEntry.emptyPackageEntry;
+				}
+			}
+			if (this.toolEntrys[index2].id > 0)
+			{
+				shortBar[index1] = this.toolEntrys[index2];
+			}
+		}
 	}
 }

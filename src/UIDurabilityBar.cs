@@ -5,14 +5,16 @@ using UnityEngine;
 /// </summary>
 public class UIDurabilityBar : MonoBehaviour
 {
+	public UISprite imgBar;
+
 	public void Show()
 	{
-		throw new System.NotImplementedException();
+		NGUITools.SetActive(gameObject, true);
 	}
 
 	public void Hide()
 	{
-		throw new System.NotImplementedException();
+		NGUITools.SetActive(gameObject, false);
 	}
 
 	/// <summary>
@@ -20,6 +22,6 @@ public class UIDurabilityBar : MonoBehaviour
 	/// </summary>
 	public void SetDurability(float ratio)
 	{
-		throw new System.NotImplementedException();
+		imgBar.fillAmount = Mathf.Clamp01(ratio);
 	}
 }

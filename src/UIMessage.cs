@@ -88,6 +88,7 @@ public class UIMessage : MonoBehaviour
 	public UITutorialMessageEntry ShowMessage(string message, string spriteName, MessagePosition position)
 	{
 		UITutorialMessageEntry messageEntry = tutorialMessageEntryWithPic;
+		messageEntry.imgIcon.spriteName = spriteName;
 		messageEntry.Show(message, messagePosition[(int)position]);
 		return messageEntry;
 	}

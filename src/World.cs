@@ -357,7 +357,32 @@ public class World : MonoInstance<World>
 	/// </summary>
 	public void AddBlockAt(Vector3 localPoint)
 	{
-		throw new System.NotImplementedException();
+		int id = handHolder.currentHoldItemId;
+		bool isWaterBucket = id == Item.waterBucket.id;
+		if (isWaterBucket)
+		{
+			blockAdder.ChangeCurrentBlockType(BlockType.WaterStill);
+		}
+		else if (id >= 0 && id < 256)
+		{
+			blockAdder.ChangeCurrentBlockType((BlockType)id);
+		}
+		else
+		{
+			return;
+		}
+		if (blockAdder.AddBlockAt(this, localPoint))
+		{
+			// A poured bucket is empty again; a placed block leaves the package.
+			if (isWaterBucket)
+			{
+				handHolder.ChangeCurrentHoldItem(Item.emptyBucket.id);
+			}
+			else
+			{
+				handHolder.RemoveCurrentHoldItem(false);
+			}
+		}
 	}
 
 	/// <summary>
