@@ -20,6 +20,8 @@ public abstract class GameTest : IDisposable
 		Directory.CreateDirectory(dataPath);
 		Environment.SetEnvironmentVariable("GAME_DATA", dataPath);
 		EngineHost.Reset();
+		// The save folder, as the loading scene sets it at every start.
+		SaveHelper.Init();
 		EngineHost.onLog += log.Add;
 		Scenes.Register();
 		commands = new Commands(output);
