@@ -293,13 +293,14 @@ public static partial class Scenes
 		}
 	}
 
-	// One tile of the item atlas (32 x 32 tiles) for each item that is not a block.
+	// One tile of the item atlas (32 x 32 tiles) for each item that is not a block (an id no block
+	// registered is an air slot).
 	static void ItemMaterials(ItemMaterialController controller)
 	{
 		List<TextureUVUnion> uvs = new List<TextureUVUnion>();
-		for (int id = 256; id < Item.MAX_ITEM_COUNT; id++)
+		for (int id = 0; id < Item.MAX_ITEM_COUNT; id++)
 		{
-			if (Item.itemList[id] != null)
+			if (Item.itemList[id] != null && (id >= Block.blocks.Length || (int)Block.blocks[id].type != id))
 			{
 				TextureUVUnion union = new TextureUVUnion();
 				union.id = id;

@@ -2,9 +2,13 @@
 /// Block id, stored as one byte per cell in a chunk and used as the item id of the block (item ids
 /// below 256 are blocks). Air is 0, the value of an empty chunk cell. Block.cs registers the first
 /// name of each alias pair; the second spelling, used by other files for the same block, shares its
-/// value. The numbers follow the bag lists in EntityFallObject and UIItemIconFactory: general
-/// blocks on 1, 4, 5, 6, 16, 33, 36, 44, 45 and 58-157, plants on the flower ids, furniture on the
-/// furniture ids; blocks no bag takes (liquids, fire, door tops, hint blocks...) on the rest.
+/// value. The numbers follow the ids the code names: the bag lists in EntityFallObject and
+/// UIItemIconFactory (general blocks on 1, 4, 5, 6, 16, 33, 36, 44, 45 and 58-157, plants on the
+/// flower ids, furniture on the furniture ids) and the tutorials (Wood 5, Wheat 12 = the seed,
+/// WoodPlank 33, New_Wood_23 80, Oven 241, PortalBase 248, Portal 250). An ore block drops itself
+/// (Item.amethystOre and the like share its id). Blocks no bag takes (liquids, fire, door tops, hint
+/// blocks, New_Wood above 157, and Oven, PortalBase and Portal, which the tutorials need up there)
+/// are lost when picked up; 81 and 116 are the ripe crops, 83 (an oven in the furniture list) is free.
 /// </summary>
 public enum BlockType : byte
 {
@@ -13,14 +17,14 @@ public enum BlockType : byte
 	GrassLand = 2,
 	FarmLand = 3,
 	Dirt = 4,
-	WoodPlank = 5,
+	Wood = 5, // dug in the Basic tutorial, which then collects item 5
 	Sand = 6,
 	Water = 7,
 	Flower = 8,
 	CraftingTable = 9,
 	WaterStill = 10,
 	Chest = 11,
-	BerryTree = 12, // a food block
+	Wheat = 12, // the seed item (a food block, see the food bags) sown as the Wheat block
 	WaterFlow = 13,
 	LavaStill = 14,
 	LavaFlow = 15,
@@ -43,7 +47,7 @@ public enum BlockType : byte
 	WoodDoorTop = 30,
 	IronDoorTop = 31,
 	BedFeet = 32,
-	Wood = 33,
+	WoodPlank = 33, // the fuel the PlantAndFood tutorial selects
 	Mushroom = 34,
 	CorrodedDirtLight = 35,
 	SandStone = 36,
@@ -60,7 +64,7 @@ public enum BlockType : byte
 	Leaves = 58,
 	CorrodedLeaves = 59,
 	Grass = 60,
-	Wheat = 61,
+	BerryTree = 61,
 	AmethystOre = 62,
 	Amethyst = AmethystOre,
 	Sugarbeet = 63,
@@ -74,10 +78,8 @@ public enum BlockType : byte
 	RedBrick = 71,
 	GreyBrick = 73,
 	SolidSnow = 78,
-	Portal = 80,
-	PortalBase = 81,
+	New_Wood_23 = 80, // the block the Build tutorial gives (item 80) and counts
 	WhiteWood = 82,
-	Oven = 83,
 	Torch = 84,
 	YellowWood = 85,
 	RedWood = 86,
@@ -110,8 +112,7 @@ public enum BlockType : byte
 	New_Wood_20,
 	New_Wood_21,
 	New_Wood_22,
-	New_Wood_23,
-	New_Wood_24,
+	New_Wood_24 = 117,
 	New_Wood_25,
 	New_Wood_26,
 	New_Wood_27,
@@ -223,10 +224,13 @@ public enum BlockType : byte
 	New_Wood_128,
 	Block_Lamp = 239,
 	Lamp = Block_Lamp,
+	Oven = 241, // the PlantAndFood tutorial selects item 241 and places an Oven
 	Block_Chair = 244,
 	Chair = Block_Chair,
 	Block_Clock = 245,
 	Clock = Block_Clock,
 	Block_Photo = 247,
 	Photo = Block_Photo,
+	PortalBase = 248, // the Portal tutorial selects item 248 for the core
+	Portal = 250, // and item 250 for the ring
 }

@@ -12,7 +12,9 @@ public class Item
 	public static ItemCommonProperty[] itemPropertyList = new ItemCommonProperty[MAX_ITEM_COUNT];
 
 	// Named items the code refers to. Their ids must match the rows of Item_Basic. The food ids
-	// (bread, orange, milk) are among those of the food bags; tools and the rest avoid them.
+	// (bread, orange, milk) are among those of the food bags; tools and the rest avoid them. An ore
+	// is its block (BlockOre drops it); the ore and the ripe crops take ids of the general bag, as
+	// the portal and the tutorial count them there.
 	public static Item woodSword = new Item(256, false);
 	public static Item woodHoe = new Item(257, false);
 	public static Item darkIronPickaxe = new Item(258, false);
@@ -22,12 +24,12 @@ public class Item
 	public static Item waterBucket = new Item(264, true);
 	public static Item emptyBottle = new Item(265, true);
 	public static Item woodStick = new Item(266, true);
-	public static Item amethystOre = new Item(270, true);
-	public static Item darkIronOre = new Item(271, true);
-	public static Item goldOre = new Item(272, true);
-	public static Item magicCrystal = new Item(273, true);
-	public static Item ripeWheat = new Item(274, true);
-	public static Item ripeSugarbeet = new Item(275, true);
+	public static Item amethystOre = new Item((int)BlockType.AmethystOre, true);
+	public static Item darkIronOre = new Item((int)BlockType.DarkIronOre, true);
+	public static Item goldOre = new Item((int)BlockType.GoldOre, true);
+	public static Item magicCrystal = new Item((int)BlockType.Magic_Crystal, true);
+	public static Item ripeWheat = new Item(81, true);
+	public static Item ripeSugarbeet = new Item(116, true);
 	public static Item bread = new Item(282, true);
 	public static Item orange = new Item(290, true);
 	public static Item milkBottle = new Item(306, true);

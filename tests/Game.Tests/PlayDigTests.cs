@@ -148,4 +148,24 @@ public class PlayDigTests : GameTest
 		// Swords do not stack: one slot each.
 		Assert.Equal(before[4] + 2, Swords(world));
 	}
+
+	// The portal and the tutorials count ores, ripe crops and the building block in the item bag,
+	// so these drops must be routed there (an id in no bag list is picked up and lost).
+	[Fact]
+	public void OreCropAndBuildingDropsLandInTheItemBag()
+	{
+		World world = Enter();
+		int[] ids = { Block.amethyst.GetDropItem(0), Block.darkIron.GetDropItem(0), Block.gold.GetDropItem(0), Block.magicCrystal.GetDropItem(0),
+			Block.wheat.GetExtraDropItem(BlockWheat.MAX_META_DATA), Block.sugarbeet.GetExtraDropItem(BlockSugarbeet.MAX_META_DATA), (int)BlockType.New_Wood_23 };
+		int[] before = System.Array.ConvertAll(ids, id => world.itemPackage.GetItemCount(id));
+		foreach (int id in ids)
+		{
+			FallObjectController.instance.CreateFallObject(world.player.pos, id, 1, -1, false);
+		}
+		Run("wait 3");
+		for (int i = 0; i < ids.Length; i++)
+		{
+			Assert.Equal(before[i] + 1, world.itemPackage.GetItemCount(ids[i]));
+		}
+	}
 }
