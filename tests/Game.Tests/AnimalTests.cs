@@ -1,4 +1,3 @@
-using System.Diagnostics;
 using UnityEngine;
 using Xunit;
 
@@ -13,18 +12,7 @@ public class AnimalTests : MenuTest
 	// the creature pool a hen and a hag prefab.
 	void Enter()
 	{
-		GlobalData.mapSizeLevel = 0;
-		GlobalData.worldID = 1;
-		GlobalData.isTutorial = false;
-		GlobalData.interludeType = GlobalData.InterludeType.ToGame;
-		EngineHost.LoadScene(Scenes.Interlude);
-		Stopwatch clock = Stopwatch.StartNew();
-		while (clock.ElapsedMilliseconds < 20000 && (World.instance == null || !World.instance.isLoaded))
-		{
-			EngineHost.Frame();
-			System.Threading.Thread.Sleep(2);
-		}
-		world = World.instance;
+		world = EnterWorld(1);
 		feet = world.player.pos;
 		int x0 = Mathf.FloorToInt(feet.x), y0 = Mathf.FloorToInt(feet.y), z0 = Mathf.FloorToInt(feet.z);
 		for (int x = x0 - 20; x <= x0 + 20; x++)

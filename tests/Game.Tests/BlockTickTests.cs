@@ -11,18 +11,7 @@ public class BlockTickTests : GameTest
 
 	void Enter()
 	{
-		GlobalData.mapSizeLevel = 0;
-		GlobalData.worldID = 10;
-		GlobalData.interludeType = GlobalData.InterludeType.ToGame;
-		EngineHost.LoadScene(Scenes.Interlude);
-		// The chunks load on a background thread: wait for it in real time.
-		System.Diagnostics.Stopwatch watch = System.Diagnostics.Stopwatch.StartNew();
-		while (watch.ElapsedMilliseconds < 60000 && (World.instance == null || !World.instance.isLoaded))
-		{
-			EngineHost.Frame();
-			System.Threading.Thread.Sleep(5);
-		}
-		world = World.instance;
+		world = EnterWorld(10);
 		map = world.map;
 		Assert.True(world.isLoaded);
 	}

@@ -38,6 +38,40 @@ public abstract class GameTest : IDisposable
 		return output.ToString();
 	}
 
+	// Runs frames until the world is loaded (it loads on a background thread, so this waits by the
+	// clock), then the given number of frames more.
+	protected World WaitLoaded(int frames = 0)
+	{
+		System.Diagnostics.Stopwatch clock = System.Diagnostics.Stopwatch.StartNew();
+		while (clock.ElapsedMilliseconds < 60000 && (World.instance == null || !World.instance.isLoaded))
+		{
+			EngineHost.Frame();
+			System.Threading.Thread.Sleep(2);
+		}
+		if (frames > 0)
+		{
+			Run("frames " + frames);
+		}
+		return World.instance;
+	}
+
+	// Enters a world as the menu does, on the smallest map; a seed other than 0 is written to the
+	// world's folder first, so the ground is the same in every run.
+	protected World EnterWorld(int worldId, int seed = 0, int frames = 0)
+	{
+		if (seed != 0)
+		{
+			Directory.CreateDirectory(SaveHelper.GetWorldPath(worldId));
+			File.WriteAllText(Path.Combine(SaveHelper.GetWorldPath(worldId), "world.txt"), "seed," + seed + "\n");
+		}
+		GlobalData.mapSizeLevel = 0;
+		GlobalData.worldID = worldId;
+		GlobalData.isTutorial = false;
+		GlobalData.interludeType = GlobalData.InterludeType.ToGame;
+		EngineHost.LoadScene(Scenes.Interlude);
+		return WaitLoaded(frames);
+	}
+
 	public void Dispose()
 	{
 		EngineHost.onLog -= log.Add;

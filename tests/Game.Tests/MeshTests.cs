@@ -7,16 +7,7 @@ public class MeshTests : GameTest
 	World Enter()
 	{
 		PlayerPrefs.SetInt("MapSize", 0);
-		GlobalData.mapSizeLevel = 0;
-		GlobalData.worldID = 10;
-		GlobalData.interludeType = GlobalData.InterludeType.ToGame;
-		EngineHost.LoadScene(Scenes.Interlude);
-		// The world loads on a background thread: frames run until it is done.
-		System.Diagnostics.Stopwatch watch = System.Diagnostics.Stopwatch.StartNew();
-		while ((World.instance == null || !World.instance.isLoaded) && watch.Elapsed.TotalSeconds < 60)
-		{
-			EngineHost.Frame();
-		}
+		EnterWorld(10);
 		Assert.True(World.instance.isLoaded);
 		return World.instance;
 	}

@@ -1,4 +1,3 @@
-using System.Diagnostics;
 using UnityEngine;
 using Xunit;
 
@@ -9,21 +8,7 @@ public class PlayDigTests : GameTest
 	// Enters world 1, generated from a fixed seed so the ground is the same in every run.
 	World Enter()
 	{
-		System.IO.Directory.CreateDirectory(SaveHelper.GetWorldPath(1));
-		System.IO.File.WriteAllText(System.IO.Path.Combine(SaveHelper.GetWorldPath(1), "world.txt"), "seed,4242\n");
-		GlobalData.mapSizeLevel = 0;
-		GlobalData.worldID = 1;
-		GlobalData.isTutorial = false;
-		GlobalData.interludeType = GlobalData.InterludeType.ToGame;
-		EngineHost.LoadScene(Scenes.Interlude);
-		Stopwatch clock = Stopwatch.StartNew();
-		while (clock.ElapsedMilliseconds < 20000 && (World.instance == null || !World.instance.isLoaded))
-		{
-			EngineHost.Frame();
-			System.Threading.Thread.Sleep(2);
-		}
-		Run("frames 30");
-		return World.instance;
+		return EnterWorld(1, 4242, 30);
 	}
 
 	// The cell under the player's feet, dy further down, relative to centerAxis as the hand

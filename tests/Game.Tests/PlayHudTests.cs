@@ -1,4 +1,3 @@
-using System.Diagnostics;
 using UnityEngine;
 using Xunit;
 
@@ -7,19 +6,7 @@ public class PlayHudTests : GameTest
 {
 	World Enter()
 	{
-		GlobalData.mapSizeLevel = 0;
-		GlobalData.worldID = 1;
-		GlobalData.isTutorial = false;
-		GlobalData.interludeType = GlobalData.InterludeType.ToGame;
-		EngineHost.LoadScene(Scenes.Interlude);
-		Stopwatch clock = Stopwatch.StartNew();
-		while (clock.ElapsedMilliseconds < 20000 && (World.instance == null || !World.instance.isLoaded))
-		{
-			EngineHost.Frame();
-			System.Threading.Thread.Sleep(2);
-		}
-		Run("frames 5");
-		return World.instance;
+		return EnterWorld(1, 0, 5);
 	}
 
 	// Links the package's stack of id into quick bar slot, as the package window does.

@@ -1,4 +1,3 @@
-using System.Diagnostics;
 using UnityEngine;
 using Xunit;
 
@@ -13,18 +12,7 @@ public class PlayMoveTests : MenuTest
 	// flat floor, a one-block step at +3 and a two-block wall at +7.
 	World Enter()
 	{
-		GlobalData.mapSizeLevel = 0;
-		GlobalData.worldID = 1;
-		GlobalData.isTutorial = false;
-		GlobalData.interludeType = GlobalData.InterludeType.ToGame;
-		EngineHost.LoadScene(Scenes.Interlude);
-		Stopwatch clock = Stopwatch.StartNew();
-		while (clock.ElapsedMilliseconds < 20000 && (World.instance == null || !World.instance.isLoaded))
-		{
-			EngineHost.Frame();
-			System.Threading.Thread.Sleep(2);
-		}
-		world = World.instance;
+		world = EnterWorld(1);
 		Vector3 feet = world.player.pos;
 		x0 = Mathf.FloorToInt(feet.x);
 		y0 = Mathf.FloorToInt(feet.y);

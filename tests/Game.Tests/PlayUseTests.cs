@@ -1,4 +1,3 @@
-using System.Diagnostics;
 using UnityEngine;
 using Xunit;
 
@@ -10,19 +9,7 @@ public class PlayUseTests : GameTest
 
 	World Enter()
 	{
-		GlobalData.mapSizeLevel = 0;
-		GlobalData.worldID = 1;
-		GlobalData.isTutorial = false;
-		GlobalData.interludeType = GlobalData.InterludeType.ToGame;
-		EngineHost.LoadScene(Scenes.Interlude);
-		Stopwatch clock = Stopwatch.StartNew();
-		while (clock.ElapsedMilliseconds < 20000 && (World.instance == null || !World.instance.isLoaded))
-		{
-			EngineHost.Frame();
-			System.Threading.Thread.Sleep(2);
-		}
-		Run("frames 5");
-		return World.instance;
+		return EnterWorld(1, 0, 5);
 	}
 
 	// Puts count of id in quick-bar slot index of the item package.

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.IO;
 using UnityEngine;
 using Xunit;
@@ -8,29 +7,10 @@ using Xunit;
 // seed and the saves.
 public class WorldTests : MenuTest
 {
-	// Runs frames until the world is loaded; it loads on a background thread, so this waits by the
-	// clock.
-	World WaitLoaded()
-	{
-		Stopwatch clock = Stopwatch.StartNew();
-		while (clock.ElapsedMilliseconds < 20000 && (World.instance == null || !World.instance.isLoaded))
-		{
-			EngineHost.Frame();
-			System.Threading.Thread.Sleep(2);
-		}
-		Run("frames 5");
-		return World.instance;
-	}
-
-	// Enters a world as the menu does, on the smallest map.
+	// Enters a world on the smallest map and runs a few frames more.
 	World Enter(int worldId)
 	{
-		GlobalData.mapSizeLevel = 0;
-		GlobalData.worldID = worldId;
-		GlobalData.isTutorial = false;
-		GlobalData.interludeType = GlobalData.InterludeType.ToGame;
-		EngineHost.LoadScene(Scenes.Interlude);
-		return WaitLoaded();
+		return EnterWorld(worldId, 0, 5);
 	}
 
 	static List<byte[]> Blocks(World world)
@@ -67,7 +47,7 @@ public class WorldTests : MenuTest
 		PlayerPrefs.SetInt("MapSize", 0);
 		Start();
 		Run("click MainUI/uiMain/btPlay", "click MainUI/uiSelect/btCreate");
-		World world = WaitLoaded();
+		World world = WaitLoaded(5);
 
 		Assert.Equal(Scenes.Game, EngineHost.currentScene);
 		Assert.True(world.isLoaded);
@@ -168,7 +148,7 @@ public class WorldTests : MenuTest
 		world.TransportPlayer(new Vector3(5 * 16 + 8, 100, 8));
 		Run("frames 1");
 		Assert.True(world.IsBackgroundThreadWorking || world.map.GetChunkRectCenterX() == 5);
-		WaitLoaded();
+		WaitLoaded(5);
 		while (world.IsBackgroundThreadWorking)
 		{
 			System.Threading.Thread.Sleep(2);
