@@ -9,7 +9,7 @@ public static partial class Scenes
 	public static readonly int[] GemPacks = { 20, 110, 240, 520, 1200, 2600 };
 	public static readonly int[] CoinPackGemPrices = { 10, 50, 100, 200, 450, 900 };
 	static readonly string[] gemPackPrices = { "$0.99", "$4.99", "$9.99", "$19.99", "$39.99", "$79.99" };
-	static readonly string[] tutorialNames = { "Basics", "Building", "Farming and Food", "Combat", "Mounts", "Portals" };
+	static readonly string[] tutorialNames = { "Basics", "Building", "Combat", "Farming and Food", "Portals", "Mounts" };
 
 	static void BuildMain()
 	{

@@ -7,7 +7,6 @@ using System.Collections.Generic;
 public class SkillTree
 {
 	public const int ROUTE_COUNT = 3;
-	public const int ROUTE_LENGTH = 3;
 	public const int PASSIVE_COUNT = 6;
 
 	/// <summary>

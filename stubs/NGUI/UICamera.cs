@@ -16,21 +16,15 @@ public class UICamera : MonoBehaviour
 	public class MouseOrTouch
 	{
 		public Vector2 pos;
-		public Vector2 delta;
 		public Vector2 totalDelta;
-		// The object the touch went down on; it gets the drag and release messages.
+		// The object the touch went down on; it gets the release messages.
 		public GameObject pressed;
-		public bool dragStarted;
 		public ClickNotification clickNotification = ClickNotification.Always;
 	}
 
 	// Set while a touch's messages are being sent, null otherwise.
 	public static MouseOrTouch currentTouch;
 	public static int currentTouchID = -1;
-
-	// Screen pixels a touch must move before it counts as a drag, and before it stops being a click.
-	private const float dragThreshold = 40f;
-	private const float clickThreshold = 40f;
 
 	private static readonly Dictionary<int, MouseOrTouch> touches = new Dictionary<int, MouseOrTouch>();
 
@@ -76,34 +70,8 @@ public class UICamera : MonoBehaviour
 		Send(touchID, touch, "OnPress", true);
 	}
 
-	// Host: the touch moves to pos. Past the drag threshold it sends OnDragStart once, then OnDrag(delta).
-	public static void Drag(Vector2 pos, int touchID = 0)
-	{
-		MouseOrTouch touch;
-		if(!touches.TryGetValue(touchID, out touch))
-		{
-			return;
-		}
-		touch.delta = pos - touch.pos;
-		touch.pos = pos;
-		touch.totalDelta += touch.delta;
-		if(touch.clickNotification == ClickNotification.BasedOnDelta && touch.totalDelta.magnitude > clickThreshold)
-		{
-			touch.clickNotification = ClickNotification.None;
-		}
-		if(!touch.dragStarted && touch.totalDelta.magnitude > dragThreshold)
-		{
-			touch.dragStarted = true;
-			Send(touchID, touch, "OnDragStart", null);
-		}
-		if(touch.dragStarted)
-		{
-			Send(touchID, touch, "OnDrag", touch.delta);
-		}
-	}
-
-	// Host: the touch lifts. Sends OnDragEnd (after a drag), OnPress(false), then OnClick unless
-	// the touch moved too far or a script set currentTouch.clickNotification to None.
+	// Host: the touch lifts. Sends OnPress(false), then OnClick unless a script set
+	// currentTouch.clickNotification to None.
 	public static void Release(int touchID = 0)
 	{
 		MouseOrTouch touch;
@@ -112,10 +80,6 @@ public class UICamera : MonoBehaviour
 			return;
 		}
 		touches.Remove(touchID);
-		if(touch.dragStarted)
-		{
-			Send(touchID, touch, "OnDragEnd", null);
-		}
 		Send(touchID, touch, "OnPress", false);
 		if(touch.clickNotification != ClickNotification.None)
 		{

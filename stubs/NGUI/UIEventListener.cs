@@ -15,17 +15,6 @@ public class UIEventListener : MonoBehaviour
 	public ObjectDelegate onDragOut;
 	public VoidDelegate onDragEnd;
 
-	// The listener on go, added if missing.
-	public static UIEventListener Get(GameObject go)
-	{
-		UIEventListener listener = go.GetComponent<UIEventListener>();
-		if(listener == null)
-		{
-			listener = go.AddComponent<UIEventListener>();
-		}
-		return listener;
-	}
-
 	void OnClick()
 	{
 		if(onClick != null && UICamera.CanReceive(gameObject))

@@ -17,13 +17,6 @@ public abstract class UITweener : MonoBehaviour
 	// Signed: negative while playing in reverse.
 	private float mDirection = 1f;
 
-	// 0 at "from", 1 at "to".
-	public float tweenFactor
-	{
-		get { return mFactor; }
-		set { mFactor = Mathf.Clamp01(value); }
-	}
-
 	private float amountPerDelta
 	{
 		get { return (duration > 0f ? 1f / duration : 1000f) * mDirection; }

@@ -36,23 +36,9 @@ namespace UnityEngine
 		{
 		}
 
-		public T Call<T>(string methodName, params object[] args)
-		{
-			return Result<T>(methodName);
-		}
-
-		public void CallStatic(string methodName, params object[] args)
-		{
-		}
-
 		public T CallStatic<T>(string methodName, params object[] args)
 		{
 			return Result<T>(methodName);
-		}
-
-		public T Get<T>(string fieldName)
-		{
-			return Result<T>(fieldName);
 		}
 
 		public T GetStatic<T>(string fieldName)

@@ -93,33 +93,6 @@ namespace UnityEngine
 			}
 		}
 
-		public void AddClip(AnimationClip clip, string newName)
-		{
-			Advance();
-			AnimationState old = Find(newName);
-			if (old != null)
-			{
-				States.Remove(old);
-			}
-			States.Add(new AnimationState(this, clip, newName));
-		}
-
-		public bool isPlaying
-		{
-			get
-			{
-				Advance();
-				foreach (AnimationState state in States)
-				{
-					if (state.EnabledNow)
-					{
-						return true;
-					}
-				}
-				return false;
-			}
-		}
-
 		public bool IsPlaying(string name)
 		{
 			Advance();
@@ -148,24 +121,9 @@ namespace UnityEngine
 			return true;
 		}
 
-		/// <summary>Like Play; the fade is immediate here.</summary>
-		public void CrossFade(string animation)
-		{
-			Play(animation);
-		}
-
 		public void CrossFade(string animation, float fadeLength)
 		{
 			Play(animation);
-		}
-
-		/// <summary>Starts the state at the target weight and leaves the others playing.</summary>
-		public void Blend(string animation, float targetWeight = 1f, float fadeLength = 0.3f)
-		{
-			Advance();
-			AnimationState state = GetOrAdd(animation);
-			state.weight = targetWeight;
-			state.StartNow();
 		}
 
 		private void StopOthersInLayer(AnimationState keep)
@@ -197,12 +155,6 @@ namespace UnityEngine
 			{
 				state.StopNow();
 			}
-		}
-
-		/// <summary>Applies the current pose; there is none here.</summary>
-		public void Sample()
-		{
-			Advance();
 		}
 	}
 }

@@ -12,7 +12,6 @@ namespace UnityEngine
 		public AnimationClip clip;
 		public float weight;
 		public int layer;
-		public AnimationBlendMode blendMode = AnimationBlendMode.Blend;
 		public WrapMode wrapMode;
 
 		internal AnimationState(Animation animation, AnimationClip clip, string name)

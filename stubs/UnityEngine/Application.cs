@@ -8,9 +8,6 @@ namespace UnityEngine
 	{
 		static string dataFolder;
 
-		public static int targetFrameRate = -1;
-		public static bool runInBackground;
-
 		public static RuntimePlatform platform
 		{
 			get { return RuntimePlatform.Android; }
@@ -51,11 +48,6 @@ namespace UnityEngine
 			get { return Path.Combine(dataPath, "StreamingAssets"); }
 		}
 
-		public static string loadedLevelName
-		{
-			get { return EngineHost.currentScene; }
-		}
-
 		// Takes effect at the end of the frame.
 		public static void LoadLevel(string name)
 		{
@@ -67,16 +59,9 @@ namespace UnityEngine
 			EngineHost.quitRequested = true;
 		}
 
-		public static void OpenURL(string url)
-		{
-			Debug.Log("OpenURL: " + url);
-		}
-
 		internal static void Reset()
 		{
 			dataFolder = null;
-			targetFrameRate = -1;
-			runInBackground = false;
 		}
 	}
 }

@@ -6,10 +6,7 @@ namespace UnityEngine
 		private bool m_Playing;
 
 		public AudioClip clip;
-		public float volume = 1f;
-		public float pitch = 1f;
 		public bool loop;
-		public bool mute;
 
 		/// <summary>Set by Play and cleared by Stop and Pause; a disabled source or inactive object does not play.</summary>
 		public bool isPlaying
@@ -29,20 +26,6 @@ namespace UnityEngine
 		public void Stop()
 		{
 			m_Playing = false;
-		}
-
-		public void Pause()
-		{
-			m_Playing = false;
-		}
-
-		/// <summary>A one-shot sound does not change isPlaying here.</summary>
-		public void PlayOneShot(AudioClip clip)
-		{
-		}
-
-		public void PlayOneShot(AudioClip clip, float volumeScale)
-		{
 		}
 	}
 }

@@ -3,7 +3,5 @@ namespace UnityEngine
 {
 	public class BoxCollider : Collider
 	{
-		public Vector3 center = Vector3.zero;
-		public Vector3 size = Vector3.one;
 	}
 }

@@ -13,12 +13,8 @@ namespace UnityEngine
 
 		public float fieldOfView = 60f;
 		public float nearClipPlane = 0.3f;
-		public float farClipPlane = 1000f;
 		public bool orthographic;
 		public float orthographicSize = 5f;
-		public float depth;
-		public int cullingMask = -1;
-		public CameraClearFlags clearFlags = CameraClearFlags.Skybox;
 		public Color backgroundColor = new Color(0.19f, 0.3f, 0.47f, 0f);
 
 		public Camera()
@@ -142,11 +138,6 @@ namespace UnityEngine
 			float scale = orthographic ? 1f : position.z;
 			Vector3 local = new Vector3((position.x * 2f - 1f) * halfW * scale, (position.y * 2f - 1f) * halfH * scale, position.z);
 			return ToWorld(local);
-		}
-
-		public Vector3 ScreenToWorldPoint(Vector3 position)
-		{
-			return ViewportToWorldPoint(new Vector3(position.x / pixelWidth, position.y / pixelHeight, position.z));
 		}
 
 		/// <summary>A ray from the near plane through the viewport point.</summary>

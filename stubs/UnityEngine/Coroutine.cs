@@ -1,30 +1,25 @@
 // Stand-in for UnityEngine.Coroutine: a running IEnumerator stepped by the player loop.
 using System;
 using System.Collections;
-using System.Reflection;
 
 namespace UnityEngine
 {
 	public sealed class Coroutine : YieldInstruction
 	{
-		enum Wait { NextFrame, Seconds, EndOfFrame, Routine, Poll }
+		enum Wait { NextFrame, EndOfFrame, Routine }
 
 		internal MonoBehaviour owner;
 		internal IEnumerator routine;
-		internal string methodName;
 		internal bool done;
 
 		Wait wait;
 		int resumeFrame;
-		double resumeTime;
 		Coroutine waitFor;
-		Func<bool> pollDone;
 
-		internal Coroutine(MonoBehaviour owner, IEnumerator routine, string methodName)
+		internal Coroutine(MonoBehaviour owner, IEnumerator routine)
 		{
 			this.owner = owner;
 			this.routine = routine;
-			this.methodName = methodName;
 		}
 
 		internal bool Ready(bool endOfFrame)
@@ -43,12 +38,8 @@ namespace UnityEngine
 			}
 			switch (wait)
 			{
-				case Wait.Seconds:
-					return Time.frameCount >= resumeFrame && Time.timeD >= resumeTime - 1e-6;
 				case Wait.Routine:
 					return waitFor.done;
-				case Wait.Poll:
-					return Time.frameCount >= resumeFrame && pollDone();
 				default:
 					return Time.frameCount >= resumeFrame;
 			}
@@ -76,15 +67,9 @@ namespace UnityEngine
 			object yielded = routine.Current;
 			resumeFrame = Time.frameCount + 1;
 			waitFor = null;
-			pollDone = null;
 			if (yielded == null)
 			{
 				wait = Wait.NextFrame;
-			}
-			else if (yielded is WaitForSeconds)
-			{
-				wait = Wait.Seconds;
-				resumeTime = Time.timeD + ((WaitForSeconds)yielded).seconds;
 			}
 			else if (yielded is WaitForEndOfFrame)
 			{
@@ -98,23 +83,8 @@ namespace UnityEngine
 			}
 			else
 			{
-				// WWW and the like: wait until isDone; anything else waits one frame.
-				PropertyInfo property = yielded.GetType().GetProperty("isDone");
-				FieldInfo field = yielded.GetType().GetField("isDone");
-				if (property != null && property.PropertyType == typeof(bool))
-				{
-					wait = Wait.Poll;
-					pollDone = () => (bool)property.GetValue(yielded);
-				}
-				else if (field != null && field.FieldType == typeof(bool))
-				{
-					wait = Wait.Poll;
-					pollDone = () => (bool)field.GetValue(yielded);
-				}
-				else
-				{
-					wait = Wait.NextFrame;
-				}
+				// Anything else (a WWW, which is done at once) waits one frame.
+				wait = Wait.NextFrame;
 			}
 		}
 	}

@@ -26,11 +26,6 @@ namespace UnityEngine
 			Write(Text(message));
 		}
 
-		public static void Log(object message, Object context)
-		{
-			Write(Text(message));
-		}
-
 		public static void LogWarning(object message)
 		{
 			Write("Warning: " + Text(message));
@@ -46,19 +41,9 @@ namespace UnityEngine
 			Write("Error: " + Text(message));
 		}
 
-		public static void LogError(object message, Object context)
-		{
-			LogError(message);
-		}
-
 		public static void LogException(Exception exception)
 		{
 			Write("Exception: " + exception);
-		}
-
-		public static void LogException(Exception exception, Object context)
-		{
-			LogException(exception);
 		}
 	}
 }

@@ -9,7 +9,7 @@
 //   CreatePrefab(name)            a GameObject outside the scene (never awake, never updated, kept
 //                                 by LoadScene), returned by Resources.Load(name); its components'
 //                                 references are filled like a scene's.
-//   Frame() / Frames(n)           runs frames of 1/30 s: Start, Update, Invoke, coroutines,
+//   Frame() / Frames(n)           runs frames of 1/30 s: Start, Update, coroutines,
 //                                 LateUpdate, OnGUI, end-of-frame coroutines, destroys, LoadLevel.
 //   RootObjects                   scene roots (active or not, DontDestroyOnLoad ones included) in
 //                                 creation order.
@@ -29,23 +29,6 @@ namespace UnityEngine
 {
 	public static class EngineHost
 	{
-		internal sealed class InvokeCall
-		{
-			internal MonoBehaviour owner;
-			internal string methodName;
-			internal double due;
-			internal float repeatRate;
-			internal bool cancelled;
-
-			internal InvokeCall(MonoBehaviour owner, string methodName, double due, float repeatRate)
-			{
-				this.owner = owner;
-				this.methodName = methodName;
-				this.due = due;
-				this.repeatRate = repeatRate;
-			}
-		}
-
 		public static bool quitRequested;
 		public static event Action<string> onLog;
 
@@ -54,9 +37,7 @@ namespace UnityEngine
 		static readonly List<GameObject> objects = new List<GameObject>();
 		static readonly List<Behaviour> behaviours = new List<Behaviour>();
 		internal static readonly List<Coroutine> coroutines = new List<Coroutine>();
-		internal static readonly List<InvokeCall> invokes = new List<InvokeCall>();
 		static readonly List<Object> pendingDestroy = new List<Object>();
-		static readonly List<KeyValuePair<Object, double>> timedDestroy = new List<KeyValuePair<Object, double>>();
 		static readonly List<Component> prefabFill = new List<Component>();
 		// Components whose Awake waits for the end of a scene build or an Instantiate.
 		static List<Component> batch;
@@ -88,10 +69,8 @@ namespace UnityEngine
 				}
 			}
 			pendingDestroy.RemoveAll(o => Object.IsNull(o));
-			timedDestroy.RemoveAll(p => Object.IsNull(p.Key));
 			Compact();
 			currentScene = name;
-			Time.levelLoadTime = Time.timeD;
 			BeginBatch();
 			try
 			{
@@ -172,7 +151,6 @@ namespace UnityEngine
 				}
 			}
 			RunMessage("Update");
-			RunInvokes();
 			RunCoroutines(false);
 			RunMessage("LateUpdate");
 			RunMessage("OnGUI");
@@ -201,9 +179,7 @@ namespace UnityEngine
 			objects.Clear();
 			behaviours.Clear();
 			coroutines.Clear();
-			invokes.Clear();
 			pendingDestroy.Clear();
-			timedDestroy.Clear();
 			prefabFill.Clear();
 			FieldFiller.empty.Clear();
 			batch = null;
@@ -253,45 +229,6 @@ namespace UnityEngine
 			}
 		}
 
-		static void RunInvokes()
-		{
-			int count = invokes.Count;
-			for (int i = 0; i < count; i++)
-			{
-				InvokeCall call = invokes[i];
-				if (call.cancelled)
-				{
-					continue;
-				}
-				if (call.owner.destroyed)
-				{
-					call.cancelled = true;
-					continue;
-				}
-				if (Time.timeD + 1e-6 < call.due || !call.owner.m_gameObject.activeInHierarchy)
-				{
-					continue;
-				}
-				if (call.repeatRate > 0f)
-				{
-					call.due += call.repeatRate;
-				}
-				else
-				{
-					call.cancelled = true;
-				}
-				MethodInfo method = Messages.Find(call.owner.GetType(), call.methodName, 0);
-				if (method == null)
-				{
-					Debug.LogError("Trying to Invoke method: " + call.owner.GetType().Name + "." + call.methodName + " couldn't be called.");
-				}
-				else
-				{
-					Messages.Invoke(call.owner, method, null);
-				}
-			}
-		}
-
 		static void RunCoroutines(bool endOfFrame)
 		{
 			int count = coroutines.Count;
@@ -319,7 +256,6 @@ namespace UnityEngine
 			objects.RemoveAll(go => go.destroyed);
 			behaviours.RemoveAll(b => b.destroyed);
 			coroutines.RemoveAll(c => c.done || c.owner.destroyed);
-			invokes.RemoveAll(call => call.cancelled);
 		}
 
 		// ---- objects and components ----
@@ -517,32 +453,16 @@ namespace UnityEngine
 
 		// ---- destruction ----
 
-		internal static void ScheduleDestroy(Object obj, float delay)
+		internal static void ScheduleDestroy(Object obj)
 		{
-			if (Object.IsNull(obj))
-			{
-				return;
-			}
-			if (delay <= 0f)
+			if (!Object.IsNull(obj))
 			{
 				pendingDestroy.Add(obj);
-			}
-			else
-			{
-				timedDestroy.Add(new KeyValuePair<Object, double>(obj, Time.timeD + delay));
 			}
 		}
 
 		static void RunDestroys()
 		{
-			for (int i = 0; i < timedDestroy.Count; i++)
-			{
-				if (Time.timeD + 1e-6 >= timedDestroy[i].Value)
-				{
-					pendingDestroy.Add(timedDestroy[i].Key);
-				}
-			}
-			timedDestroy.RemoveAll(p => Time.timeD + 1e-6 >= p.Value);
 			for (int i = 0; i < pendingDestroy.Count; i++)
 			{
 				if (!Object.IsNull(pendingDestroy[i]))

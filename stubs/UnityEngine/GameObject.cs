@@ -28,14 +28,6 @@ namespace UnityEngine
 			EngineHost.ObjectCreated(this);
 		}
 
-		public GameObject(string name, params Type[] components) : this(name)
-		{
-			foreach (Type type in components)
-			{
-				AddComponent(type);
-			}
-		}
-
 		public Transform transform
 		{
 			get { return m_transform; }
@@ -129,7 +121,7 @@ namespace UnityEngine
 		{
 			foreach (RequireComponent require in componentType.GetCustomAttributes(typeof(RequireComponent), true))
 			{
-				foreach (Type needed in new Type[] { require.m_Type0, require.m_Type1, require.m_Type2 })
+				foreach (Type needed in new Type[] { require.m_Type0 })
 				{
 					if (needed != null && GetComponent(needed) == null)
 					{
@@ -181,18 +173,6 @@ namespace UnityEngine
 			return null;
 		}
 
-		public Component GetComponent(string type)
-		{
-			foreach (Component c in componentList)
-			{
-				if (c.GetType().Name == type)
-				{
-					return c;
-				}
-			}
-			return null;
-		}
-
 		public T[] GetComponents<T>()
 		{
 			List<T> result = new List<T>();
@@ -204,22 +184,6 @@ namespace UnityEngine
 				}
 			}
 			return result.ToArray();
-		}
-
-		public Component[] GetComponents(Type type)
-		{
-			return componentList.FindAll(c => type.IsInstanceOfType(c)).ToArray();
-		}
-
-		public T GetComponentInChildren<T>()
-		{
-			T[] all = GetComponentsInChildren<T>(false);
-			return all.Length > 0 ? all[0] : default(T);
-		}
-
-		public T[] GetComponentsInChildren<T>()
-		{
-			return GetComponentsInChildren<T>(false);
 		}
 
 		// Depth first, this object included; inactive objects only with includeInactive.
@@ -238,151 +202,10 @@ namespace UnityEngine
 			return result.ToArray();
 		}
 
-		public T GetComponentInParent<T>()
-		{
-			for (Transform t = m_transform; (object)t != null; t = t.m_parent)
-			{
-				if (t.m_gameObject.activeInHierarchy)
-				{
-					T found = t.m_gameObject.GetComponent<T>();
-					if (found != null)
-					{
-						return found;
-					}
-				}
-			}
-			return default(T);
-		}
-
-		public void SendMessage(string methodName)
-		{
-			SendMessage(methodName, null, SendMessageOptions.RequireReceiver);
-		}
-
-		public void SendMessage(string methodName, object value)
-		{
-			SendMessage(methodName, value, SendMessageOptions.RequireReceiver);
-		}
-
-		public void SendMessage(string methodName, SendMessageOptions options)
-		{
-			SendMessage(methodName, null, options);
-		}
-
 		public void SendMessage(string methodName, object value, SendMessageOptions options)
 		{
 			bool received = Messages.Send(this, methodName, value);
 			Messages.CheckReceiver(received, methodName, options);
-		}
-
-		public void SendMessageUpwards(string methodName)
-		{
-			SendMessageUpwards(methodName, null, SendMessageOptions.RequireReceiver);
-		}
-
-		public void SendMessageUpwards(string methodName, object value)
-		{
-			SendMessageUpwards(methodName, value, SendMessageOptions.RequireReceiver);
-		}
-
-		public void SendMessageUpwards(string methodName, SendMessageOptions options)
-		{
-			SendMessageUpwards(methodName, null, options);
-		}
-
-		public void SendMessageUpwards(string methodName, object value, SendMessageOptions options)
-		{
-			bool received = false;
-			for (Transform t = m_transform; (object)t != null; t = t.m_parent)
-			{
-				received |= Messages.Send(t.m_gameObject, methodName, value);
-			}
-			Messages.CheckReceiver(received, methodName, options);
-		}
-
-		public void BroadcastMessage(string methodName)
-		{
-			BroadcastMessage(methodName, null, SendMessageOptions.RequireReceiver);
-		}
-
-		public void BroadcastMessage(string methodName, object parameter)
-		{
-			BroadcastMessage(methodName, parameter, SendMessageOptions.RequireReceiver);
-		}
-
-		public void BroadcastMessage(string methodName, SendMessageOptions options)
-		{
-			BroadcastMessage(methodName, null, options);
-		}
-
-		public void BroadcastMessage(string methodName, object parameter, SendMessageOptions options)
-		{
-			List<GameObject> nodes = new List<GameObject>();
-			m_transform.CollectTree(nodes);
-			bool received = false;
-			foreach (GameObject node in nodes)
-			{
-				received |= Messages.Send(node, methodName, parameter);
-			}
-			Messages.CheckReceiver(received, methodName, options);
-		}
-
-		// Unity 4 component shortcuts.
-		public Animation animation
-		{
-			get { return GetComponent<Animation>(); }
-		}
-
-		public Renderer renderer
-		{
-			get { return GetComponent<Renderer>(); }
-		}
-
-		public Camera camera
-		{
-			get { return GetComponent<Camera>(); }
-		}
-
-		public ParticleSystem particleSystem
-		{
-			get { return GetComponent<ParticleSystem>(); }
-		}
-
-		// Active object by name, or by slash path from a root.
-		public static GameObject Find(string name)
-		{
-			if (name.Contains("/"))
-			{
-				GameObject found = EngineHost.Find(name.TrimStart('/'));
-				return (found != null && found.activeInHierarchy) ? found : null;
-			}
-			foreach (GameObject go in EngineHost.SceneObjects())
-			{
-				if (go.name == name && go.activeInHierarchy)
-				{
-					return go;
-				}
-			}
-			return null;
-		}
-
-		public static GameObject FindWithTag(string tag)
-		{
-			GameObject[] found = FindGameObjectsWithTag(tag);
-			return found.Length > 0 ? found[0] : null;
-		}
-
-		public static GameObject[] FindGameObjectsWithTag(string tag)
-		{
-			List<GameObject> result = new List<GameObject>();
-			foreach (GameObject go in EngineHost.SceneObjects())
-			{
-				if (go.tag == tag && go.activeInHierarchy)
-				{
-					result.Add(go);
-				}
-			}
-			return result.ToArray();
 		}
 	}
 }

@@ -1,14 +1,12 @@
-// Stand-in for UnityEngine.Input: keys, mouse and touches as the host sets them.
+// Stand-in for UnityEngine.Input: keys and touches as the host sets them.
 //
 // Host API (takes effect at the start of the next Frame):
-//   Input.PressKey(key)            the key is down (GetKeyDown, GetKey) in the next frame only; up
-//                                  (GetKeyUp) in the frame after.
+//   Input.PressKey(key)            the key is down (GetKeyDown) in the next frame only.
 //   Input.SetTouch(position, phase) sets touch 0 (fingerId 0) for the next frame. Later frames
 //                                  without a call turn Began/Moved into Stationary; after Ended or
 //                                  Canceled the touch is gone the frame after.
 //   Input.ClearTouches()           removes the touch at once (no Ended phase).
-// Mouse button 0 mirrors touch 0: held while the touch is down, down in the frame it began, up in
-// the frame it ended; mousePosition is the touch position.
+// Mouse button 0 mirrors touch 0: down in the frame it began.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -16,16 +14,13 @@ namespace UnityEngine
 	public static class Input
 	{
 		static readonly HashSet<KeyCode> pressed = new HashSet<KeyCode>();
-		static readonly HashSet<KeyCode> held = new HashSet<KeyCode>();
 		static readonly HashSet<KeyCode> down = new HashSet<KeyCode>();
-		static readonly HashSet<KeyCode> up = new HashSet<KeyCode>();
 
 		static bool hasTouch;
 		static Touch touch;
 		static bool touchRequested;
 		static Vector2 requestedPosition;
 		static TouchPhase requestedPhase;
-		static Vector3 mouse;
 
 		public static void PressKey(KeyCode key)
 		{
@@ -48,20 +43,7 @@ namespace UnityEngine
 		internal static void BeginFrame()
 		{
 			down.Clear();
-			up.Clear();
-			foreach (KeyCode key in held)
-			{
-				if (!pressed.Contains(key))
-				{
-					up.Add(key);
-				}
-			}
-			held.Clear();
-			foreach (KeyCode key in pressed)
-			{
-				held.Add(key);
-				down.Add(key);
-			}
+			down.UnionWith(pressed);
 			pressed.Clear();
 
 			if (hasTouch)
@@ -89,26 +71,14 @@ namespace UnityEngine
 				hasTouch = true;
 				touchRequested = false;
 			}
-			if (hasTouch)
-			{
-				mouse = new Vector3(touch.position.x, touch.position.y, 0f);
-			}
 		}
 
 		internal static void Reset()
 		{
 			pressed.Clear();
-			held.Clear();
 			down.Clear();
-			up.Clear();
 			hasTouch = false;
 			touchRequested = false;
-			mouse = Vector3.zero;
-		}
-
-		public static bool GetKey(KeyCode key)
-		{
-			return held.Contains(key);
 		}
 
 		public static bool GetKeyDown(KeyCode key)
@@ -116,34 +86,9 @@ namespace UnityEngine
 			return down.Contains(key);
 		}
 
-		public static bool GetKeyUp(KeyCode key)
-		{
-			return up.Contains(key);
-		}
-
-		static bool TouchEnded
-		{
-			get { return touch.phase == TouchPhase.Ended || touch.phase == TouchPhase.Canceled; }
-		}
-
-		public static bool GetMouseButton(int button)
-		{
-			return button == 0 && hasTouch && !TouchEnded;
-		}
-
 		public static bool GetMouseButtonDown(int button)
 		{
 			return button == 0 && hasTouch && touch.phase == TouchPhase.Began;
-		}
-
-		public static bool GetMouseButtonUp(int button)
-		{
-			return button == 0 && hasTouch && TouchEnded;
-		}
-
-		public static Vector3 mousePosition
-		{
-			get { return mouse; }
 		}
 
 		public static int touchCount
@@ -158,11 +103,6 @@ namespace UnityEngine
 				throw new System.ArgumentException("Index out of bounds.");
 			}
 			return touch;
-		}
-
-		public static Touch[] touches
-		{
-			get { return hasTouch ? new Touch[] { touch } : new Touch[0]; }
 		}
 	}
 }

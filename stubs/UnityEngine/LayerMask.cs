@@ -18,12 +18,6 @@ namespace UnityEngine
 
 		private int m_Mask;
 
-		public int value
-		{
-			get { return m_Mask; }
-			set { m_Mask = value; }
-		}
-
 		public static implicit operator int(LayerMask mask)
 		{
 			return mask.m_Mask;
@@ -47,16 +41,6 @@ namespace UnityEngine
 				}
 			}
 			return -1;
-		}
-
-		/// <summary>The layer's name, or "" for an unnamed layer.</summary>
-		public static string LayerToName(int layer)
-		{
-			if (layer < 0 || layer >= layerNames.Length || layerNames[layer] == null)
-			{
-				return "";
-			}
-			return layerNames[layer];
 		}
 	}
 }

@@ -3,8 +3,5 @@ namespace UnityEngine
 {
 	public class Light : Behaviour
 	{
-		public Color color = Color.white;
-		public float intensity = 1f;
-		public float range = 10f;
 	}
 }

@@ -116,20 +116,7 @@ namespace UnityEngine
 		// Takes effect at the end of the frame (after t seconds of game time when given).
 		public static void Destroy(Object obj)
 		{
-			EngineHost.ScheduleDestroy(obj, 0f);
-		}
-
-		public static void Destroy(Object obj, float t)
-		{
-			EngineHost.ScheduleDestroy(obj, t);
-		}
-
-		public static void DestroyImmediate(Object obj)
-		{
-			if (!IsNull(obj))
-			{
-				EngineHost.DestroyNow(obj);
-			}
+			EngineHost.ScheduleDestroy(obj);
 		}
 
 		public static void DontDestroyOnLoad(Object target)
@@ -152,25 +139,9 @@ namespace UnityEngine
 			return found.Length > 0 ? found[0] : null;
 		}
 
-		public static T FindObjectOfType<T>() where T : Object
-		{
-			return (T)FindObjectOfType(typeof(T));
-		}
-
 		public static Object[] FindObjectsOfType(Type type)
 		{
 			return EngineHost.FindObjects(type, false);
-		}
-
-		public static T[] FindObjectsOfType<T>() where T : Object
-		{
-			Object[] found = FindObjectsOfType(typeof(T));
-			T[] result = new T[found.Length];
-			for (int i = 0; i < found.Length; i++)
-			{
-				result[i] = (T)found[i];
-			}
-			return result;
 		}
 	}
 }

@@ -125,27 +125,7 @@ namespace UnityEngine
 			Set(key, value);
 		}
 
-		public static int GetInt(string key)
-		{
-			return Get(key, 0);
-		}
-
 		public static int GetInt(string key, int defaultValue)
-		{
-			return Get(key, defaultValue);
-		}
-
-		public static void SetFloat(string key, float value)
-		{
-			Set(key, value);
-		}
-
-		public static float GetFloat(string key)
-		{
-			return Get(key, 0f);
-		}
-
-		public static float GetFloat(string key, float defaultValue)
 		{
 			return Get(key, defaultValue);
 		}
@@ -181,15 +161,6 @@ namespace UnityEngine
 				{
 					Save();
 				}
-			}
-		}
-
-		public static void DeleteAll()
-		{
-			lock (gate)
-			{
-				Values.Clear();
-				Save();
 			}
 		}
 	}

@@ -73,45 +73,5 @@ namespace UnityEngine
 			get { return (Material[])m_Materials.Clone(); }
 			set { m_Materials = value == null ? new Material[0] : (Material[])value.Clone(); }
 		}
-
-		public Material[] materials
-		{
-			get
-			{
-				for (int i = 0; i < m_Materials.Length; i++)
-				{
-					Instance(i);
-				}
-				return (Material[])m_Materials.Clone();
-			}
-			set { sharedMaterials = value; }
-		}
-
-		/// <summary>World-space box around the mesh of this GameObject's MeshFilter.</summary>
-		public Bounds bounds
-		{
-			get
-			{
-				MeshFilter filter = GetComponent<MeshFilter>();
-				Mesh mesh = filter != null ? filter.sharedMesh : null;
-				if (mesh == null)
-				{
-					return new Bounds(transform.position, Vector3.zero);
-				}
-				Bounds local = mesh.bounds;
-				Vector3 min = local.min;
-				Vector3 max = local.max;
-				Vector3 worldMin = Vector3.zero;
-				Vector3 worldMax = Vector3.zero;
-				for (int i = 0; i < 8; i++)
-				{
-					Vector3 corner = transform.TransformPoint(new Vector3((i & 1) != 0 ? max.x : min.x, (i & 2) != 0 ? max.y : min.y, (i & 4) != 0 ? max.z : min.z));
-					worldMin = i == 0 ? corner : new Vector3(Mathf.Min(worldMin.x, corner.x), Mathf.Min(worldMin.y, corner.y), Mathf.Min(worldMin.z, corner.z));
-					worldMax = i == 0 ? corner : new Vector3(Mathf.Max(worldMax.x, corner.x), Mathf.Max(worldMax.y, corner.y), Mathf.Max(worldMax.z, corner.z));
-				}
-				Bounds world = new Bounds((worldMin + worldMax) * 0.5f, worldMax - worldMin);
-				return world;
-			}
-		}
 	}
 }

@@ -11,12 +11,6 @@ namespace UnityEngine
 			get { return 320f; }
 		}
 
-		public static void SetResolution(int width, int height, bool fullscreen)
-		{
-			Screen.width = width;
-			Screen.height = height;
-		}
-
 		internal static void Reset()
 		{
 			width = 1280;

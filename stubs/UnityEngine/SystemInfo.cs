@@ -7,15 +7,5 @@ namespace UnityEngine
 		{
 			get { return 2048; }
 		}
-
-		public static string deviceUniqueIdentifier
-		{
-			get { return "stand-in-device-0001"; }
-		}
-
-		public static string deviceModel
-		{
-			get { return "Stand-in Android phone"; }
-		}
 	}
 }

@@ -18,11 +18,6 @@ namespace UnityEngine
 			this.data = data;
 		}
 
-		public byte[] bytes
-		{
-			get { return data; }
-		}
-
 		// UTF-8 (a byte order mark is honoured and dropped).
 		public string text
 		{

@@ -3,13 +3,5 @@ namespace UnityEngine
 {
 	public class Texture2DArray : Texture
 	{
-		public int depth;
-
-		public Texture2DArray(int width, int height, int depth, TextureFormat format, bool mipmap)
-		{
-			m_Width = width;
-			m_Height = height;
-			this.depth = depth;
-		}
 	}
 }

@@ -7,11 +7,8 @@ namespace UnityEngine
 
 		internal static double timeD;
 		internal static double unscaledTimeD;
-		internal static double levelLoadTime;
 		static float frameDeltaTime = (float)FrameStep;
 		static float scale = 1f;
-
-		public static float fixedDeltaTime = 0.02f;
 
 		public static float time
 		{
@@ -28,19 +25,9 @@ namespace UnityEngine
 			get { return (float)FrameStep; }
 		}
 
-		public static float unscaledTime
-		{
-			get { return (float)unscaledTimeD; }
-		}
-
 		public static float realtimeSinceStartup
 		{
 			get { return (float)unscaledTimeD; }
-		}
-
-		public static float timeSinceLevelLoad
-		{
-			get { return (float)(timeD - levelLoadTime); }
 		}
 
 		public static int frameCount { get; private set; }
@@ -63,10 +50,8 @@ namespace UnityEngine
 		{
 			timeD = 0;
 			unscaledTimeD = 0;
-			levelLoadTime = 0;
 			scale = 1f;
 			frameDeltaTime = (float)FrameStep;
-			fixedDeltaTime = 0.02f;
 			frameCount = 0;
 		}
 	}

@@ -74,11 +74,6 @@ namespace UnityEngine
 			get { return rotation * Vector3.right; }
 		}
 
-		public Vector3 up
-		{
-			get { return rotation * Vector3.up; }
-		}
-
 		public Transform parent
 		{
 			get { return m_parent; }
@@ -106,11 +101,6 @@ namespace UnityEngine
 		public Transform GetChild(int index)
 		{
 			return children[index];
-		}
-
-		public void SetParent(Transform parent)
-		{
-			SetParent(parent, true);
 		}
 
 		// worldPositionStays keeps the world position, rotation and (roughly) scale.
@@ -149,26 +139,6 @@ namespace UnityEngine
 		static float Divide(float a, float b)
 		{
 			return b == 0f ? a : a / b;
-		}
-
-		public void DetachChildren()
-		{
-			foreach (Transform child in children.ToArray())
-			{
-				child.SetParent(null, true);
-			}
-		}
-
-		public bool IsChildOf(Transform parent)
-		{
-			for (Transform t = this; (object)t != null; t = t.m_parent)
-			{
-				if ((object)t == (object)parent)
-				{
-					return true;
-				}
-			}
-			return false;
 		}
 
 		// Child by name, or by slash path of names below this transform (inactive included).
@@ -221,44 +191,9 @@ namespace UnityEngine
 			return new Vector3(Divide(p.x, m_localScale.x), Divide(p.y, m_localScale.y), Divide(p.z, m_localScale.z));
 		}
 
-		public Vector3 TransformDirection(Vector3 direction)
-		{
-			return rotation * direction;
-		}
-
-		public Vector3 InverseTransformDirection(Vector3 direction)
-		{
-			return Quaternion.Inverse(rotation) * direction;
-		}
-
-		// Moves along the object's own axes.
-		public void Translate(Vector3 translation)
-		{
-			position += TransformDirection(translation);
-		}
-
-		// Rotates around the object's own axes.
-		public void Rotate(Vector3 eulerAngles)
-		{
-			m_localRotation = m_localRotation * Quaternion.Euler(eulerAngles);
-		}
-
 		public void Rotate(Vector3 axis, float angle)
 		{
 			m_localRotation = m_localRotation * Quaternion.AngleAxis(angle, axis);
-		}
-
-		// Rotates around a world axis through a world point.
-		public void RotateAround(Vector3 point, Vector3 axis, float angle)
-		{
-			Quaternion q = Quaternion.AngleAxis(angle, axis);
-			position = point + q * (position - point);
-			rotation = q * rotation;
-		}
-
-		public void LookAt(Transform target)
-		{
-			LookAt(target.position, Vector3.up);
 		}
 
 		public void LookAt(Vector3 worldPosition)

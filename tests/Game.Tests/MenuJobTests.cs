@@ -168,7 +168,7 @@ public class MenuJobTests : MenuTest
 		Returning();
 		Start();
 		Run("click MainUI/uiMain/btTutorial");
-		Assert.Equal("Portals", Label("MainUI/uiTutorialSelect/tutorialListView/tutorial6/nameLabel"));
+		Assert.Equal("Mounts", Label("MainUI/uiTutorialSelect/tutorialListView/tutorial6/nameLabel"));
 		Run("click MainUI/uiTutorialSelect/tutorialListView/tutorial3");
 		Assert.True(GlobalData.isTutorial);
 		Assert.Equal(1, GlobalData.worldID);
