@@ -8,7 +8,7 @@ public class AnimalBehavior_Escape : BevNodeTerminal
 {
 	// Each round runs 1 to 2 s at twice the walking speed, up to 40 degrees off the straight line
 	// away from the player.
-	private const float RUN_SPEED_RATIO = 2.0f;
+	protected float runSpeedRatio = 2.0f;
 	private const float MAX_TURN = 40.0f;
 
 	protected Vector3 direction;
@@ -38,8 +38,8 @@ public class AnimalBehavior_Escape : BevNodeTerminal
 	{
 		BevInputData inputData = (BevInputData)input;
 		EntityLiving entity = inputData.entity;
-		entity.velocity.x = direction.x * entity.moveSpeed * RUN_SPEED_RATIO;
-		entity.velocity.z = direction.z * entity.moveSpeed * RUN_SPEED_RATIO;
+		entity.velocity.x = direction.x * entity.moveSpeed * runSpeedRatio;
+		entity.velocity.z = direction.z * entity.moveSpeed * runSpeedRatio;
 		entity.transform.rotation = Quaternion.Lerp(entity.transform.rotation, Quaternion.LookRotation(direction), inputData.deltaTime * entity.rotateSpeed);
 		timeFlag += inputData.deltaTime;
 		if(timeFlag > escapeTime)

@@ -3,19 +3,17 @@ using BehaviorTree;
 
 /// <summary>
 /// Dark monsters caught in daylight look for shade: a nearby column with a block over head height,
-/// else a random way, running for up to SEARCH_TIME seconds before looking again.
+/// else a random way, running for up to SEARCH_TIME seconds before looking again. It runs as Escape
+/// does.
 /// </summary>
-public class AnimalBehavior_EscapeForSunLight : BevNodeTerminal
+public class AnimalBehavior_EscapeForSunLight : AnimalBehavior_Escape
 {
 	private const int SEARCH_RADIUS = 8;
 	private const float SEARCH_TIME = 3.0f;
-	private const float RUN_SPEED_RATIO = 1.5f;
-
-	protected Vector3 direction;
-	protected float timeFlag;
 
 	public AnimalBehavior_EscapeForSunLight(BevNode parentNode) : base(parentNode)
 	{
+		runSpeedRatio = 1.5f;
 	}
 
 	protected override bool _DoEvaluate(object input)
@@ -28,30 +26,9 @@ public class AnimalBehavior_EscapeForSunLight : BevNodeTerminal
 	{
 		BevInputData inputData = (BevInputData)input;
 		direction = FindShade(inputData.entity.pos);
+		escapeTime = SEARCH_TIME;
 		timeFlag = 0.0f;
 		inputData.entity.animationController.PlayAnimRun();
-	}
-
-	protected override BevRunningStatus _DoExecute(object input, object output)
-	{
-		BevInputData inputData = (BevInputData)input;
-		EntityLiving entity = inputData.entity;
-		entity.velocity.x = direction.x * entity.moveSpeed * RUN_SPEED_RATIO;
-		entity.velocity.z = direction.z * entity.moveSpeed * RUN_SPEED_RATIO;
-		entity.transform.rotation = Quaternion.Lerp(entity.transform.rotation, Quaternion.LookRotation(direction), inputData.deltaTime * entity.rotateSpeed);
-		timeFlag += inputData.deltaTime;
-		if(timeFlag > SEARCH_TIME)
-		{
-			return BevRunningStatus.k_BRS_Finish;
-		}
-		return BevRunningStatus.k_BRS_Executing;
-	}
-
-	protected override void _DoExit(object input, BevRunningStatus exitID)
-	{
-		BevInputData inputData = (BevInputData)input;
-		inputData.entity.velocity.x = 0.0f;
-		inputData.entity.velocity.z = 0.0f;
 	}
 
 	/// <summary>

@@ -3,13 +3,11 @@ using System.Collections.Generic;
 
 namespace BehaviorTree
 {
-	public class BevNodeWeightedRandomSelector : BevNode
+	// Ticks and transitions its pick as the priority selector does.
+	public class BevNodeWeightedRandomSelector : BevNodePrioritySelector
 	{
 		// One weight per child, in the order of children.
 		public List<float> weights = new List<float>();
-
-		private int currentSelectedIndex = -1;
-		private int lastSelectedIndex = -1;
 
 		public BevNodeWeightedRandomSelector(BevNode parent) : base(parent)
 		{
@@ -62,38 +60,6 @@ namespace BehaviorTree
 				}
 			}
 			return true;
-		}
-
-		protected override void _DoTransition(object input)
-		{
-			if(_CheckIndex(lastSelectedIndex))
-			{
-				children[lastSelectedIndex].Transition(input);
-			}
-			lastSelectedIndex = -1;
-		}
-
-		protected override BevRunningStatus _DoTick(object input, object output)
-		{
-			BevRunningStatus status = BevRunningStatus.k_BRS_Finish;
-			if(_CheckIndex(currentSelectedIndex) && currentSelectedIndex != lastSelectedIndex)
-			{
-				if(_CheckIndex(lastSelectedIndex))
-				{
-					children[lastSelectedIndex].Transition(input);
-				}
-				lastSelectedIndex = currentSelectedIndex;
-			}
-			if(_CheckIndex(lastSelectedIndex))
-			{
-				status = children[lastSelectedIndex].Tick(input, output);
-				if(status != BevRunningStatus.k_BRS_Executing)
-				{
-					// Finished: the next Evaluate draws again.
-					lastSelectedIndex = -1;
-				}
-			}
-			return status;
 		}
 	}
 }
