@@ -13,7 +13,7 @@ public class AnimalBehavior_EscapeForSunLight : AnimalBehavior_Escape
 
 	public AnimalBehavior_EscapeForSunLight(BevNode parentNode) : base(parentNode)
 	{
-		runSpeedRatio = 1.5f;
+		speedRatio = 1.5f;
 	}
 
 	protected override bool _DoEvaluate(object input)
@@ -26,7 +26,7 @@ public class AnimalBehavior_EscapeForSunLight : AnimalBehavior_Escape
 	{
 		BevInputData inputData = (BevInputData)input;
 		direction = FindShade(inputData.entity.pos);
-		escapeTime = SEARCH_TIME;
+		wanderTime = SEARCH_TIME;
 		timeFlag = 0.0f;
 		inputData.entity.animationController.PlayAnimRun();
 	}

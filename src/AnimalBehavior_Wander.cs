@@ -10,6 +10,8 @@ public class AnimalBehavior_Wander : BevNodeTerminal
 	protected Vector3 direction;
 	protected float timeFlag;
 	protected float wanderTime;
+	// Times the creature's walking speed.
+	protected float speedRatio = 1.0f;
 
 	public AnimalBehavior_Wander(BevNode parentNode, Vector2 wanderTimeRange) : base(parentNode)
 	{
@@ -29,8 +31,8 @@ public class AnimalBehavior_Wander : BevNodeTerminal
 	{
 		BevInputData inputData = (BevInputData)input;
 		EntityLiving entity = inputData.entity;
-		entity.velocity.x = direction.x * entity.moveSpeed;
-		entity.velocity.z = direction.z * entity.moveSpeed;
+		entity.velocity.x = direction.x * entity.moveSpeed * speedRatio;
+		entity.velocity.z = direction.z * entity.moveSpeed * speedRatio;
 		entity.transform.rotation = Quaternion.Lerp(entity.transform.rotation, Quaternion.LookRotation(direction), inputData.deltaTime * entity.rotateSpeed);
 		timeFlag += inputData.deltaTime;
 		if(timeFlag > wanderTime)
