@@ -102,6 +102,10 @@ public class Commands
 		case "gui":
 			GUI.PressButton(Rest(line, 1));
 			EngineHost.Frame();
+			if (GUI.IsPressPending())
+			{
+				output.WriteLine("error: no button " + Rest(line, 1));
+			}
 			break;
 		case "show":
 			Show(words.Length > 1 ? words[1] : null);
@@ -127,7 +131,12 @@ public class Commands
 		string rest = line;
 		for (int i = 0; i < n; i++)
 		{
-			rest = rest.Substring(rest.IndexOf(' ') + 1).TrimStart();
+			int space = rest.IndexOf(' ');
+			if (space < 0)
+			{
+				return "";
+			}
+			rest = rest.Substring(space + 1).TrimStart();
 		}
 		return rest;
 	}
@@ -251,6 +260,10 @@ public class Commands
 		if (input == null)
 		{
 			throw new ArgumentException(go.name + " has no UIInput");
+		}
+		if (!input.isEnabled || !UICamera.CanReceive(go))
+		{
+			throw new ArgumentException(go.name + " takes no input now");
 		}
 		input.value = text;
 		input.Submit();

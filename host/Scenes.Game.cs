@@ -67,6 +67,7 @@ public static partial class Scenes
 		hand.itemPlane = Child<MeshFilter>(hand.gameObject, "itemPlane", false).gameObject;
 		hand.itemPlane.AddComponent<MeshRenderer>();
 		InputHandler input = player.AddComponent<InputHandler>();
+		fall.playerHandTr = hand.transform;
 
 		GameObject world = Root("World");
 		World w = world.AddComponent<World>();
@@ -270,6 +271,8 @@ public static partial class Scenes
 		EntityFallObject entity = prefab.AddComponent<EntityFallObject>();
 		entity.modelMeshFilter = Child<MeshFilter>(prefab, "model", true);
 		entity.modelMeshFilter.gameObject.AddComponent<MeshRenderer>();
+		// The game sets the player when it picks the item up.
+		EngineHost.LeaveEmpty(entity, "entityPlayer");
 		return prefab;
 	}
 

@@ -115,6 +115,8 @@ public static partial class Scenes
 		WiredButton(go, "btVideo", "FREE GEMS", main, "ShowVideoAd");
 		WiredButton(go, "btCoin", "+", shop, "ShowTabCoin");
 		WiredButton(go, "btGem", "+", shop, "ShowTabGem");
+		main.txtCoin = LabelChild(go, "txtCoin", "");
+		main.txtGem = LabelChild(go, "txtGem", "");
 		ui.imgAchievementPrompt = SpriteChild(go, "imgAchievementPrompt", "ui_image_prompt", true);
 		ui.imgDailyBonusPrompt = SpriteChild(go, "imgDailyBonusPrompt", "ui_image_prompt", true);
 		ui.imgMoreGamesPrompt = SpriteChild(go, "imgMoreGamesPrompt", "ui_image_prompt", true);

@@ -333,11 +333,11 @@ public class Entity : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Clears the motion state, for an entity taken from a pool or spawned anew.
+	/// Clears the motion state, for an entity taken from a pool or spawned anew; the velocity
+	/// stays as the caller set it (a thrown item's throw).
 	/// </summary>
 	public virtual void Reset()
 	{
-		velocity = Vector3.zero;
 		pushVelocity = Vector3.zero;
 		fallDistance = 0f;
 		lastPosition = pos;

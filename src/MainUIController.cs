@@ -105,6 +105,7 @@ public class MainUIController : MonoInstance<MainUIController>
 		WorldInfoManager.Init();
 		
 		GlobalDataFile.Init();
+		RefreshMoney();
 		
 		uiSelect.Hide();
 		uiTutorialSelect.Hide();

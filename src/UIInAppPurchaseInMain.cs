@@ -8,6 +8,7 @@ public class UIInAppPurchaseInMain : UIInAppPurchase
     public override void Hide()
     {
         base.Hide();
+        MonoInstance<MainUIController>.instance.RefreshMoney();
     }
 
     public void ShowTabCoin()

@@ -101,6 +101,7 @@ public class UIMain : NewUIBase
 		}
 		
 		CheckAchievement();
+		MonoInstance<MainUIController>.instance.RefreshMoney();
 
 		CheckDailyBonus();
 	}

@@ -28,10 +28,16 @@ public class UICamera : MonoBehaviour
 
 	private static readonly Dictionary<int, MouseOrTouch> touches = new Dictionary<int, MouseOrTouch>();
 
-	// False when the object is inactive or its events are off (a disabled collider or UIButton).
+	// False when the object is inactive, its widget is not drawn, or its events are off (a
+	// disabled collider or UIButton).
 	public static bool CanReceive(GameObject go)
 	{
 		if(go == null || !go.activeInHierarchy)
+		{
+			return false;
+		}
+		UIWidget widget = go.GetComponent<UIWidget>();
+		if(widget != null && !widget.enabled)
 		{
 			return false;
 		}

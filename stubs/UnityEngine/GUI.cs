@@ -17,6 +17,15 @@ namespace UnityEngine
 			}
 		}
 
+		/// <summary>Host API: true while a press waits for a button with its text (none took it).</summary>
+		public static bool IsPressPending()
+		{
+			lock (pressLock)
+			{
+				return pressedText != null;
+			}
+		}
+
 		public static bool Button(Rect position, string text)
 		{
 			lock (pressLock)

@@ -48,6 +48,9 @@ public class MenuJobTests : MenuTest
 		Assert.Equal("NOT CREATED", Label(Entry + "/txtTime"));
 		Directory.CreateDirectory(SavePath("world10"));
 		File.WriteAllBytes(SavePath("world10/chunk.bin"), new byte[2048]);
+		// Outside edit mode the delete button is hidden and the name takes no input.
+		Run("click " + Entry + "/imgDelete", "type " + Entry + "/inputField Other");
+		Assert.True(Active(Entry));
 		Run("click MainUI/uiSelect/btEdit", "type " + Entry + "/inputField My Farm", "click MainUI/uiSelect/btEdit");
 		Assert.Equal("2 KB", Label(Entry + "/txtSize"));
 
@@ -119,6 +122,10 @@ public class MenuJobTests : MenuTest
 		Assert.Contains("bonusDays=1", File.ReadAllText(SavePath("globaldata.txt")));
 		Run("click MainUI/uiDailyBonus/btClose");
 		Assert.True(Active("MainUI/uiSelect"));
+		Run("click MainUI/uiSelect/btClose");
+		Assert.Equal("100", Label("MainUI/uiMain/txtCoin"));
+		Restart();
+		Assert.Equal("100", Label("MainUI/uiMain/txtCoin"));
 	}
 
 	[Fact]
@@ -133,6 +140,7 @@ public class MenuJobTests : MenuTest
 		Assert.Equal("10", Label("MainUI/uiInAppPurchase/objMoney/txtGem"));
 		Run("key Escape", "call MainUI/uiLimitSales Show");
 		Assert.False(Active("MainUI/uiInAppPurchase"));
+		Assert.Equal("10", Label("MainUI/uiMain/txtGem"));
 		Assert.StartsWith("TIME LEFT: 7", Label("MainUI/uiLimitSales/leftTime"));
 		Run("click MainUI/uiLimitSales/objBtBuy");
 		Assert.Contains("RiseSdk: Pay 12 -> Failure", log);

@@ -109,7 +109,11 @@ public class PlayUseTests : GameTest
 		Run("wait 1.5", "release");
 		Assert.Same(ItemPackageEntry.emptyPackageEntry, world.itemPackage.itemEntrys[2]);
 		Assert.Equal(before - 7, world.itemPackage.GetItemCount((int)BlockType.Dirt));
-		Assert.Contains(Object.FindObjectsOfType(typeof(EntityFallObject)), o => ((EntityFallObject)o).gameObject.activeSelf);
+		// The stack is thrown ahead of the player, not at the feet, and is not picked up at once.
+		EntityFallObject drop = (EntityFallObject)System.Array.Find(Object.FindObjectsOfType(typeof(EntityFallObject)), o => ((EntityFallObject)o).gameObject.activeSelf);
+		Run("wait 0.8");
+		Assert.True(drop.gameObject.activeSelf);
+		Assert.True(Vector3.Distance(drop.pos.SetY(0), world.player.pos.SetY(0)) > 1.2f);
 		AssertNoException();
 	}
 
