@@ -94,7 +94,7 @@ public static partial class Scenes
 		game.newUITabFood = Child<NewUITabFood>(game.uiPackage.gameObject, "newUITabFood", false);
 		game.newUITabFurniture = Child<NewUITabFurniture>(game.uiPackage.gameObject, "newUITabFurniture", false);
 		game.uiConverter = Child<NewUIConverter>(ui, "uiConverter", false);
-		game.uiChest = Child<UIChest>(ui, "uiChest", false);
+		game.uiChest = ChestWindow(ui, game.uiPlaying);
 		game.uiPortal = Child<UIPortal>(ui, "uiPortal", false);
 		game.uiShop = Child<UIShop>(ui, "uiShop", false);
 		game.uiGainMagic = Child<UIGainMagic>(ui, "uiGainMagic", false);

@@ -24,15 +24,17 @@ public class NewUIItemPackageEntry : MonoBehaviour
 	public void Show()
 	{
 		NGUITools.SetActive(imgBt.gameObject, true);
+		imgBt.enabled = true;
 		NGUITools.SetActive(txtNum.gameObject, true);
 	}
 
 	/// <summary>
-	/// Empties the slot; its frame stays.
+	/// Empties the slot; its frame stays, and its button still takes taps (an empty slot can be
+	/// picked as the place to move an item to).
 	/// </summary>
 	public void Hide()
 	{
-		NGUITools.SetActive(imgBt.gameObject, false);
+		imgBt.enabled = false;
 		NGUITools.SetActive(txtNum.gameObject, false);
 		if (durabilityBar != null)
 		{

@@ -199,6 +199,7 @@ public class UIChestPackage : MonoBehaviour {
 				// The backpack count totals are kept in step with the swap: the backpack gains
 				// what came in and loses what went out.
 				if(this == uiChest.uiChestPlayerPackage) {
+					Unlink(itemPackage, movedOutEntry);
 					if(movedInEntry != null && movedInEntry.id >= 0) {
 						itemPackage.AddItemCount(movedInEntry.id, movedInEntry.count);
 					}
@@ -206,6 +207,7 @@ public class UIChestPackage : MonoBehaviour {
 						itemPackage.RemoveItemCount(movedOutEntry.id, movedOutEntry.count);
 					}
 				} else {
+					Unlink(otherItemPackage, movedInEntry);
 					if(movedInEntry != null && movedInEntry.id >= 0) {
 						otherItemPackage.RemoveItemCount(movedInEntry.id, movedInEntry.count);
 					}
@@ -222,6 +224,22 @@ public class UIChestPackage : MonoBehaviour {
 				uiChest.SetCurrentChunkDirt();
 			}
 		}
+	}
+	
+	/// <summary>
+	/// A quick bar slot links the entry of a backpack slot, so an entry that went into the chest
+	/// leaves the backpack's other slot that links it, and the hand.
+	/// </summary>
+	private static void Unlink(ItemPackage package, ItemPackageEntry entry) {
+		if(entry == null || entry.id < 0) {
+			return;
+		}
+		for(int i = 0; i < package.currentCapacity; ++i) {
+			if(package.itemEntrys[i] == entry) {
+				package.itemEntrys[i] = ItemPackageEntry.emptyPackageEntry;
+			}
+		}
+		MonoInstance<World>.instance.handHolder.HandleRemoveItem(entry);
 	}
 	
 	void SetItemPos(Transform trans, int index) {

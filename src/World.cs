@@ -39,6 +39,7 @@ public class World : MonoInstance<World>
 	public ToolPackage toolPackage;
 	public TamedEntityManager tamedEntityManager;
 	public PortalController portalController;
+	public ChestPackageController chestPackageController;
 	public BlockRemover blockRemover;
 	public BlockAdder blockAdder;
 	public LightProcessor lightProcessor;
@@ -123,6 +124,7 @@ public class World : MonoInstance<World>
 		furnaturePackage = new FurnaturePackage();
 		toolPackage = new ToolPackage();
 		portalController = new PortalController(this, map);
+		chestPackageController = new ChestPackageController();
 		shop = new Shop();
 	}
 
