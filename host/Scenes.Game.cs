@@ -93,7 +93,7 @@ public static partial class Scenes
 		game.newUITabFlower = Child<NewUITabFlower>(game.uiPackage.gameObject, "newUITabFlower", false);
 		game.newUITabFood = Child<NewUITabFood>(game.uiPackage.gameObject, "newUITabFood", false);
 		game.newUITabFurniture = Child<NewUITabFurniture>(game.uiPackage.gameObject, "newUITabFurniture", false);
-		game.uiConverter = Child<NewUIConverter>(ui, "uiConverter", false);
+		Craft(game, ui);
 		game.uiChest = Child<UIChest>(ui, "uiChest", false);
 		game.uiPortal = Child<UIPortal>(ui, "uiPortal", false);
 		game.uiShop = Child<UIShop>(ui, "uiShop", false);

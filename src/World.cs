@@ -45,6 +45,10 @@ public class World : MonoInstance<World>
 	public MeshGenerator meshGenerator;
 	public ItemMeshGenerator itemMeshGenerator;
 	public Shop shop;
+	/// <summary>
+	/// The converter of each furnace and oven, by map position, made when it is first opened.
+	/// </summary>
+	public Dictionary<Vector3i, ItemTimedConverter> converters = new Dictionary<Vector3i, ItemTimedConverter>();
 	public System.Random worldRandom;
 
 	public Vector3i centerAxis;
