@@ -7,8 +7,9 @@
 /// flower ids, furniture on the furniture ids) and the tutorials (Wood 5, Wheat 12 = the seed,
 /// WoodPlank 33, New_Wood_23 80, Oven 241, PortalBase 248, Portal 250). An ore block drops itself
 /// (Item.amethystOre and the like share its id). Blocks no bag takes (liquids, fire, door tops, hint
-/// blocks, New_Wood above 157, and Oven, PortalBase and Portal, which the tutorials need up there)
-/// are lost when picked up; 81 and 116 are the ripe crops, 83 (an oven in the furniture list) is free.
+/// blocks, New_Wood above 157, PortalBase and Portal, which the tutorials need up there) are lost
+/// when picked up; 81 and 116 are the ripe crops. The furniture lists and stock take the oven as
+/// 241 too.
 /// </summary>
 public enum BlockType : byte
 {

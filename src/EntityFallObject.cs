@@ -171,7 +171,7 @@ public class EntityFallObject : Entity
 	/// </summary>
 	public bool isFurnaturePack()
 	{
-		if (this.itemID == 9 || this.itemID == 244 || this.itemID == 186 || this.itemID == 187 || this.itemID == 188 || this.itemID == 245 || this.itemID == 11 || this.itemID == 239 || this.itemID == 189 || this.itemID == 190 || this.itemID == 247 || this.itemID == 84 || this.itemID == 83 || this.itemID == 92 || this.itemID == 67 || this.itemID == 107)
+		if (this.itemID == 9 || this.itemID == 244 || this.itemID == 186 || this.itemID == 187 || this.itemID == 188 || this.itemID == 245 || this.itemID == 11 || this.itemID == 239 || this.itemID == 189 || this.itemID == 190 || this.itemID == 247 || this.itemID == 84 || this.itemID == 241 || this.itemID == 92 || this.itemID == 67 || this.itemID == 107)
 		{
 			return true;
 		}

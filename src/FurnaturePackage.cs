@@ -43,7 +43,7 @@ public class FurnaturePackage {
             this.AddItem(189, 5);
             this.AddItem(190, 5);
             this.AddItem(84, 5);
-            this.AddItem(83, 5);
+            this.AddItem(241, 5);
             this.AddItem(92, 5);
             this.AddItem(67, 5);
             this.AddItem(107, 5);

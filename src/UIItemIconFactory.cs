@@ -86,7 +86,7 @@ public class UIItemIconFactory : MonoInstance<UIItemIconFactory>
 	public bool isFurnaturePack(int itemID){
 		if(itemID == 9 || itemID == 244 || itemID == 186 || itemID == 187 || itemID == 188
 			|| itemID == 245 || itemID == 11 || itemID == 239 || itemID == 189 || itemID == 190
-			|| itemID == 247 || itemID == 84 || itemID == 83 || itemID == 92 || itemID == 67
+			|| itemID == 247 || itemID == 84 || itemID == 241 || itemID == 92 || itemID == 67
 			|| itemID == 107){
 			return true;
 		}else{
