@@ -11,7 +11,7 @@ public class NewUIConverter : MonoBehaviour
 	public ItemTimedConverter itemConverter;
 
 	/// <summary>
-	/// Set by the tutorial to keep the fuel list open.
+	/// Set by the tutorial: the fuel button does nothing and the backdrop leaves the fuel list open.
 	/// </summary>
 	public bool forbidFuel;
 
