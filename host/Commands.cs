@@ -78,9 +78,15 @@ public class Commands
 				EngineHost.Frame();
 				break;
 			}
-			// A second hold while the touch is down drags the finger to the new place.
+			// A second hold while the touch is down drags the finger to the new place (on an
+			// NGUI object held with hold PATH, it drags that object).
 			bool drag = Input.touchCount > 0;
 			heldTouch = new Vector2(Number(words[1]), Number(words[2]));
+			if (UICamera.Drag(heldTouch))
+			{
+				EngineHost.Frame();
+				break;
+			}
 			Input.SetTouch(heldTouch, drag ? TouchPhase.Moved : TouchPhase.Began);
 			EngineHost.Frame();
 			Input.SetTouch(heldTouch, TouchPhase.Stationary);

@@ -24,7 +24,7 @@ public enum BlockType : byte
 	CraftingTable = 9,
 	WaterStill = 10,
 	Chest = 11,
-	Wheat = 12, // the seed item (a food block, see the food bags) sown as the Wheat block
+	Wheat = 12, // the seed item (a food block kept in the item bag) sown as the Wheat block
 	WaterFlow = 13,
 	LavaStill = 14,
 	LavaFlow = 15,

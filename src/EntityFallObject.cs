@@ -129,7 +129,7 @@ public class EntityFallObject : Entity
 	/// </summary>
 	public bool isItemPack()
 	{
-		if ((this.itemID >= 58 && this.itemID <= 157) || (this.itemID == 1 || this.itemID == 5 || this.itemID == 4 || this.itemID == 6 || this.itemID == 16 || this.itemID == 33 || this.itemID == 44 || this.itemID == 45 || this.itemID == 33 || this.itemID == 36))
+		if ((this.itemID >= 58 && this.itemID <= 157) || (this.itemID == 1 || this.itemID == 12 || this.itemID == 5 || this.itemID == 4 || this.itemID == 6 || this.itemID == 16 || this.itemID == 33 || this.itemID == 44 || this.itemID == 45 || this.itemID == 33 || this.itemID == 36))
 		{
 			if (this.isFlowerPack())
 			{
@@ -163,7 +163,7 @@ public class EntityFallObject : Entity
 
 	public bool isFoodPack()
 	{
-		return this.itemID == 282 || this.itemID == 284 || this.itemID == 12 || this.itemID == 322 || this.itemID == 319 || this.itemID == 320 || this.itemID == 321 || this.itemID == 346 || this.itemID == 306 || this.itemID == 345 || this.itemID == 290 || this.itemID == 316;
+		return this.itemID == 282 || this.itemID == 284 || this.itemID == 322 || this.itemID == 319 || this.itemID == 320 || this.itemID == 321 || this.itemID == 346 || this.itemID == 306 || this.itemID == 345 || this.itemID == 290 || this.itemID == 316;
 	}
 
 	/// <summary>

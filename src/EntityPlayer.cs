@@ -13,6 +13,10 @@ public class EntityPlayer : Entity
 	private const float WALK_SPEED = 4.3f;
 	private const float JUMP_SPEED = 8.5f;
 	private const float SWIM_UP_SPEED = 3f;
+	/// <summary>
+	/// Armour scales damage as a creature's defense does: defense 5 of 25 leaves 80%.
+	/// </summary>
+	private const float MAX_ARMOR_VALUE = 25f;
 
 	public Transform trCamera;
 	public NewUIPlayerStatus uiPlayerStatus;
@@ -20,6 +24,7 @@ public class EntityPlayer : Entity
 	public SkillManager skillManager;
 	public HungerController hungerController;
 	public EntityPlayerBuffController buffController;
+	public ArmorManager armorManager;
 
 	public bool isRiding;
 	public bool forbidPortal;
@@ -138,6 +143,9 @@ public class EntityPlayer : Entity
 			return;
 		}
 		amount = buffController.ReduceDamage(amount);
+		// The worn armour takes off its share and wears a little with each hit.
+		amount = Mathf.Max((MAX_ARMOR_VALUE - armorManager.GetTotalArmorDefense()) / MAX_ARMOR_VALUE * amount, 0f);
+		armorManager.ReduceDurability();
 		health = Mathf.Max(health - amount, 0f);
 		if (IsDead)
 		{

@@ -20,7 +20,7 @@ public class FoodPackage {
 
     /// <summary>
     /// The default bag starts at full capacity. Outside the tutorial it is seeded with five each of
-    /// twelve items.
+    /// eleven items.
     /// </summary>
     public FoodPackage() {
         this.currentCapacity = FoodPackage.MAX_CAPACITY;
@@ -35,7 +35,6 @@ public class FoodPackage {
         if (!MonoInstance<World>.instance.isTutorial) {
             this.AddItem(282, 5);
             this.AddItem(284, 5);
-            this.AddItem(12, 5);
             this.AddItem(322, 5);
             this.AddItem(319, 5);
             this.AddItem(320, 5);

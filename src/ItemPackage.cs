@@ -101,6 +101,7 @@ public class ItemPackage {
             AddItem(91, 140);
             AddItem(99, 140);
             AddItem(160, 140);
+            AddItem(12, 5);
         }
     }
 

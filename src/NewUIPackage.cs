@@ -23,8 +23,35 @@ public class NewUIPackage : MonoBehaviour
 	public UISprite imgMount;
 	public UISprite imgMountTitle;
 
+	public NewUITabHolder uiTabHolder;
+
+	/// <summary>
+	/// The tabs show the world's packages.
+	/// </summary>
+	void Awake()
+	{
+		World world = MonoInstance<World>.instance;
+		itemPackage = world.itemPackage;
+		flowerPackage = world.flowerPackage;
+		foodPackage = world.foodPackage;
+		furnaturePackage = world.furnaturePackage;
+		toolPackage = world.toolPackage;
+	}
+
+	/// <summary>
+	/// Opening the window shows the tab chosen last.
+	/// </summary>
+	void OnEnable()
+	{
+		uiTabHolder.SetSelect(uiTabHolder.currentSelect);
+	}
+
+	/// <summary>
+	/// Closes the window (its close button) and brings back the playing screen.
+	/// </summary>
 	public void Hide()
 	{
-		throw new System.NotImplementedException();
+		NGUITools.SetActive(gameObject, false);
+		MonoInstance<GameSceneController>.instance.uiPlaying.Show();
 	}
 }

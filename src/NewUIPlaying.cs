@@ -95,9 +95,10 @@ public class NewUIPlaying : MonoBehaviour
 		{
 			return;
 		}
-		if (ItemPackage.IsSelected >= 0 && ItemPackage.IsSelected < itemEntrys.Length)
+		// The package window's tabs also move the selection, so every other slot is cleared.
+		for (int i = 0; i < itemEntrys.Length; i++)
 		{
-			itemEntrys[ItemPackage.IsSelected].SetUnselected();
+			itemEntrys[i].SetUnselected();
 		}
 		ItemPackage.IsSelected = index;
 		UIPlayingItemButtonEvent.currentIndex = index;

@@ -109,8 +109,8 @@ public class NewUITabEquip: NewUITabBase {
                 var itemProperty = Item.GetItemProperty(entry.id);
         
                 // Armour tool types run in slot order from Cloth, so the selected slot index picks
-                // the matching tool type.
-                if (itemProperty != null&&itemProperty.itemType == ItemType.Armor && (itemProperty as ItemToolProperty).toolType == ToolType.Cloth + selectedArmor) {
+                // the matching tool type; a slot emptied by equipping keeps its id at count 0.
+                if (itemProperty != null&&itemProperty.itemType == ItemType.Armor && (itemProperty as ItemToolProperty).toolType == ToolType.Cloth + selectedArmor && entry.count > 0) {
                     listSize++;
                 }
             }
@@ -130,7 +130,7 @@ public class NewUITabEquip: NewUITabBase {
             if (entry != null) {
                 var itemProperty = Item.GetItemProperty(entry.id);
         
-                if (itemProperty != null&&itemProperty.itemType == ItemType.Armor && (itemProperty as ItemToolProperty).toolType == ToolType.Cloth + selectedArmor) {
+                if (itemProperty != null&&itemProperty.itemType == ItemType.Armor && (itemProperty as ItemToolProperty).toolType == ToolType.Cloth + selectedArmor && entry.count > 0) {
                     armorPackage[listIndex].ShowAll();
                     armorPackage[listIndex].Show();
                     armorPackage[listIndex].imgBt.spriteName = UIItemIconFactory.instance.spriteNames[entry.id];

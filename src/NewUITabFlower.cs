@@ -141,8 +141,7 @@ public class NewUITabFlower : NewUITabBase
             }
             else if(!string.IsNullOrEmpty(UIItemIconFactory.instance.spriteNames[entry.id])){
                 itemEntrys[i].Show();
-                // Flowers show no stack count.
-                itemEntrys[i].txtNum.transform.gameObject.SetActive(false);
+                itemEntrys[i].txtNum.text = entry.count.ToString();
                 itemEntrys[i].imgBt.spriteName = UIItemIconFactory.instance.spriteNames[entry.id];
                 if (itemEntrys[i].durabilityBar != null) {
                     if (entry.maxDurability > 0 && entry.maxDurability != entry.durability) {

@@ -175,7 +175,7 @@ public class NewUITabFurniture : NewUITabBase
 			else if (!string.IsNullOrEmpty(MonoInstance<UIItemIconFactory>.instance.spriteNames[itemPackageEntry.id]))
 			{
 				itemEntrys[i].Show();
-				itemEntrys[i].txtNum.transform.gameObject.SetActive(false);
+				itemEntrys[i].txtNum.text = itemPackageEntry.count.ToString();
 				itemEntrys[i].imgBt.spriteName = MonoInstance<UIItemIconFactory>.instance.spriteNames[itemPackageEntry.id];
 				if (itemEntrys[i].durabilityBar != null)
 				{

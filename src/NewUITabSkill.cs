@@ -24,7 +24,7 @@ public class NewUITabSkill : NewUITabBase
     {
         if (string.IsNullOrEmpty(errorMessage))
         {
-            errorMessage = string.Format(GlobalStringManager.dict["error_level_limit"], 0); 
+            errorMessage = string.Format(GlobalStringManager.dict["error_level_limit"], SkillManager.SKILL_LEVEL_LIMIT);
         }
         return errorMessage;
     }

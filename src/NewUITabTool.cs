@@ -167,7 +167,7 @@ public class NewUITabTool : NewUITabBase
                     continue;
                 }
                 itemEntrys[i].Show();
-                itemEntrys[i].txtNum.transform.gameObject.SetActive(false);
+                itemEntrys[i].txtNum.text = packageEntry.count.ToString();
                 itemEntrys[i].imgBt.spriteName = MonoInstance<UIItemIconFactory>.instance.spriteNames[packageEntry.id];
                 if (itemEntrys[i].durabilityBar != null)
                 {

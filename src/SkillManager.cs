@@ -169,14 +169,24 @@ public class SkillManager
 		return node.addition[node.level];
 	}
 
+	/// <summary>
+	/// The level from which mounts can be tamed and the mount tab opens (its error message names
+	/// level 0).
+	/// </summary>
+	public const int MOUNT_LEVEL_LIMIT = 0;
+	/// <summary>
+	/// The skill tab opens with the first level, which gives the first skill point.
+	/// </summary>
+	public const int SKILL_LEVEL_LIMIT = 1;
+
 	public bool CanUseMount()
 	{
-		throw new System.NotImplementedException();
+		return level >= MOUNT_LEVEL_LIMIT;
 	}
 
 	public bool CanUseSkill()
 	{
-		throw new System.NotImplementedException();
+		return level >= SKILL_LEVEL_LIMIT;
 	}
 
 	public bool LevelUpSkill(SkillNode node)

@@ -33,7 +33,7 @@ public class UIItemIconFactory : MonoInstance<UIItemIconFactory>
 	public bool isItemPack(int itemID){
 		
 		
-		if((itemID >= 58 && itemID <= 157) || (itemID == 1) || (itemID == 5) || (itemID == 4) 
+		if((itemID >= 58 && itemID <= 157) || (itemID == 1) || (itemID == 12) || (itemID == 5) || (itemID == 4) 
 			|| (itemID == 6) || (itemID == 16) || (itemID == 33) || (itemID == 44) 
 				|| (itemID == 45) || (itemID == 33) ||(itemID == 36))
 		{
@@ -76,7 +76,7 @@ public class UIItemIconFactory : MonoInstance<UIItemIconFactory>
 	public bool isFoodPack(int itemID){
 		if(itemID == 290 || itemID == 282 || itemID == 284 || itemID == 320 || itemID == 321 
 			|| itemID == 319 || itemID == 322 || itemID == 346 || itemID == 306 || itemID == 345
-			|| itemID == 316 || itemID == 12){
+			|| itemID == 316){
 			return true;
 		}else{
 		    return false;	

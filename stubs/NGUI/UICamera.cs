@@ -87,6 +87,22 @@ public class UICamera : MonoBehaviour
 		}
 	}
 
+	// Host: the held touch moves to pos. Sends OnDrag(delta) to the object it went down on; false
+	// when no touch is down.
+	public static bool Drag(Vector2 pos, int touchID = 0)
+	{
+		MouseOrTouch touch;
+		if(!touches.TryGetValue(touchID, out touch))
+		{
+			return false;
+		}
+		Vector2 delta = pos - touch.pos;
+		touch.pos = pos;
+		touch.totalDelta += delta;
+		Send(touchID, touch, "OnDrag", delta);
+		return true;
+	}
+
 	// Host: a tap on go (press and release where it went down).
 	public static void Click(GameObject go, int touchID = 0)
 	{

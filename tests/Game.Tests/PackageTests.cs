@@ -1,0 +1,160 @@
+using UnityEngine;
+using Xunit;
+
+// The package window: its tabs, moving items into the quick bar, buying slots, and armour.
+public class PackageTests : GameTest
+{
+	const string Window = "GameUI/uiPackage/";
+
+	// Starts the game (the loading scene reads the strings and the price table) and enters a
+	// world.
+	World Enter()
+	{
+		EngineHost.LoadScene(Scenes.Loading);
+		Run("frames 300");
+		return EnterWorld(1, 0, 5);
+	}
+
+	World Open()
+	{
+		World world = Enter();
+		Run("click GameUI/uiPlaying/btPackage");
+		return world;
+	}
+
+	// Picks quick-bar slot of the tab, then the storage cell holding the package slot index.
+	void Move(string tab, int slot, int index)
+	{
+		Run("click " + Window + tab + "/shortPackage/item" + slot + "/imgBack", "click " + Window + tab + "/itemScrollView/item" + (index - 6) + "/imgBt");
+	}
+
+	static string Sprite(string path)
+	{
+		return EngineHost.Find(path).GetComponent<UISprite>().spriteName;
+	}
+
+	static string Label(string path)
+	{
+		return EngineHost.Find(path).GetComponent<UILabel>().text;
+	}
+
+	static Vector3 Centre(World world, int x, int y, int z, BlockType type)
+	{
+		world.map.SetBlockType(x, y, z, type);
+		return new Vector3(x - world.centerAxis.x + 0.5f, y + 0.5f, z - world.centerAxis.z + 0.5f);
+	}
+
+	void AssertNoException()
+	{
+		Assert.Equal("", string.Join("\n---\n", log.FindAll(l => (l.StartsWith("Exception") || l.StartsWith("Error")) && !l.Contains("AnimalBehavior"))));
+	}
+
+	[Fact]
+	public void StartingItemsReachTheQuickBarThroughTheTabsAndWorkThere()
+	{
+		World world = Open();
+		Assert.True(EngineHost.Find(Window + "newUITabItems").activeSelf);
+		Assert.Equal("icon129", Sprite(Window + "newUITabItems/itemScrollView/item0/imgBt"));
+		Assert.Equal("140", Label(Window + "newUITabItems/itemScrollView/item0/txtNum"));
+		int seeds = world.itemPackage.AddItemIndex((int)BlockType.Wheat);
+		Move("newUITabItems", 2, seeds);
+		Assert.Equal("icon12", Sprite(Window + "newUITabItems/shortPackage/item2/imgBt"));
+		Run("click " + Window + "uiTabHolder/tabFurniture");
+		Assert.Equal("Furniture", Label(Window + "uiTabHolder/Title"));
+		Assert.False(EngineHost.Find(Window + "newUITabItems").activeSelf);
+		int torch = world.furnaturePackage.AddItemIndex((int)BlockType.Torch);
+		Assert.Equal("5", Label(Window + "newUITabFurniture/itemScrollView/item" + (torch - 6) + "/txtNum"));
+		Move("newUITabFurniture", 3, torch);
+		Run("click " + Window + "imgClose");
+
+		Assert.True(EngineHost.Find("GameUI/uiPlaying").activeSelf);
+		Assert.Equal("icon12", Sprite("GameUI/uiPlaying/shortPackage/item2/imgBt"));
+		Assert.Equal("icon84", Sprite("GameUI/uiPlaying/shortPackage/item3/imgBt"));
+		Assert.Equal("slotSelected", Sprite("GameUI/uiPlaying/shortPackage/item3"));
+		Assert.Equal("slot", Sprite("GameUI/uiPlaying/shortPackage/item0"));
+		// The torch in hand lights the cell it is placed in.
+		Vector3i at = new Vector3i(Mathf.FloorToInt(world.player.pos.x), 110, Mathf.FloorToInt(world.player.pos.z)) + world.centerAxis;
+		Vector3 stone = Centre(world, at.x, 110, at.z, BlockType.Stone);
+		world.AddBlockAt(stone + new Vector3(0.495f, 0, 0));
+		Assert.Equal(BlockType.Torch, world.map.GetBlockType(at.x + 1, 110, at.z));
+		Assert.True(world.map.GetBlockLight(at.x + 1, 110, at.z) > 0);
+		Assert.Equal(4, world.furnaturePackage.GetItemPackageEntry(torch).count);
+		// The seeds, sown on farm land, grow.
+		Run("click GameUI/uiPlaying/shortPackage/item2");
+		Vector3 farm = Centre(world, at.x + 3, 110, at.z, BlockType.FarmLand);
+		world.AddBlockAt(farm + new Vector3(0, 0.495f, 0));
+		Assert.Equal(BlockType.Wheat, world.map.GetBlockType(at.x + 3, 111, at.z));
+		Assert.Equal(4, world.itemPackage.GetItemPackageEntry(seeds).count);
+		Chunk chunk = world.map.GetChunk((at.x + 3) >> 4, at.z >> 4);
+		for (int i = 0; i < 20000 && world.map.GetBlockMetaData(at.x + 3, 111, at.z) < BlockWheat.MAX_META_DATA; i++)
+		{
+			chunk.RandomUpdateTick(world);
+		}
+		Assert.Equal(BlockWheat.MAX_META_DATA, world.map.GetBlockMetaData(at.x + 3, 111, at.z));
+		AssertNoException();
+	}
+
+	[Fact]
+	public void ALockedTabShowsItsErrorAndTheOpenTabStays()
+	{
+		Open();
+		Run("click " + Window + "uiTabHolder/tabSkills");
+		Assert.Equal("Your level is too low. Reach level 1 first.", Label("GameUI/uiMessage/bigErrorMessageEntry/description"));
+		Assert.True(EngineHost.Find("GameUI/uiMessage/bigErrorMessageEntry").activeSelf);
+		Assert.Equal("Items", Label(Window + "uiTabHolder/Title"));
+		Assert.True(EngineHost.Find(Window + "newUITabItems").activeSelf);
+		Assert.True(EngineHost.Find(Window + "uiTabHolder/tabSkills/ojLock").activeSelf);
+		Assert.False(EngineHost.Find(Window + "uiTabHolder/tabMounts/ojLock").activeSelf);
+	}
+
+	[Fact]
+	public void ExpandingBuysASlotAndIsRefusedWithoutTheMoney()
+	{
+		World world = Enter();
+		world.itemPackage.currentCapacity = 40;
+		GlobalData.coins = 1000;
+		Run("click GameUI/uiPlaying/btPackage", "click " + Window + "newUITabItems/ojAddItemPackage");
+		Assert.Equal("1100", Label("GameUI/uiPurchaseComfirmation/txtPrice"));
+		Run("click GameUI/uiPurchaseComfirmation/btConfirm");
+		Assert.Equal(40, world.itemPackage.currentCapacity);
+		Assert.Equal(1000, GlobalData.coins);
+		Assert.Contains("Toast: You don't have enough Coin !", log);
+
+		GlobalData.coins = 1500;
+		Run("click " + Window + "newUITabItems/ojAddItemPackage", "click GameUI/uiPurchaseComfirmation/btConfirm");
+		Assert.Equal(41, world.itemPackage.currentCapacity);
+		Assert.Equal(400, GlobalData.coins);
+		Assert.Equal(41, GameSceneController.instance.newUITabItems.itemEntrys.Length);
+		Assert.NotNull(EngineHost.Find(Window + "newUITabItems/itemScrollView/item34"));
+		Assert.False(EngineHost.Find("GameUI/uiPurchaseComfirmation").activeSelf);
+		AssertNoException();
+	}
+
+	[Fact]
+	public void WornArmourShowsRaisesDefenseLowersDamageAndGoesBackWhenTakenOff()
+	{
+		World world = Enter();
+		world.itemPackage.AddItem(299, 1);
+		Run("click GameUI/uiPlaying/btPackage", "click " + Window + "uiTabHolder/tabEquip", "click " + Window + "uiTabEquip/armor1/imgBack");
+		Assert.Equal("1", Label(Window + "uiTabEquip/itemListView/ArmorItemEntry(Clone)/txtNum"));
+		Run("click " + Window + "uiTabEquip/itemListView/ArmorItemEntry(Clone)/imgBack");
+
+		Assert.Equal("icon299", Sprite(Window + "uiTabEquip/armor1/imgBt"));
+		Assert.True(EngineHost.Find(Window + "uiTabEquip/armor1/imgBt").activeSelf);
+		Assert.Equal("3", Label("GameUI/uiPlaying/objPlayerStatus/defenseValue"));
+		Assert.Equal(0, world.itemPackage.GetItemCount(299));
+		Assert.False(EngineHost.Find(Window + "uiTabEquip/itemListView/ArmorItemEntry(Clone)/imgBt").activeSelf);
+		Assert.True(EngineHost.Find(Window + "uiTabEquip/playerModel/part1").GetComponent<MeshRenderer>().enabled);
+		world.player.OnDamage(DamageType.Entity, 10f);
+		Assert.Equal(20f - 10f * 22f / 25f, world.player.health, 3);
+		Assert.Equal(79, world.player.armorManager.GetPackageEntry(1).durability);
+
+		Run("click " + Window + "uiTabEquip/armor1/imgBack");
+		Assert.Equal("0", Label("GameUI/uiPlaying/objPlayerStatus/defenseValue"));
+		Assert.Equal(1, world.itemPackage.GetItemCount(299));
+		Assert.False(EngineHost.Find(Window + "uiTabEquip/armor1/imgBt").activeSelf);
+		world.player.OnDamage(DamageType.Entity, 5f);
+		Assert.Equal(20f - 8.8f - 5f, world.player.health, 3);
+		AssertNoException();
+	}
+}
