@@ -18,16 +18,12 @@ public static partial class Scenes
 		tab.imgCraftingTitle = CraftSprite(tab.imgCrafting.gameObject, "imgCraftingTitle", "titleCraft");
 
 		// The package's crafting button is a tab button of the package's tab holder.
-		NewUITabHolder[] holders = package.gameObject.GetComponentsInChildren<NewUITabHolder>(true);
-		NewUITabHolder holder = holders.Length > 0 ? holders[0] : package.gameObject.AddComponent<NewUITabHolder>();
-		if (package.imgCrafting == null)
-		{
-			package.imgCrafting = CraftSprite(package.gameObject, "imgCrafting", "tabCraft");
-			package.imgCraftingTitle = CraftSprite(package.imgCrafting.gameObject, "imgCraftingTitle", "titleCraft");
-		}
+		NewUITabHolder holder = package.uiTabHolder;
+		package.imgCrafting = CraftSprite(package.gameObject, "imgCrafting", "tabCraft");
+		package.imgCraftingTitle = CraftSprite(package.imgCrafting.gameObject, "imgCraftingTitle", "titleCraft");
 		GameObject button = package.imgCrafting.gameObject;
 		tab.uiTabHolder = holder;
-		tab.tabIndex = holder.uiTabs == null ? 0 : holder.uiTabs.Length;
+		tab.tabIndex = holder.uiTabs.Length;
 		holder.uiTabs = CraftAppend<NewUITabBase>(holder.uiTabs, tab);
 		holder.btTabs = CraftAppend(holder.btTabs, button.AddComponent<TabButtonEntry>());
 		holder.TitleName = CraftAppend(holder.TitleName, "Crafting");

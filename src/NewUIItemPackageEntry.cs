@@ -24,7 +24,7 @@ public class NewUIItemPackageEntry : MonoBehaviour
 	public void Show()
 	{
 		NGUITools.SetActive(imgBt.gameObject, true);
-		imgBt.enabled = true;
+		imgBt.alpha = 1f;
 		NGUITools.SetActive(txtNum.gameObject, true);
 	}
 
@@ -34,7 +34,7 @@ public class NewUIItemPackageEntry : MonoBehaviour
 	/// </summary>
 	public void Hide()
 	{
-		imgBt.enabled = false;
+		imgBt.alpha = 0f;
 		NGUITools.SetActive(txtNum.gameObject, false);
 		if (durabilityBar != null)
 		{
