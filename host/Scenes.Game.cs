@@ -34,10 +34,7 @@ public static partial class Scenes
 		FallObjectController fall = managers.AddComponent<FallObjectController>();
 		fall.prefabFallObjectBlock = FallObjectPrefab("FallObjectBlock");
 		fall.prefabFallObjectPlane = FallObjectPrefab("FallObjectPlane");
-		managers.AddComponent<AnimalCreator>();
-		managers.AddComponent<ProjectileFactory>();
-		managers.AddComponent<EntityFactory>();
-		managers.AddComponent<SimpleEffectPool>();
+		Creatures(managers);
 		managers.AddComponent<MissionController>();
 		IndicatorManager indicators = managers.AddComponent<IndicatorManager>();
 		managers.AddComponent<AABBWireFrame>();

@@ -4,7 +4,7 @@ using BehaviorTree;
 /// <summary>
 /// Dark monsters caught in daylight look for shade: a nearby column with a block over head height,
 /// else a random way, running for up to SEARCH_TIME seconds before looking again. It runs as Escape
-/// does.
+/// does. Away from the player (IsAwayFromPlayer) the monster goes back to the pool instead.
 /// </summary>
 public class AnimalBehavior_EscapeForSunLight : AnimalBehavior_Escape
 {
@@ -19,7 +19,7 @@ public class AnimalBehavior_EscapeForSunLight : AnimalBehavior_Escape
 	protected override bool _DoEvaluate(object input)
 	{
 		EntityLiving entity = ((BevInputData)input).entity;
-		return entity.isDarkMonster && !MonoInstance<DayNightCycleController>.instance.IsAtNight() && IsInSunLight(entity.pos);
+		return entity.isDarkMonster && !MonoInstance<DayNightCycleController>.instance.IsAtNight() && (IsInSunLight(entity.pos) || entity.IsAwayFromPlayer());
 	}
 
 	protected override void _DoEnter(object input)
@@ -29,6 +29,17 @@ public class AnimalBehavior_EscapeForSunLight : AnimalBehavior_Escape
 		wanderTime = SEARCH_TIME;
 		timeFlag = 0.0f;
 		inputData.entity.animationController.PlayAnimRun();
+	}
+
+	protected override BevRunningStatus _DoExecute(object input, object output)
+	{
+		// Out of the player's reach a dark monster is gone by day.
+		EntityLiving entity = ((BevInputData)input).entity;
+		if(entity.IsAwayFromPlayer())
+		{
+			entity.Recycle(true);
+		}
+		return base._DoExecute(input, output);
 	}
 
 	/// <summary>

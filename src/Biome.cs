@@ -53,6 +53,20 @@ public class Biome
 		forest.treeGenerator = forestTrees;
 		desert.decorations.Add(new CactusGenerator(4, 4, 50));
 		corroded.decorations.Add(new LightCorrodedDirtGenerator(2, 60));
+		// Creatures by entity id (the AnimalType index), chance per thousand and group size.
+		AddSpawn(plain, AnimalType.hen, 100, 2, 4);
+		AddSpawn(plain, AnimalType.horse, 40, 1, 2);
+		AddSpawn(plain, AnimalType.hag, 60, 1, 2);
+		AddSpawn(forest, AnimalType.hen, 80, 2, 3);
+		AddSpawn(forest, AnimalType.hag, 80, 1, 2);
+		AddSpawn(desert, AnimalType.horse, 40, 1, 2);
+		AddSpawn(desert, AnimalType.hag, 60, 1, 1);
+		AddSpawn(corroded, AnimalType.hag, 120, 1, 2);
+	}
+
+	private static void AddSpawn(Biome biome, AnimalType type, int permillage, int minCount, int maxCount)
+	{
+		biome.GetSpawnListByType(EntityLivingType.Animal).Add(new EntityGroupEntry((int)type, permillage, minCount, maxCount));
 	}
 
 	public Biome(int biomeID, Color leavesColor, Color woodColor, BlockType surfaceBlock, BlockType fillerBlock)

@@ -230,6 +230,8 @@ public class ChunkProvider : MonoInstance<ChunkProvider>
 		{
 			biome.decorations[i].Decorate(chunk, rand);
 		}
+		// New ground gets its first creatures.
+		MonoInstance<AnimalCreator>.instance.SpawnAnimalsOnChunkLoaded(MonoInstance<World>.instance.map, rand, biome, chunk.chunkX << 4, chunk.chunkZ << 4);
 		chunk.isDecorated = true;
 	}
 }
