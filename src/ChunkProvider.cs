@@ -50,12 +50,13 @@ public class ChunkProvider : MonoInstance<ChunkProvider>
 	/// <summary>
 	/// Fills the chunks from their files or the generator (several at once), then decorates, in
 	/// grid order, every chunk whose neighbours at +x, +z and +x+z are loaded, since the
-	/// decorations reach into those.
+	/// decorations reach into those; then spawns the creatures of the newly decorated chunks.
 	/// </summary>
 	public void LoadChunks(List<Chunk> chunks)
 	{
 		batchProcessor.Process(chunks, LoadChunk, true);
 		Map map = MonoInstance<World>.instance.map;
+		List<Chunk> decorated = new List<Chunk>();
 		for (int i = 0; i < map.chunkRectWidthX - 1; i++)
 		{
 			for (int j = 0; j < map.chunkRectWidthZ - 1; j++)
@@ -64,11 +65,21 @@ public class ChunkProvider : MonoInstance<ChunkProvider>
 				if (!chunk.isDecorated)
 				{
 					Decorate(chunk);
+					decorated.Add(chunk);
 					map.GetRectLocalChunk(i + 1, j).isBlockDirty = true;
 					map.GetRectLocalChunk(i, j + 1).isBlockDirty = true;
 					map.GetRectLocalChunk(i + 1, j + 1).isBlockDirty = true;
 				}
 			}
+		}
+		// New ground gets its first creatures, nearest the centre of the grid first, so that the
+		// caps fill around the player.
+		int centerX = map.GetChunkRectCenterX();
+		int centerZ = map.GetChunkRectCenterZ();
+		decorated.Sort((a, b) => Mathf.Max(Mathf.Abs(a.chunkX - centerX), Mathf.Abs(a.chunkZ - centerZ)).CompareTo(Mathf.Max(Mathf.Abs(b.chunkX - centerX), Mathf.Abs(b.chunkZ - centerZ))));
+		foreach (Chunk chunk in decorated)
+		{
+			MonoInstance<AnimalCreator>.instance.SpawnAnimalsOnChunkLoaded(map, ChunkRandom(chunk.chunkX, chunk.chunkZ, 2), Biome.biomeList[chunk.GetBiomeAt(8, 8)], chunk.chunkX << 4, chunk.chunkZ << 4);
 		}
 	}
 
@@ -230,8 +241,6 @@ public class ChunkProvider : MonoInstance<ChunkProvider>
 		{
 			biome.decorations[i].Decorate(chunk, rand);
 		}
-		// New ground gets its first creatures.
-		MonoInstance<AnimalCreator>.instance.SpawnAnimalsOnChunkLoaded(MonoInstance<World>.instance.map, rand, biome, chunk.chunkX << 4, chunk.chunkZ << 4);
 		chunk.isDecorated = true;
 	}
 }

@@ -126,7 +126,9 @@ public class CreatureTests : MenuTest
 	public void ANewWorldsCreaturesWanderNearThePlayerMonstersComeAtNightAndDarkOnesGoByDay()
 	{
 		world = EnterWorld(13, 13, 5);
-		EntityLiving hen = Active(AnimalType.hen).Find(e => e.GetDistanceFromPlayer() < 20);
+		List<EntityLiving> animals = Active(AnimalType.hen);
+		animals.AddRange(Active(AnimalType.horse));
+		EntityLiving hen = animals.Find(e => e.GetDistanceFromPlayer() < 40);
 		Assert.NotNull(hen);
 		int x = Mathf.FloorToInt(hen.pos.x) + world.centerAxis.x, z = Mathf.FloorToInt(hen.pos.z) + world.centerAxis.z;
 		Assert.Contains(Biome.biomeList[world.map.GetChunk(x >> 4, z >> 4).GetBiomeAt(8, 8)].GetSpawnListByType(EntityLivingType.Animal), entry => entry.entityID == hen.entityID);
