@@ -9,7 +9,11 @@ public static partial class Scenes
 	{
 		GameObject[] prefabs = new GameObject[AnimalCreator.ANIMAL_COUNT];
 		Creature<EntityHen>(prefabs, AnimalType.hen, 0.4f, 0.7f, 4);
-		Creature<EntityHorse>(prefabs, AnimalType.horse, 1f, 1.6f, 10).isRidable = true;
+		EntityHorse horse = Creature<EntityHorse>(prefabs, AnimalType.horse, 1f, 1.6f, 10);
+		horse.isRidable = true;
+		// The saddle shows once the horse is tamed.
+		horse.saddle = Child<MeshRenderer>(horse.gameObject, "saddle", true);
+		horse.saddle.enabled = false;
 		Monster(Creature<EntityHag>(prefabs, AnimalType.hag, 0.6f, 1.8f, 8)).isDarkMonster = true;
 		Monster(Creature<EntityHag>(prefabs, AnimalType.snowman, 0.8f, 1.6f, 8));
 		Monster(Creature<EntityBoss>(prefabs, AnimalType.dragon, 3f, 3f, 100));
@@ -68,6 +72,7 @@ public static partial class Scenes
 		entity.exp = health;
 		entity.fireType = SimpleEffectType.Fire;
 		entity.frozenColor = new Color(0.5f, 0.7f, 1f);
+		EngineHost.LeaveEmpty(entity, "saddle");
 		prefabs[(int)type] = prefab;
 		return entity;
 	}

@@ -219,8 +219,6 @@ public class AnimalCreator : MonoInstance<AnimalCreator> {
         int index = (int)entity.animalType;
         List<EntityLiving> entities = _usingEntityTable[index];
         List<EntityLiving> storedEntities = storedEntityTable[index];
-        // A creature asked back twice in one frame (far away and in daylight) is pooled once.
-        if (!entities.Contains(entity)) return;
 
         entity.gameObject.SetActiveRecursively(false);
 		

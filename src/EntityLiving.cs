@@ -622,12 +622,17 @@ public class EntityLiving : Entity
 		worldPos.z += MonoInstance<World>.instance.centerAxis.z;
 
 		// Outside loaded blocks the creature is frozen. Dark monsters are recycled there in
-		// daytime. Dragons are exempt from this check.
+		// daytime, and any creature left farther than distanceXZToRecycle. Dragons are exempt
+		// from this check.
 		if(!MonoInstance<World>.instance.map.IsBlockExist(worldPos.x, worldPos.y, worldPos.z) && animalType != AnimalType.dragon)
 		{
 			if(isDarkMonster && !MonoInstance<DayNightCycleController>.instance.IsAtNight())
 			{
 				Recycle(false);
+			}
+			else if(GetDistanceFromPlayer() > AnimalCreator.distanceXZToRecycle)
+			{
+				Recycle(true);
 			}
 			return;
 		}

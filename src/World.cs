@@ -250,17 +250,6 @@ public class World : MonoInstance<World>
 			oldZ[i] = chunks[i].chunkZ;
 		}
 		map.ResetMapCenter(chunkX, chunkZ);
-		// Creatures left too far behind go back to their pool.
-		foreach (List<EntityLiving> living in MonoInstance<AnimalCreator>.instance.usingEntityTable)
-		{
-			foreach (EntityLiving entity in living)
-			{
-				if (entity.GetDistanceFromPlayer() > AnimalCreator.distanceXZToRecycle)
-				{
-					entity.Recycle(true);
-				}
-			}
-		}
 		bool[] kept = new bool[chunks.Count];
 		Queue<Chunk> spare = new Queue<Chunk>();
 		for (int i = 0; i < chunks.Count; i++)

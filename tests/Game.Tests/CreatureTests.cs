@@ -105,7 +105,8 @@ public class CreatureTests : MenuTest
 		return AnimalCreator.instance.Create(new AnimalCreateRequest(type, at, Quaternion.identity, 4, 0));
 	}
 
-	// Enters a world and waits until the grid has settled around the player and its creatures are made.
+	// Enters a world (its id is its seed) and waits until the grid has settled around the player
+	// and its creatures are made.
 	void Settle(int worldId)
 	{
 		world = EnterWorld(worldId, worldId, 5);
@@ -125,23 +126,24 @@ public class CreatureTests : MenuTest
 	[Fact]
 	public void ANewWorldsCreaturesWanderNearThePlayerMonstersComeAtNightAndDarkOnesGoByDay()
 	{
-		world = EnterWorld(13, 13, 5);
+		Settle(13);
 		List<EntityLiving> animals = Active(AnimalType.hen);
 		animals.AddRange(Active(AnimalType.horse));
-		EntityLiving hen = animals.Find(e => e.GetDistanceFromPlayer() < 40);
-		Assert.NotNull(hen);
-		int x = Mathf.FloorToInt(hen.pos.x) + world.centerAxis.x, z = Mathf.FloorToInt(hen.pos.z) + world.centerAxis.z;
-		Assert.Contains(Biome.biomeList[world.map.GetChunk(x >> 4, z >> 4).GetBiomeAt(8, 8)].GetSpawnListByType(EntityLivingType.Animal), entry => entry.entityID == hen.entityID);
-		Vector3 start = hen.pos;
+		EntityLiving animal = animals.Find(e => e.GetDistanceFromPlayer() < 40);
+		Assert.NotNull(animal);
+		int x = Mathf.FloorToInt(animal.pos.x) + world.centerAxis.x, z = Mathf.FloorToInt(animal.pos.z) + world.centerAxis.z;
+		Assert.Contains(Biome.biomeList[world.map.GetChunk(x >> 4, z >> 4).GetBiomeAt(8, 8)].GetSpawnListByType(EntityLivingType.Animal), entry => entry.entityID == animal.entityID);
+		Vector3 start = animal.pos;
 		Run("wait 10");
-		Assert.True(Vector3.Distance(start, hen.pos) > 1, "stayed at " + hen.pos);
+		Assert.True(Vector3.Distance(start, animal.pos) > 1, "stayed at " + animal.pos);
 
 		// The player waits the night out in a stone shell, out of the monsters' sight.
-		Vector3i feet = (Vector3i)world.player.pos + world.centerAxis;
-		for (int dx = -1; dx <= 1; dx++)
-			for (int dz = -1; dz <= 1; dz++)
-				for (int dy = -1; dy <= 2; dy++)
-					world.map.SetBlockType(feet.x + dx, feet.y + dy, feet.z + dz, dx == 0 && dz == 0 && dy >= 0 && dy <= 1 ? BlockType.Air : BlockType.Stone);
+		Vector3i at = (Vector3i)world.player.pos + world.centerAxis;
+		for (int i = 0; i < 36; i++)
+		{
+			int dx = i % 3 - 1, dz = i / 3 % 3 - 1, dy = i / 9 - 1;
+			world.map.SetBlockType(at.x + dx, at.y + dy, at.z + dz, dx == 0 && dz == 0 && (dy == 0 || dy == 1) ? BlockType.Air : BlockType.Stone);
+		}
 		int hags = Active(AnimalType.hag).Count;
 		SetTime(0.5f);
 		Run("wait 240");
@@ -188,7 +190,7 @@ public class CreatureTests : MenuTest
 	}
 
 	[Fact]
-	public void CreaturesLeftFarBehindAreRecycledWhenTheGridMoves()
+	public void CreaturesLeftFarBehindGoBackToThePool()
 	{
 		Settle(1);
 		EntityLiving far = SpawnAt(AnimalType.hen, 100);
