@@ -44,7 +44,7 @@ public class CreatureTests : MenuTest
 	void AssertNoException()
 	{
 		// A hag's shot throws until projectiles fly (the combat part).
-		Assert.DoesNotContain(log, line => (line.StartsWith("Exception") && !line.Contains("NotImplementedException")) || line.StartsWith("Error"));
+		Assert.DoesNotContain(log, line => (line.StartsWith("Exception") && !line.Contains("EntityProjectile.Reset")) || line.StartsWith("Error"));
 	}
 
 	[Fact]
