@@ -89,7 +89,7 @@ public static partial class Scenes
 		Craft(game, ui);
 		game.uiChest = ChestWindow(ui, game.uiPlaying);
 		game.uiPortal = Child<UIPortal>(ui, "uiPortal", false);
-		game.uiShop = Child<UIShop>(ui, "uiShop", false);
+		game.uiShop = ShopWindow(ui, game.uiPlaying);
 		game.uiGainMagic = Child<UIGainMagic>(ui, "uiGainMagic", false);
 		game.uiInAppPurchase = Child<UIInAppPurchase>(ui, "uiInAppPurchase", false);
 		game.uiPurchaseComfirmation = PurchaseConfirmation(ui);

@@ -5,8 +5,19 @@ using UnityEngine;
 /// </summary>
 public class AdDisplayManager : MonoBehaviour
 {
+	private const string PLACEMENT = "pause";
+
+	/// <summary>
+	/// Shows a full-screen ad when the SDK has one ready; a player who bought the ad-free offer
+	/// sees one only when it is forced.
+	/// </summary>
 	public void ShowFullScreenAd(bool force)
 	{
-		throw new System.NotImplementedException();
+		if ((GlobalData.isAdFree && !force) || !RiseSdk.Instance.HasInterstitial(PLACEMENT))
+		{
+			return;
+		}
+		HomeKey.handAd = true;
+		RiseSdk.Instance.ShowAd(PLACEMENT);
 	}
 }
