@@ -5,19 +5,17 @@ using UnityEngine;
 /// </summary>
 public class AdDisplayManager : MonoBehaviour
 {
-	private const string PLACEMENT = "pause";
-
 	/// <summary>
-	/// Shows a full-screen ad when the SDK has one ready; a player who bought the ad-free offer
-	/// sees one only when it is forced.
+	/// Shows a full-screen ad when the platform has one ready; a player who bought the ad-free
+	/// offer sees one only when it is forced.
 	/// </summary>
 	public void ShowFullScreenAd(bool force)
 	{
-		if ((GlobalData.isAdFree && !force) || !RiseSdk.Instance.HasInterstitial(PLACEMENT))
+		if ((GlobalData.isAdFree && !force) || !Platform.IsFullScreenReady())
 		{
 			return;
 		}
 		HomeKey.handAd = true;
-		RiseSdk.Instance.ShowAd(PLACEMENT);
+		Platform.ShowFullScreen();
 	}
 }

@@ -43,12 +43,6 @@ public class RiseSdk
 		Debug.Log("RiseSdk: OnExit (no exit dialog)");
 	}
 
-	// No full-screen ad is ever loaded.
-	public bool HasInterstitial(string placement)
-	{
-		return false;
-	}
-
 	public void ShowAd(string placement)
 	{
 		Debug.Log("RiseSdk: ShowAd " + placement + " (no ad shown)");
