@@ -99,6 +99,7 @@ public static partial class Scenes
 		game.blackMask.to = 0;
 		TutorialManager tutorialManager = Root("Tutorial").AddComponent<TutorialManager>();
 		tutorialManager.inputHandler = input;
+		game.uiPause = Pause(ui, game, managers.GetComponent<TimeManager>(), tutorialManager);
 		// The tutorials set their creatures when they start.
 		EngineHost.LeaveEmpty(tutorialManager, "entityEnemy");
 		EngineHost.LeaveEmpty(tutorialManager, "entityToBeTamed");

@@ -11,6 +11,7 @@ public class GameSceneController : MonoInstance<GameSceneController>
 	public UIChest uiChest;
 	public UIPortal uiPortal;
 	public UIShop uiShop;
+	public UIPause uiPause;
 	public UIMessage uiMessage;
 	public UIGainMagic uiGainMagic;
 	public UIInAppPurchase uiInAppPurchase;
