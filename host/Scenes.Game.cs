@@ -90,7 +90,7 @@ public static partial class Scenes
 		game.uiChest = ChestWindow(ui, game.uiPlaying);
 		game.uiPortal = Child<UIPortal>(ui, "uiPortal", false);
 		game.uiShop = Child<UIShop>(ui, "uiShop", false);
-		game.uiGainMagic = Child<UIGainMagic>(ui, "uiGainMagic", false);
+		game.uiGainMagic = Combat(ui, game.uiPlaying, hand);
 		game.uiInAppPurchase = Child<UIInAppPurchase>(ui, "uiInAppPurchase", false);
 		game.uiPurchaseComfirmation = PurchaseConfirmation(ui);
 		game.uiMap = Child<UIPanel>(ui, "uiMap", false);

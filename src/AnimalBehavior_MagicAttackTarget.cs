@@ -67,8 +67,8 @@ public class AnimalBehavior_MagicAttackTarget : BevNodeTerminal
 			Vector3 from = entity.pos + Vector3.up * entity.Height * 0.75f;
 			Vector3 to = currentTarget.pos + Vector3.up * currentTarget.Height * 0.5f;
 			Quaternion rotation = Quaternion.LookRotation(to - from);
-			MonoInstance<ProjectileFactory>.instance.Create(GetProjectileType(entity.animalType), from, rotation, rotation,
-				MAGIC_SPEED, entity.damage, Entity.CollideLayer.All, entity.pos);
+			MonoInstance<ProjectileFactory>.instance.AddCreateRequest(new ProjectileCreateRequest(GetProjectileType(entity.animalType),
+				from, rotation, MAGIC_SPEED, entity.damage, Entity.CollideLayer.All, entity.pos));
 		}
 		if(hasFired && timeFlag >= attackDuration)
 		{

@@ -44,6 +44,8 @@ public class GameSceneController : MonoInstance<GameSceneController>
 	void Start()
 	{
 		MonoInstance<ItemMaterialController>.instance.InitializeIndex();
+		// The player tables fill the skill tree of this scene's player.
+		PlayerFileReader.SetPlayerAttribute();
 	}
 
 	/// <summary>

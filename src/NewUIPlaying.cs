@@ -39,6 +39,10 @@ public class NewUIPlaying : MonoBehaviour
 	public UISprite imgHealth;
 	public UISprite imgHealthBack;
 	public UISprite imgHealthContainer;
+	/// <summary>
+	/// The mana bar: what is left for magic and gains.
+	/// </summary>
+	public UISprite imgMana;
 	public UISprite imgBossHealth;
 	/// <summary>
 	/// The bar that fills while the held stack is kept pressed to drop it.
@@ -70,6 +74,7 @@ public class NewUIPlaying : MonoBehaviour
 		EntityPlayer player = MonoInstance<World>.instance.player;
 		imgHealth.fillAmount = player.GetHealth() / player.maxHealth;
 		imgFood.fillAmount = (float)player.hungerController.foodLevel / HungerController.MAX_FOOD_LEVEL;
+		imgMana.fillAmount = player.skillManager.Mana / SkillManager.MAX_MANA;
 	}
 
 	public void Show()

@@ -44,7 +44,7 @@ public class PlayerFileReader {
                 arrowSpeed_L1[i] = float.Parse(strArr2[2]);
             }
 
-            HoldBowState.InitializeArrow(arrowAttackRate_L1, arrowSpeed_L1);
+            HoldBowState.InitializeArrow(arrowSpeed_L1, arrowAttackRate_L1);
         }
         catch (Exception e)
         {

@@ -40,86 +40,6 @@ public class SkillManager
 		}
 	}
 
-	public int MagicCost
-	{
-		get
-		{
-			throw new System.NotImplementedException();
-		}
-	}
-
-	public int MagicLevel
-	{
-		get
-		{
-			throw new System.NotImplementedException();
-		}
-	}
-
-	public float MagicCoolTime
-	{
-		get
-		{
-			throw new System.NotImplementedException();
-		}
-	}
-
-	public float MagicDamage
-	{
-		get
-		{
-			throw new System.NotImplementedException();
-		}
-	}
-
-	public float MagicSpeed
-	{
-		get
-		{
-			throw new System.NotImplementedException();
-		}
-	}
-
-	public int GainCost
-	{
-		get
-		{
-			throw new System.NotImplementedException();
-		}
-	}
-
-	public int GainLevel
-	{
-		get
-		{
-			throw new System.NotImplementedException();
-		}
-	}
-
-	public float GainAddition
-	{
-		get
-		{
-			throw new System.NotImplementedException();
-		}
-	}
-
-	public float GainCoolTime
-	{
-		get
-		{
-			throw new System.NotImplementedException();
-		}
-	}
-
-	public float GainDuration
-	{
-		get
-		{
-			throw new System.NotImplementedException();
-		}
-	}
-
 	public float PickaxeSpeedUp
 	{
 		get
@@ -206,9 +126,153 @@ public class SkillManager
 	{
 		levelUpExperience = experience;
 	}
+	// The attack magic and the gain magic: the first two nodes of the chosen combat route, and the
+	// mana pool they spend.
 
+	public const float MAX_MANA = 100f;
+	/// <summary>
+	/// Mana refills by this much a second.
+	/// </summary>
+	public const float MANA_RECOVERY = 2f;
+
+	private float mana = MAX_MANA;
+	private float manaTime;
+
+	/// <summary>
+	/// The mana now, refilled for the time since it was last read.
+	/// </summary>
+	public float Mana
+	{
+		get
+		{
+			float now = MonoInstance<TimeManager>.instance.time;
+			mana = UnityEngine.Mathf.Min(MAX_MANA, mana + (now - manaTime) * MANA_RECOVERY);
+			manaTime = now;
+			return mana;
+		}
+	}
+
+	/// <summary>
+	/// Spends cost mana, or refuses when there is not that much.
+	/// </summary>
 	public bool UseMagic(int cost)
 	{
-		throw new System.NotImplementedException();
+		if (Mana < cost)
+		{
+			return false;
+		}
+		mana -= cost;
+		return true;
+	}
+
+	/// <summary>
+	/// Node index of the chosen route: the attack magic, or the gain magic; null before a route is
+	/// chosen or the table is loaded.
+	/// </summary>
+	private NodeCombat RouteNode(int index)
+	{
+		int route = skillTree.combatSkills.selected;
+		if (route < 0 || route >= skillTree.combatSkills.routes.Length)
+		{
+			return null;
+		}
+		NodeCombat node = skillTree.combatSkills.routes[route][index];
+		return node.addition != null ? node : null;
+	}
+
+	private NodeCombat MagicSkill
+	{
+		get
+		{
+			return RouteNode(0);
+		}
+	}
+
+	private NodeCombat GainSkill
+	{
+		get
+		{
+			return RouteNode(1);
+		}
+	}
+
+	public int MagicCost
+	{
+		get
+		{
+			return MagicSkill != null ? MagicSkill.GetMagicCost() : 0;
+		}
+	}
+
+	public int MagicLevel
+	{
+		get
+		{
+			return MagicSkill != null ? MagicSkill.level : 0;
+		}
+	}
+
+	public float MagicCoolTime
+	{
+		get
+		{
+			return MagicSkill != null ? MagicSkill.GetCoolTime() : 0f;
+		}
+	}
+
+	public float MagicDamage
+	{
+		get
+		{
+			return MagicSkill != null ? MagicSkill.GetDamage() : 0f;
+		}
+	}
+
+	public float MagicSpeed
+	{
+		get
+		{
+			return MagicSkill != null ? MagicSkill.GetSpeed() : 0f;
+		}
+	}
+
+	public int GainCost
+	{
+		get
+		{
+			return GainSkill != null ? GainSkill.GetMagicCost() : 0;
+		}
+	}
+
+	public int GainLevel
+	{
+		get
+		{
+			return GainSkill != null ? GainSkill.level : 0;
+		}
+	}
+
+	public float GainAddition
+	{
+		get
+		{
+			return GainSkill != null ? GainSkill.GetGainAddition() : 0f;
+		}
+	}
+
+	public float GainCoolTime
+	{
+		get
+		{
+			return GainSkill != null ? GainSkill.GetCoolTime() : 0f;
+		}
+	}
+
+	public float GainDuration
+	{
+		get
+		{
+			return GainSkill != null ? GainSkill.GetDuration() : 0f;
+		}
 	}
 }
