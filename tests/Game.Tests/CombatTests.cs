@@ -30,6 +30,9 @@ public class CombatTests : GameTest
 		}
 		feet = new Vector3(x0 + 0.5f, y0, z0 + 0.5f);
 		world.player.pos = feet;
+		// By day, with none of the world's own creatures about.
+		TimeManager.instance.time = DayNightCycleController.instance.dayLength * 0.25f;
+		AnimalCreator.instance.RecycleAllUnused();
 		Run("wait 1");
 	}
 
@@ -45,6 +48,9 @@ public class CombatTests : GameTest
 	EntityLiving Target(AnimalType type, float dz)
 	{
 		EntityLiving entity = AnimalCreator.instance.Create(new AnimalCreateRequest(type, feet + new Vector3(0, 0, dz), Quaternion.identity, 10, 0));
+		entity.StopAllAction();
+		entity.RefreshAABB();
+		Aim(entity);
 		return entity;
 	}
 
@@ -126,7 +132,6 @@ public class CombatTests : GameTest
 		SkillManager skills = world.player.skillManager;
 		Hold(261);
 		EntityLiving horse = Target(AnimalType.horse, 6);
-		Aim(horse);
 		Run("touch 640 360", "frames 1");
 		Assert.Equal(ProjectileType.Fireball, Assert.Single(Flying()).projectileType);
 		Assert.Equal(SkillManager.MAX_MANA - skills.MagicCost, skills.Mana, 0);
