@@ -41,8 +41,8 @@ public static partial class Scenes
 		player.armorManager = armor;
 		armor.uiPlayerStatus = game.uiPlaying.objPlayerStatus.GetComponent<NewUIPlayerStatus>();
 		NewUITabEquip equip = Equip(go, armor);
-		// The mount and skill tabs are left to the stand-in's filling for now.
-		package.uiTabMount = Child<NewUITabMount>(go, "uiTabMount", false);
+		// The skill tab is left to the stand-in's filling for now.
+		package.uiTabMount = Mounts(go, game);
 
 		NewUITabHolder holder = Child<NewUITabHolder>(go, "uiTabHolder", true);
 		package.uiTabHolder = holder;

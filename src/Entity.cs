@@ -333,11 +333,12 @@ public class Entity : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Clears the motion state, for an entity taken from a pool or spawned anew; the velocity
-	/// stays as the caller set it (a thrown item's throw).
+	/// Clears the motion state and puts the box at the position, for an entity taken from a pool
+	/// or spawned anew; the velocity stays as the caller set it (a thrown item's throw).
 	/// </summary>
 	public virtual void Reset()
 	{
+		RefreshAABB();
 		pushVelocity = Vector3.zero;
 		fallDistance = 0f;
 		lastPosition = pos;

@@ -87,7 +87,7 @@ public class EntityPlayer : Entity
 		Vector3 forward = Quaternion.Euler(0f, yaw, 0f) * Vector3.forward;
 		Vector3 right = Quaternion.Euler(0f, yaw, 0f) * Vector3.right;
 		Vector2 input = moveInput.magnitude > 1f ? moveInput.normalized : moveInput;
-		float speed = isRiding && ridingEntity != null ? Mathf.Max(ridingEntity.moveSpeed, moveSpeed) : moveSpeed;
+		float speed = isRiding && ridingEntity != null ? Mathf.Max(ridingEntity.ridingSpeedForward, moveSpeed) : moveSpeed;
 		if (isInWater)
 		{
 			speed *= 0.5f;

@@ -70,6 +70,11 @@ public class NewUIPlaying : MonoBehaviour
 		EntityPlayer player = MonoInstance<World>.instance.player;
 		imgHealth.fillAmount = player.GetHealth() / player.maxHealth;
 		imgFood.fillAmount = (float)player.hungerController.foodLevel / HungerController.MAX_FOOD_LEVEL;
+		// The mount button shows what it does now: dismount while riding, else summon.
+		if (objBtMount.activeSelf && imgDismount.gameObject.activeSelf != player.isRiding)
+		{
+			ShowMountButton();
+		}
 	}
 
 	public void Show()

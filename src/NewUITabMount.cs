@@ -353,8 +353,31 @@ public class NewUITabMount : NewUITabBase
 			}
 		}
     }
+    /// <summary>
+    /// Each page button shows whether its mount is unlocked and whether it is the summon choice.
+    /// </summary>
     private void RefreshPageFlag()
     {
+        TamedEntity[] arrayMounts = tamedEntityManager.entitiesCanBeTamed;
+        for (int i = 0; i < pageFlag.Length; i++)
+        {
+            if (i < arrayMounts.Length && arrayMounts[i] != null && arrayMounts[i].isUnlocked)
+            {
+                pageFlag[i].SetUnlock();
+            }
+            else
+            {
+                pageFlag[i].SetLock();
+            }
+            if (i == tamedEntityManager.selectedEntity)
+            {
+                pageFlag[i].SetChecked();
+            }
+            else
+            {
+                pageFlag[i].SetUnchecked();
+            }
+        }
     }
     private void RefreshSelectedMountFlag()
     {
@@ -508,6 +531,7 @@ public class NewUITabMount : NewUITabBase
     }
     public override void Show()
     {
+        this.InstanceItems();
         tamedEntityManager = MonoInstance<World>.instance.tamedEntityManager;
         itemPackage = MonoInstance<World>.instance.foodPackage;
         // -2 can never equal a real page, so the SetSelect below always refreshes, even for page

@@ -5,6 +5,10 @@ using UnityEngine;
 /// </summary>
 public class TamedEntityModel : MonoBehaviour
 {
+	public Renderer[] modelRenderers;
+	public Material normalMaterial;
+	public Material shadowMaterial;
+
 	public void Hide()
 	{
 		gameObject.SetActiveRecursively(false);
@@ -12,16 +16,24 @@ public class TamedEntityModel : MonoBehaviour
 
 	public void SetNormal()
 	{
-		throw new System.NotImplementedException();
+		SetMaterial(normalMaterial);
 	}
 
 	public void SetShadowed()
 	{
-		throw new System.NotImplementedException();
+		SetMaterial(shadowMaterial);
 	}
 
 	public void Show()
 	{
 		gameObject.SetActiveRecursively(true);
+	}
+
+	private void SetMaterial(Material material)
+	{
+		for (int i = 0; i < modelRenderers.Length; i++)
+		{
+			modelRenderers[i].sharedMaterial = material;
+		}
 	}
 }

@@ -130,6 +130,8 @@ public class World : MonoInstance<World>
 		portalController = new PortalController(this, map);
 		chestPackageController = new ChestPackageController();
 		shop = new Shop();
+		// The mount and dungeon tables fill the two controllers above.
+		AnimalFileReader.SetAnimalAttribute();
 	}
 
 	void Start()
