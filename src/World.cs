@@ -130,7 +130,7 @@ public class World : MonoInstance<World>
 		portalController = new PortalController(this, map);
 		chestPackageController = new ChestPackageController();
 		shop = new Shop();
-		// The mount and dungeon tables fill the two controllers above.
+		// The mount table fills the tamed entity manager, the dungeon table the portal controller.
 		AnimalFileReader.SetAnimalAttribute();
 	}
 
