@@ -75,6 +75,11 @@ public class NewUIPlaying : MonoBehaviour
 		imgHealth.fillAmount = player.GetHealth() / player.maxHealth;
 		imgFood.fillAmount = (float)player.hungerController.foodLevel / HungerController.MAX_FOOD_LEVEL;
 		imgMana.fillAmount = player.skillManager.Mana / SkillManager.MAX_MANA;
+		// The mount button shows what it does now: dismount while riding, else summon.
+		if (objBtMount.activeSelf && imgDismount.gameObject.activeSelf != player.isRiding)
+		{
+			ShowMountButton();
+		}
 	}
 
 	public void Show()

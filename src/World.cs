@@ -130,6 +130,8 @@ public class World : MonoInstance<World>
 		portalController = new PortalController(this, map);
 		chestPackageController = new ChestPackageController();
 		shop = new Shop();
+		// The mount table fills the tamed entity manager, the dungeon table the portal controller.
+		AnimalFileReader.SetAnimalAttribute();
 	}
 
 	void Start()
