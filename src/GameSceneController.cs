@@ -50,11 +50,11 @@ public class GameSceneController : MonoInstance<GameSceneController>
 	}
 
 	/// <summary>
-	/// Leaves the world through the interlude to the menu; the world saves its chunks as the scene
-	/// goes.
+	/// Saves the world and leaves it through the interlude to the menu.
 	/// </summary>
 	public void BackToTitle()
 	{
+		MonoInstance<World>.instance.Save();
 		MonoInstance<TimeManager>.instance.Resume();
 		GlobalData.interludeType = GlobalData.InterludeType.ToMain;
 		Application.LoadLevel("interlude");

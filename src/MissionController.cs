@@ -25,6 +25,17 @@ public class MissionController : MonoInstance<MissionController>
 		}
 	}
 
+	/// <summary>
+	/// Every mission of the graph, for the world's save.
+	/// </summary>
+	public List<TopologyNode> MissionNodes
+	{
+		get
+		{
+			return missionNodes;
+		}
+	}
+
 	void Start()
 	{
 		try

@@ -139,7 +139,10 @@ public class World : MonoInstance<World>
 		MonoInstance<ChunkProvider>.instance.Open(GlobalData.worldID);
 		MonoInstance<ParticleController>.instance.ResetRecycleDistance(map.chunkRectWidthX);
 		MonoInstance<AnimalCreator>.instance.IncreaseMaxCountByMapSize(GlobalData.mapSizeLevel);
-		map.InitializeGridChunks(0, 0);
+		// A saved world opens around the place the player left.
+		WorldDataFile.Read();
+		Vector3i start = WorldDataFile.GetPlayerBlock();
+		map.InitializeGridChunks(start.x >> 4, start.z >> 4);
 		List<Chunk> chunks = map.GetAllChunks();
 		for (int i = 0; i < chunks.Count; i++)
 		{
@@ -209,7 +212,10 @@ public class World : MonoInstance<World>
 			map.GenMesh(this);
 			if (!isLoaded)
 			{
-				PlacePlayer();
+				if (!WorldDataFile.Load())
+				{
+					PlacePlayer();
+				}
 				isLoaded = true;
 			}
 			return;
@@ -231,7 +237,7 @@ public class World : MonoInstance<World>
 		if (saveTime >= SAVE_INTERVAL)
 		{
 			saveTime = 0;
-			map.SaveDirtChunks();
+			Save();
 		}
 		Vector3 pos = player.pos;
 		int chunkX = (Mathf.FloorToInt(pos.x) + centerAxis.x) >> 4;
@@ -349,9 +355,30 @@ public class World : MonoInstance<World>
 		{
 			backgroundThread.Join();
 		}
-		if (isLoaded)
+		Save();
+	}
+
+	/// <summary>
+	/// Android pauses the game when the player leaves it; a paused game may never come back.
+	/// </summary>
+	void OnApplicationPause(bool paused)
+	{
+		if (paused)
+		{
+			Save();
+		}
+	}
+
+	/// <summary>
+	/// Saves the changed chunks and the world's file; nothing in a boss stage, whose arena is not
+	/// the world's and which leaves the world as it was saved on entering.
+	/// </summary>
+	public void Save()
+	{
+		if (isLoaded && !isInBossStage)
 		{
 			map.SaveDirtChunks();
+			WorldDataFile.Save();
 		}
 	}
 
