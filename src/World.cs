@@ -377,6 +377,11 @@ public class World : MonoInstance<World>
 	{
 		if (isLoaded && !isInBossStage)
 		{
+			// A background load ends first, so that no chunk is saved while it is being filled.
+			if (backgroundThread != null)
+			{
+				backgroundThread.Join();
+			}
 			map.SaveDirtChunks();
 			WorldDataFile.Save();
 		}
