@@ -88,7 +88,7 @@ public static partial class Scenes
 		game.uiPackage = Package(ui, game, entityPlayer);
 		Craft(game, ui);
 		game.uiChest = ChestWindow(ui, game.uiPlaying);
-		game.uiPortal = Child<UIPortal>(ui, "uiPortal", false);
+		game.uiPortal = PortalWindow(ui, game);
 		game.uiShop = Child<UIShop>(ui, "uiShop", false);
 		game.uiGainMagic = Child<UIGainMagic>(ui, "uiGainMagic", false);
 		game.uiInAppPurchase = Child<UIInAppPurchase>(ui, "uiInAppPurchase", false);

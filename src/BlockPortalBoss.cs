@@ -16,4 +16,13 @@ public class BlockPortalBoss:Block{
 		// Never gives an extra drop, whatever the metaData.
 		return -1;
 	}
+
+	/// <summary>
+	/// A tap on the portal back from the boss stage opens its window.
+	/// </summary>
+	public override bool OnHit(AABB hitAABB){
+		MonoInstance<AudioManager>.instance.PlayBlockInterface();
+		MonoInstance<World>.instance.portalController.OpenPortal(hitAABB.getPos() + MonoInstance<World>.instance.centerAxis);
+		return true;
+	}
 }

@@ -23,6 +23,10 @@ public class ChunkProvider : MonoInstance<ChunkProvider>
 	private NoiseGenerator climateNoise;
 	private NoiseGenerator corrosionNoise;
 	private IBatchProcessor<Chunk> batchProcessor = new BatchProcessor<Chunk>();
+	private ErosionNoise erosionNoise = new ErosionNoise();
+	// The boss stage's floor height and how high its walls rise above it.
+	private const int BOSS_STAGE_FLOOR = SEA_LEVEL;
+	private const int BOSS_STAGE_WALL = 24;
 
 	/// <summary>
 	/// Opens the world's folder: reads its seed, or gives a new world a seed from the clock.
@@ -135,6 +139,11 @@ public class ChunkProvider : MonoInstance<ChunkProvider>
 
 	public void SaveChunk(Chunk chunk, bool waitForCompletion)
 	{
+		// The boss stage is never written over the world's chunks.
+		if (MonoInstance<World>.instance.isInBossStage)
+		{
+			return;
+		}
 		using (BinaryWriter writer = new BinaryWriter(new DeflateStream(File.Create(GetChunkPath(chunk.chunkX, chunk.chunkZ)), CompressionLevel.Fastest)))
 		{
 			writer.Write(SAVE_VERSION);
@@ -228,6 +237,46 @@ public class ChunkProvider : MonoInstance<ChunkProvider>
 				}
 			}
 		}
+	}
+
+	/// <summary>
+	/// A chunk of the boss stage: chunks -2..1 on both axes are the arena's flat floor, the ring of
+	/// chunks around them is shaped into its wall by the erosion noise (below 0 is wall) and all
+	/// beyond is wall, in the dungeon's biome. Nothing is decorated.
+	/// </summary>
+	public void GenerateBossStage(Chunk chunk, Biome biome)
+	{
+		float[] noise = new float[256];
+		bool arena = chunk.chunkX >= -2 && chunk.chunkX <= 1 && chunk.chunkZ >= -2 && chunk.chunkZ <= 1;
+		if (!arena && chunk.chunkX >= -3 && chunk.chunkX <= 2 && chunk.chunkZ >= -3 && chunk.chunkZ <= 2)
+		{
+			erosionNoise.Erosion(chunk.chunkX, chunk.chunkZ, noise);
+		}
+		else
+		{
+			for (int i = 0; i < noise.Length; i++)
+			{
+				noise[i] = arena ? 1f : -1f;
+			}
+		}
+		for (int x = 0; x < 16; x++)
+		{
+			for (int z = 0; z < 16; z++)
+			{
+				int top = noise[x + z * 16] < 0 ? BOSS_STAGE_FLOOR + BOSS_STAGE_WALL : BOSS_STAGE_FLOOR;
+				int column = x * 2048 + z;
+				chunk.blockIds[column] = (byte)BlockType.BedRock;
+				for (int y = 1; y <= top; y++)
+				{
+					chunk.blockIds[column + y * 16] = (byte)(y == top ? biome.surfaceBlock : (y > top - 4 ? biome.fillerBlock : BlockType.Stone));
+				}
+				chunk.biomes[x * 16 + z] = (byte)biome.biomeID;
+				chunk.heightMap[x * 16 + z] = top;
+				chunk.precipitationHeightMap[x * 16 + z] = top + 1;
+				chunk.maxPrecipitationHeight = Mathf.Max(chunk.maxPrecipitationHeight, top);
+			}
+		}
+		chunk.isDecorated = true;
 	}
 
 	/// <summary>

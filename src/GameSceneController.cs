@@ -44,6 +44,7 @@ public class GameSceneController : MonoInstance<GameSceneController>
 	void Start()
 	{
 		MonoInstance<ItemMaterialController>.instance.InitializeIndex();
+		uiPortal.Initialize(MonoInstance<World>.instance.portalController);
 	}
 
 	/// <summary>

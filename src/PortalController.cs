@@ -132,6 +132,11 @@ public class PortalController
                     break;
                 }
             }
+            // An inactive portal has no space to clear.
+            if (portalInfo != null && !portalInfo.isActive)
+            {
+                return;
+            }
 
             for (int j = 0; j < PortalController.flatDirections.Length; j++)
             {

@@ -23,6 +23,10 @@ public class World : MonoInstance<World>
 	/// </summary>
 	public const float TICK_INTERVAL = 0.25f;
 	private const float SAVE_INTERVAL = 30f;
+	/// <summary>
+	/// How far from the player's spawn in the boss stage the boss appears.
+	/// </summary>
+	private const int BOSS_DISTANCE = 16;
 
 	/// <summary>
 	/// The object each chunk's mesh is shown on (with a ChunkGameObject).
@@ -130,6 +134,8 @@ public class World : MonoInstance<World>
 		portalController = new PortalController(this, map);
 		chestPackageController = new ChestPackageController();
 		shop = new Shop();
+		// The mount and dungeon tables fill the two controllers above.
+		AnimalFileReader.SetAnimalAttribute();
 	}
 
 	void Start()
@@ -234,7 +240,8 @@ public class World : MonoInstance<World>
 		Vector3 pos = player.pos;
 		int chunkX = (Mathf.FloorToInt(pos.x) + centerAxis.x) >> 4;
 		int chunkZ = (Mathf.FloorToInt(pos.z) + centerAxis.z) >> 4;
-		if (chunkX != map.GetChunkRectCenterX() || chunkZ != map.GetChunkRectCenterZ())
+		// The boss stage stays where it was built.
+		if (!isInBossStage && (chunkX != map.GetChunkRectCenterX() || chunkZ != map.GetChunkRectCenterZ()))
 		{
 			MoveGrid(chunkX, chunkZ);
 		}
@@ -392,17 +399,71 @@ public class World : MonoInstance<World>
 	}
 
 	/// <summary>
-	/// Moves the player to a scene position; the grid follows in Update.
+	/// Moves the player to a scene position; the grid follows in Update. From the boss stage the
+	/// world's own chunks are loaded around the position first.
 	/// </summary>
 	public void TransportPlayer(Vector3 position)
 	{
+		if (isInBossStage)
+		{
+			isInBossStage = false;
+			MonoInstance<AnimalCreator>.instance.RecycleAllUnused();
+			MonoInstance<GameSceneController>.instance.uiPlaying.SetBossHealthVisibility(false);
+			ResetGrid((Mathf.FloorToInt(position.x) + centerAxis.x) >> 4, (Mathf.FloorToInt(position.z) + centerAxis.z) >> 4);
+			StartLoading(map.GetAllChunks(), map.GetAllChunks(), false);
+		}
 		player.pos = position;
 		player.lastPosition = position;
 	}
 
+	/// <summary>
+	/// Leaves the world (saved as it is) for the dungeon's boss stage: the consumables are used, the
+	/// grid is centred on chunk 0 and its boss-stage chunks are built as the walled arena of the
+	/// dungeon's biome, the player stands in its middle and the boss at its far side.
+	/// </summary>
 	public void EnterBossStage(DungeonPortalInfo portalInfo, int index)
 	{
-		throw new System.NotImplementedException();
+		DungeonInfo info = portalInfo.dungeonInfo;
+		for (int i = 0; i < info.consumableItems.Count; i++)
+		{
+			itemPackage.RemoveItem(info.consumableItems[i].id, info.consumableItems[i].count);
+		}
+		map.SaveDirtChunks();
+		MonoInstance<AnimalCreator>.instance.RecycleAllUnused();
+		isInBossStage = true;
+		dungeonIndex = index;
+		bossStageSeed = worldRandom.Next();
+		ResetGrid(0, 0);
+		List<Chunk> stage = map.GetAllChunksInBossStage();
+		for (int i = 0; i < stage.Count; i++)
+		{
+			MonoInstance<ChunkProvider>.instance.GenerateBossStage(stage[i], Biome.biomeList[info.biomeID]);
+		}
+		lightProcessor.LightChunks(stage);
+		lightProcessor.SpreadExtBoundarySkyLight(stage);
+		// The visible part of the stage, whose inner ring is where its monsters spawn.
+		map.GetAllVisibleChunksInBossStage();
+		chunksToShow = map.GetAllChunks();
+		playerSpawnPositionInBossStage = new Vector3(0.5f - centerAxis.x, map.GetPrecipitationHeightInBossStage(0, 0), 0.5f - centerAxis.z);
+		player.pos = playerSpawnPositionInBossStage;
+		player.lastPosition = player.pos;
+		Vector3 bossPos = new Vector3(0.5f - centerAxis.x, map.GetPrecipitationHeightInBossStage(0, BOSS_DISTANCE), BOSS_DISTANCE + 0.5f - centerAxis.z);
+		MonoInstance<AnimalCreator>.instance.SpawnBoss(info.monsterID, bossPos, info.dropoutItems, info.healthRadio, info.damageRadio, info.defenseRadio);
+		MonoInstance<GameSceneController>.instance.uiPlaying.SetBossHealth(1f);
+	}
+
+	/// <summary>
+	/// Centres the grid on a chunk with every chunk emptied, to be filled again.
+	/// </summary>
+	private void ResetGrid(int chunkX, int chunkZ)
+	{
+		map.ResetMapCenter(chunkX, chunkZ);
+		List<Chunk> chunks = map.GetAllChunks();
+		for (int i = 0; i < chunks.Count; i++)
+		{
+			chunks[i].Clear();
+			chunks[i].markedUpdate = false;
+		}
 	}
 
 	public int GetSurvivedDays()
