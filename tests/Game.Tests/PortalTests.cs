@@ -9,7 +9,7 @@ public class PortalTests : GameTest
 
 	// Clears a flat stone floor round the player's feet and places a portal core two cells to the
 	// side and four ahead with its frame, as the hand places blocks; returns the core's position.
-	static Vector3i BuildPortal(World world, int side, bool complete = true)
+	internal static Vector3i BuildPortal(World world, int side, bool complete = true)
 	{
 		Vector3i feet = Feet(world);
 		Vector3i core = new Vector3i(feet.x + side, feet.y, feet.z + 4);
