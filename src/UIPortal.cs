@@ -421,6 +421,7 @@ public class UIPortal : NewUIBase {
 		RefreshPortalList(key);
 		
 		NGUITools.SetActive(dungeonDescription, false);
+		NGUITools.SetActive(portalState, true);
 	}
 	/// <summary>
 	/// Boss-stage variant. Tab switching and renaming are disabled, and the current portal is the
@@ -458,6 +459,7 @@ public class UIPortal : NewUIBase {
 		RefreshPortalList();
 		
 		NGUITools.SetActive(dungeonDescription, false);
+		NGUITools.SetActive(portalState, true);
 	}
 	
 	/// <summary>

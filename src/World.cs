@@ -457,6 +457,11 @@ public class World : MonoInstance<World>
 	/// </summary>
 	private void ResetGrid(int chunkX, int chunkZ)
 	{
+		// A load still running on the background thread ends first.
+		if (backgroundThread != null)
+		{
+			backgroundThread.Join();
+		}
 		map.ResetMapCenter(chunkX, chunkZ);
 		List<Chunk> chunks = map.GetAllChunks();
 		for (int i = 0; i < chunks.Count; i++)

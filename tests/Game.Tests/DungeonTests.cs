@@ -88,6 +88,7 @@ public class DungeonTests : GameTest
 		world.itemPackage.RemoveItem(Item.amethystOre.id, world.itemPackage.GetItemCount(Item.amethystOre.id));
 		Run("click " + Window + "/imgClose");
 		Tap(world, new Vector3(core.x + 0.5f, core.y + 1f, core.z + 0.5f));
+		Assert.Contains("imgPortalState", Show(Window));
 		Run("click " + Window + "/dungeonBackground", "click " + Entry, "click " + Window + "/imgPortalEnter");
 		Assert.False(world.isInBossStage);
 		Assert.Contains("portalEntryInactive", Show(Window));

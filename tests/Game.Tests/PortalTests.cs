@@ -140,6 +140,12 @@ public class PortalTests : GameTest
 		Assert.Equal(1, world.itemPackage.GetItemCount(Item.amethystOre.id));
 		Assert.Equal(BlockType.Air, world.map.GetBlockType(a.x, a.y + 1, a.z));
 		Assert.Equal(0, world.map.GetBlockMetaData(a.x + 1, a.y, a.z));
+
+		// Breaking the core of an inactive portal leaves what stands above it.
+		world.map.SetBlockType(a.x, a.y + 1, a.z, BlockType.Stone);
+		world.blockRemover.RemoveBlockAt(a.x, a.y, a.z);
+		Assert.Equal(BlockType.Stone, world.map.GetBlockType(a.x, a.y + 1, a.z));
+		Assert.Null(Info(world, a));
 		AssertNoException();
 	}
 }
