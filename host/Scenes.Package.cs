@@ -41,13 +41,12 @@ public static partial class Scenes
 		player.armorManager = armor;
 		armor.uiPlayerStatus = game.uiPlaying.objPlayerStatus.GetComponent<NewUIPlayerStatus>();
 		NewUITabEquip equip = Equip(go, armor);
-		// The skill tab is left to the stand-in's filling for now.
 		package.uiTabMount = Mounts(go, game);
 
 		NewUITabHolder holder = Child<NewUITabHolder>(go, "uiTabHolder", true);
 		package.uiTabHolder = holder;
 		holder.uiTabs = new NewUITabBase[] { game.newUITabItems, game.newUITabTool, game.newUITabFood, game.newUITabFlower,
-			game.newUITabFurniture, equip, package.uiTabMount, Child<NewUITabSkill>(go, "uiTabSkill", false) };
+			game.newUITabFurniture, equip, package.uiTabMount, SkillTab(go) };
 		holder.TitleName = TabNames;
 		holder.btTabs = new TabButtonEntry[TabNames.Length];
 		for (int i = 0; i < TabNames.Length; i++)

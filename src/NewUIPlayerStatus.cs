@@ -1,14 +1,15 @@
 using UnityEngine;
 
 /// <summary>
-/// The player status panel: level (which the mount tab reads back as the player's experience),
-/// defence and food level.
+/// The player status panel: level (which the mount tab reads back as the player's experience), the
+/// experience gathered, defence and food level.
 /// </summary>
 public class NewUIPlayerStatus : MonoBehaviour
 {
 	public static NewUIPlayerStatus _instance;
 
 	public UILabel expValue;
+	public UILabel experienceValue;
 	public UILabel defenseValue;
 	public UILabel foodValue;
 
@@ -24,6 +25,7 @@ public class NewUIPlayerStatus : MonoBehaviour
 	{
 		EntityPlayer player = MonoInstance<World>.instance.player;
 		expValue.text = player.skillManager.Level.ToString();
+		experienceValue.text = player.skillManager.experience.ToString();
 		SetFoodLevel(player.hungerController.foodLevel);
 	}
 

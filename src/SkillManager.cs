@@ -11,9 +11,10 @@ public class SkillManager
 	public GainType gainType;
 	public EnchantType enchantType;
 
-	private int level;
-	private int skillPoints;
-	private int experience;
+	// The state a save keeps, with each node's level, the chosen route and the three types above.
+	public int level;
+	public int skillPoints;
+	public int experience;
 	private int[] levelUpExperience;
 
 	public SkillManager()
@@ -109,14 +110,79 @@ public class SkillManager
 		return level >= SKILL_LEVEL_LIMIT;
 	}
 
+	/// <summary>
+	/// Spends a skill point on the next level of the node. A combat node must be in the chosen
+	/// route (its first node chooses one) and follow a learned node.
+	/// </summary>
 	public bool LevelUpSkill(SkillNode node)
 	{
-		throw new System.NotImplementedException();
+		if (skillPoints <= 0)
+		{
+			return false;
+		}
+		SkillTree.CombatSkills combat = skillTree.combatSkills;
+		for (int route = 0; route < combat.routes.Length; route++)
+		{
+			int index = combat.routes[route].IndexOf(node as NodeCombat);
+			if (index < 0)
+			{
+				continue;
+			}
+			if ((combat.selected >= 0 && combat.selected != route) || (index > 0 && combat.routes[route][index - 1].level <= 0)
+				|| !node.LevelUp())
+			{
+				return false;
+			}
+			skillPoints--;
+			combat.selected = route;
+			SetCombatTypes();
+			return true;
+		}
+		if (!node.LevelUp())
+		{
+			return false;
+		}
+		skillPoints--;
+		return true;
 	}
 
+	/// <summary>
+	/// Unlearns every skill and gives its points back; the route can be chosen again.
+	/// </summary>
 	public void ResetSkillTree()
 	{
-		throw new System.NotImplementedException();
+		foreach (System.Collections.Generic.List<NodeCombat> route in skillTree.combatSkills.routes)
+		{
+			foreach (NodeCombat node in route)
+			{
+				if (node.level > 0)
+				{
+					skillPoints += node.level;
+					node.level = 0;
+					node.ChangeExtraDescription();
+				}
+			}
+		}
+		foreach (SkillNode node in skillTree.passiveSkills)
+		{
+			skillPoints += node.level;
+			node.level = 0;
+		}
+		skillTree.combatSkills.selected = -1;
+		SetCombatTypes();
+	}
+
+	/// <summary>
+	/// The learned nodes of route r give value r + 1 of each type: its attack magic (Fireball, Ice
+	/// lance, Arcana), its gain magic and its sword enchantment; nothing learned gives the first.
+	/// </summary>
+	private void SetCombatTypes()
+	{
+		int route = skillTree.combatSkills.selected;
+		System.Collections.Generic.List<NodeCombat> nodes = route >= 0 ? skillTree.combatSkills.routes[route] : null;
+		magicType = nodes != null && nodes[0].level > 0 ? (ProjectileType)(route + 1) : ProjectileType.Arrow;
+		gainType = nodes != null && nodes[1].level > 0 ? (GainType)(route + 1) : GainType.None;
+		enchantType = nodes != null && nodes[2].level > 0 ? (EnchantType)(route + 1) : EnchantType.None;
 	}
 
 	/// <summary>

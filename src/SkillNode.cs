@@ -1,6 +1,7 @@
 /// <summary>
 /// One skill with five levels. Arrays are indexed by level (0..maxLevel); levelLimited holds the
-/// player level needed to reach each level, resetMoney the coins each level adds to a reset.
+/// player level needed to reach each level, resetMoney the coins a reset of the skill at each level
+/// costs.
 /// </summary>
 public class SkillNode
 {
@@ -33,19 +34,42 @@ public class SkillNode
 		return description;
 	}
 
+	/// <summary>
+	/// The player level that the next level of the skill needs.
+	/// </summary>
 	public int GetLimitedLevel()
 	{
-		throw new System.NotImplementedException();
+		return levelLimited[UnityEngine.Mathf.Min(level + 1, maxLevel)];
 	}
 
+	/// <summary>
+	/// Whether the player's level is still below the next level's need.
+	/// </summary>
 	public bool IsLevelLimited()
 	{
-		throw new System.NotImplementedException();
+		return level < maxLevel && MonoInstance<World>.instance.player.skillManager.Level < GetLimitedLevel();
 	}
 
+	/// <summary>
+	/// Coins a reset of this skill costs at its level.
+	/// </summary>
+	public int GetResetMoney()
+	{
+		return resetMoney != null ? resetMoney[level] : 0;
+	}
+
+	/// <summary>
+	/// Raises the level by one, unless it is the last level or the player's level is too low.
+	/// </summary>
 	public virtual bool LevelUp()
 	{
-		throw new System.NotImplementedException();
+		if (level >= maxLevel || IsLevelLimited())
+		{
+			return false;
+		}
+		level++;
+		FlurryRecord();
+		return true;
 	}
 
 	protected virtual void FlurryRecord()

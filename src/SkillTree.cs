@@ -52,7 +52,19 @@ public class SkillTree
 	{
 		get
 		{
-			throw new System.NotImplementedException();
+			int money = 0;
+			foreach (List<NodeCombat> route in combatSkills.routes)
+			{
+				foreach (NodeCombat node in route)
+				{
+					money += node.GetResetMoney();
+				}
+			}
+			foreach (SkillNode node in passiveSkills)
+			{
+				money += node.GetResetMoney();
+			}
+			return money;
 		}
 	}
 }
