@@ -460,7 +460,7 @@ public class World : MonoInstance<World>
 		{
 			itemPackage.RemoveItem(info.consumableItems[i].id, info.consumableItems[i].count);
 		}
-		map.SaveDirtChunks();
+		Save();
 		MonoInstance<AnimalCreator>.instance.RecycleAllUnused();
 		isInBossStage = true;
 		dungeonIndex = index;

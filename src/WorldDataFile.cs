@@ -9,6 +9,8 @@ using UnityEngine;
 /// What a world holds besides its chunks, in "save.txt" beside world.txt, one "key=value" a line:
 ///   pos=x,y,z (block coordinates), rot=x,y,z,w (the camera), health, hunger=food,saturation,
 ///   exhaustion, deaths, time (TimeManager.time), selected (the quick-bar slot in the hand);
+///   skills=level,experience,skillPoints, skillTypes=magic,gain,enchant, skillRoute (the chosen
+///   route), skillNodes=level,... (the combat nodes route by route, then the passive ones);
 ///   items, food, flowers, furniture, tools = capacity;id,count,durability,maxDurability;... (a
 ///   group a slot), quickbar=package:slot,... (what each quick-bar slot links to, -1 for none),
 ///   armor=id,count,durability,maxDurability;... (the five slots);
@@ -127,6 +129,28 @@ public class WorldDataFile
 		player.hungerController.Reset((int)hunger[0], hunger[1], hunger[2]);
 		EntityPlayer.DeadNumber = int.Parse(values["deaths"]);
 		MonoInstance<TimeManager>.instance.time = MonoInstance<TimeManager>.instance.lastTime = ReadFloat(values["time"]);
+
+		// Level, experience and points, then the skills learned, their route and what it gives.
+		SkillManager skills = player.skillManager;
+		int[] experience = ReadInts(values["skills"]);
+		skills.level = experience[0];
+		skills.experience = experience[1];
+		skills.skillPoints = experience[2];
+		int[] types = ReadInts(values["skillTypes"]);
+		skills.magicType = (ProjectileType)types[0];
+		skills.gainType = (GainType)types[1];
+		skills.enchantType = (EnchantType)types[2];
+		skills.skillTree.combatSkills.selected = int.Parse(values["skillRoute"]);
+		int[] nodeLevels = ReadInts(values["skillNodes"]);
+		List<SkillNode> nodes = GetSkillNodes(skills.skillTree);
+		for (int i = 0; i < nodes.Count; i++)
+		{
+			nodes[i].level = nodeLevels[i];
+			if (nodes[i] is NodeCombat)
+			{
+				((NodeCombat)nodes[i]).ChangeExtraDescription();
+			}
+		}
 
 		// The packages, then the quick bar's links into them and the totals of what they hold.
 		world.itemPackage.currentCapacity = ReadEntries(values["items"], world.itemPackage.itemEntrys);
@@ -282,6 +306,12 @@ public class WorldDataFile
 		Line(sb, "time", Floats(MonoInstance<TimeManager>.instance.time));
 		Line(sb, "selected", ItemPackage.IsSelected.ToString());
 
+		SkillManager skills = player.skillManager;
+		Line(sb, "skills", skills.level + "," + skills.experience + "," + skills.skillPoints);
+		Line(sb, "skillTypes", (int)skills.magicType + "," + (int)skills.gainType + "," + (int)skills.enchantType);
+		Line(sb, "skillRoute", skills.skillTree.combatSkills.selected.ToString());
+		Line(sb, "skillNodes", string.Join(",", GetSkillNodes(skills.skillTree).ConvertAll(node => node.level)));
+
 		Line(sb, "items", Entries(world.itemPackage.currentCapacity, world.itemPackage.itemEntrys));
 		Line(sb, "food", Entries(world.foodPackage.currentCapacity, world.foodPackage.foodEntrys));
 		Line(sb, "flowers", Entries(world.flowerPackage.currentCapacity, world.flowerPackage.flowerEntrys));
@@ -347,6 +377,20 @@ public class WorldDataFile
 			}
 		}
 		return sb.ToString();
+	}
+
+	/// <summary>
+	/// The combat nodes route by route, then the passive ones.
+	/// </summary>
+	private static List<SkillNode> GetSkillNodes(SkillTree tree)
+	{
+		List<SkillNode> nodes = new List<SkillNode>();
+		foreach (List<NodeCombat> route in tree.combatSkills.routes)
+		{
+			nodes.AddRange(route.ToArray());
+		}
+		nodes.AddRange(tree.passiveSkills);
+		return nodes;
 	}
 
 	private static ItemPackageEntry[][] GetPackages(World world)

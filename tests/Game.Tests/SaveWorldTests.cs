@@ -37,6 +37,8 @@ public class SaveWorldTests : GameTest
 		ItemPackage.IsSelected = 0;
 	}
 
+	// Place, look, health, food, deaths, the packages with the quick bar's links, armour, level,
+	// skills and mounts, after leaving to the title and again after a restart.
 	[Fact]
 	public void ThePlayerComesBackAfterLeavingAndAfterARestart()
 	{
@@ -57,6 +59,10 @@ public class SaveWorldTests : GameTest
 		world.tamedEntityManager.entitiesCanBeTamed[0].summoningFavorability = 42;
 		world.tamedEntityManager.selectedEntity = 0;
 		NewUIPlaying._instance.SetSelect(2, false);
+		SkillManager skills = player.skillManager;
+		skills.AddExperience(215);
+		Assert.True(skills.LevelUpSkill(skills.skillTree.passiveSkills[4]));
+		Assert.True(skills.LevelUpSkill(skills.skillTree.combatSkills.routes[1][0]));
 
 		for (int run = 0; run < 2; run++)
 		{
@@ -82,6 +88,11 @@ public class SaveWorldTests : GameTest
 			Assert.Equal(0, world.itemPackage.GetItemCount(299));
 			Assert.Equal(42f, world.tamedEntityManager.entitiesCanBeTamed[0].summoningFavorability);
 			Assert.Equal(0, world.tamedEntityManager.selectedEntity);
+			skills = player.skillManager;
+			Assert.Equal("6 215 4", skills.Level + " " + skills.experience + " " + skills.SkillPoints);
+			Assert.Equal(1.1f, skills.PickaxeSpeedUp, 3);
+			Assert.Equal(1, skills.skillTree.combatSkills.selected);
+			Assert.Equal(ProjectileType.IceLance, skills.magicType);
 			// The quick bar shows the sword, in the hand.
 			Assert.Equal("icon256", EngineHost.Find("GameUI/uiPlaying/shortPackage/item2/imgBt").GetComponent<UISprite>().spriteName);
 			Assert.Equal(256, world.handHolder.currentHoldItemId);
