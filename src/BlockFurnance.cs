@@ -28,6 +28,8 @@ public class BlockFurnance : Block
 		if (world.converters.TryGetValue(new Vector3i((chunk.chunkX << 4) + x, y, (chunk.chunkZ << 4) + z), out converter))
 		{
 			converter.UpdateTick(1);
+			// The converter is saved with the chunk.
+			chunk.isBlockDirty = true;
 		}
 	}
 

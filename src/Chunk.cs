@@ -57,7 +57,10 @@ public class Chunk
 
 	public ChunkGameObject chunkGameObject;
 
-	private Dictionary<Vector3i, ItemPackage> chestPackages = new Dictionary<Vector3i, ItemPackage>();
+	/// <summary>
+	/// The packages of the chests in the chunk by world position, saved with the chunk.
+	/// </summary>
+	public Dictionary<Vector3i, ItemPackage> chestPackages = new Dictionary<Vector3i, ItemPackage>();
 
 	/// <summary>
 	/// Per block id, whether the block needs update ticks and random update ticks.

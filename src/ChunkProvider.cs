@@ -1,19 +1,22 @@
 using System.Collections.Generic;
 using System.IO;
 using System.IO.Compression;
+using LibNbt;
+using LibNbt.Tags;
 using UnityEngine;
 
 /// <summary>
 /// Loads, generates and saves the chunks of the map. A world is the folder
 /// SaveHelper.GetWorldPath(id): "world.txt" holds the line "seed,&lt;number&gt;", and each chunk that
 /// was ever loaded is a file "chunk_&lt;x&gt;_&lt;z&gt;.dat" (deflate: version byte, decorated flag,
-/// block ids, metadata, biome of each column). Light is not saved; it is recalculated on load.
-/// The same seed always gives the same terrain.
+/// block ids, metadata, biome of each column, then from version 2 an NBT compound of what else the
+/// chunk holds: its creatures and items on the ground, its chests and its converters). Light is
+/// not saved; it is recalculated on load. The same seed always gives the same terrain.
 /// </summary>
 public class ChunkProvider : MonoInstance<ChunkProvider>
 {
 	public const int SEA_LEVEL = 48;
-	private const byte SAVE_VERSION = 1;
+	private const byte SAVE_VERSION = 2;
 
 	public int seed;
 	public string worldPath;
@@ -23,6 +26,11 @@ public class ChunkProvider : MonoInstance<ChunkProvider>
 	private NoiseGenerator climateNoise;
 	private NoiseGenerator corrosionNoise;
 	private IBatchProcessor<Chunk> batchProcessor = new BatchProcessor<Chunk>();
+	/// <summary>
+	/// The NBT parts of the chunks loaded on other threads (by chunk position), given to the
+	/// controllers in Update on the main thread.
+	/// </summary>
+	private Queue<KeyValuePair<Vector3i, NbtCompound>> loadedParts = new Queue<KeyValuePair<Vector3i, NbtCompound>>();
 
 	/// <summary>
 	/// Opens the world's folder: reads its seed, or gives a new world a seed from the clock.
@@ -90,11 +98,22 @@ public class ChunkProvider : MonoInstance<ChunkProvider>
 		{
 			using (BinaryReader reader = new BinaryReader(new DeflateStream(File.OpenRead(path), CompressionMode.Decompress)))
 			{
-				reader.ReadByte();
+				byte version = reader.ReadByte();
 				chunk.isDecorated = reader.ReadBoolean();
 				Read(reader, chunk.blockIds);
 				Read(reader, chunk.metaDatas);
 				Read(reader, chunk.biomes);
+				// Files of version 1 end with the blocks.
+				if (version >= 2)
+				{
+					NbtBinary.ReadTagType(reader.BaseStream);
+					NbtCompound parts = new NbtCompound();
+					parts.ReadTag(reader.BaseStream, true);
+					lock (loadedParts)
+					{
+						loadedParts.Enqueue(new KeyValuePair<Vector3i, NbtCompound>(new Vector3i(chunk.chunkX, 0, chunk.chunkZ), parts));
+					}
+				}
 			}
 			chunk.isBlockDirty = false;
 			// The decorations of neighbours read these before the chunk is lit.
@@ -135,6 +154,11 @@ public class ChunkProvider : MonoInstance<ChunkProvider>
 
 	public void SaveChunk(Chunk chunk, bool waitForCompletion)
 	{
+		// A boss stage is kept out of the saves.
+		if (MonoInstance<World>.instance.isInBossStage)
+		{
+			return;
+		}
 		using (BinaryWriter writer = new BinaryWriter(new DeflateStream(File.Create(GetChunkPath(chunk.chunkX, chunk.chunkZ)), CompressionLevel.Fastest)))
 		{
 			writer.Write(SAVE_VERSION);
@@ -142,8 +166,148 @@ public class ChunkProvider : MonoInstance<ChunkProvider>
 			writer.Write(chunk.blockIds);
 			writer.Write(chunk.metaDatas);
 			writer.Write(chunk.biomes);
+			writer.Flush();
+			GetParts(chunk).WriteTag(writer.BaseStream);
 		}
 		chunk.isBlockDirty = false;
+	}
+
+	/// <summary>
+	/// What the chunk holds besides blocks: the creatures and items on the ground saved with it
+	/// (as their GetNbtData gives them; tamed and dead creatures give none), its chests' slots
+	/// and its converters.
+	/// </summary>
+	private NbtCompound GetParts(Chunk chunk)
+	{
+		World world = MonoInstance<World>.instance;
+		List<Entity> entities = new List<Entity>();
+		foreach (List<EntityLiving> list in MonoInstance<AnimalCreator>.instance.usingEntityTable)
+		{
+			entities.AddRange(list.ToArray());
+		}
+		NbtList creatures = new NbtList("creatures");
+		NbtList items = new NbtList("items");
+		FallObjectController fallObjects = MonoInstance<FallObjectController>.instance;
+		entities.AddRange(fallObjects.usingFallObjectBlocks.ToArray());
+		entities.AddRange(fallObjects.usingFallObjectPlanes.ToArray());
+		foreach (Entity entity in entities)
+		{
+			NbtCompound data = entity.hasSavedChunk && entity.savedChunkX == chunk.chunkX && entity.savedChunkZ == chunk.chunkZ ? entity.GetNbtData() : null;
+			if (data != null)
+			{
+				(entity is EntityFallObject ? items : creatures).Tags.Add(data);
+			}
+		}
+		NbtList chests = new NbtList("chests");
+		foreach (KeyValuePair<Vector3i, ItemPackage> chest in chunk.chestPackages)
+		{
+			NbtList slots = new NbtList("slots");
+			ItemPackageEntry[] entries = chest.Value.itemEntrys;
+			for (int i = 0; i < entries.Length; i++)
+			{
+				if (entries[i] != null && entries[i].id >= 0 && entries[i].count > 0)
+				{
+					slots.Tags.Add(new NbtCompound { Tags = { new NbtInt("slot", i), new NbtInt("id", entries[i].id), new NbtInt("count", entries[i].count), new NbtInt("durability", entries[i].durability), new NbtInt("maxDurability", entries[i].maxDurability) } });
+				}
+			}
+			chests.Tags.Add(new NbtCompound { Tags = { new NbtInt("x", chest.Key.x), new NbtInt("y", chest.Key.y), new NbtInt("z", chest.Key.z), slots } });
+		}
+		NbtList converters = new NbtList("converters");
+		foreach (KeyValuePair<Vector3i, ItemTimedConverter> converter in world.converters)
+		{
+			if (converter.Key.x >> 4 == chunk.chunkX && converter.Key.z >> 4 == chunk.chunkZ)
+			{
+				converters.Tags.Add(converter.Value.GetNbtData());
+			}
+		}
+		NbtCompound parts = new NbtCompound { Tags = { creatures, items, chests, converters } };
+		parts.Name = "chunk";
+		return parts;
+	}
+
+	void Update()
+	{
+		lock (loadedParts)
+		{
+			while (loadedParts.Count > 0)
+			{
+				KeyValuePair<Vector3i, NbtCompound> parts = loadedParts.Dequeue();
+				LoadParts(parts.Key.x, parts.Key.z, parts.Value);
+			}
+		}
+	}
+
+	/// <summary>
+	/// Gives a loaded chunk's parts back: creatures and items through their Create, which queues a
+	/// create request, chests through ChestPackageController.Register, converters to
+	/// World.converters. What is still in memory (a chunk that left the grid and came back) stays
+	/// as it is.
+	/// </summary>
+	private void LoadParts(int chunkX, int chunkZ, NbtCompound parts)
+	{
+		World world = MonoInstance<World>.instance;
+		if (!world.map.IsChunkExist(chunkX, chunkZ))
+		{
+			return;
+		}
+		if (!HasEntitiesSavedWith(chunkX, chunkZ))
+		{
+			foreach (NbtCompound creature in parts.Get<NbtList>("creatures").Tags)
+			{
+				Entity template = MonoInstance<EntityFactory>.instance.GetEntityByID(creature.Get<NbtInt>("id").Value);
+				if (template != null)
+				{
+					template.Create(creature);
+				}
+			}
+			EntityFallObject itemTemplate = MonoInstance<FallObjectController>.instance.prefabFallObjectBlock.GetComponent<EntityFallObject>();
+			foreach (NbtCompound item in parts.Get<NbtList>("items").Tags)
+			{
+				itemTemplate.Create(item);
+			}
+		}
+		Chunk chunk = world.map.GetChunk(chunkX, chunkZ);
+		foreach (NbtCompound chest in parts.Get<NbtList>("chests").Tags)
+		{
+			Vector3i pos = new Vector3i(chest.Get<NbtInt>("x").Value, chest.Get<NbtInt>("y").Value, chest.Get<NbtInt>("z").Value);
+			ItemPackage package = world.chestPackageController.GetPackage(pos);
+			if (package != null)
+			{
+				chunk.AddChestPackage(pos, package);
+				continue;
+			}
+			package = world.chestPackageController.Register(pos);
+			foreach (NbtCompound slot in chest.Get<NbtList>("slots").Tags)
+			{
+				ItemPackageEntry entry = new ItemPackageEntry(slot.Get<NbtInt>("id").Value, slot.Get<NbtInt>("count").Value, slot.Get<NbtInt>("durability").Value);
+				entry.maxDurability = slot.Get<NbtInt>("maxDurability").Value;
+				package.SetItemEntry(slot.Get<NbtInt>("slot").Value, entry, false);
+			}
+		}
+		foreach (NbtCompound data in parts.Get<NbtList>("converters").Tags)
+		{
+			ItemTimedConverter converter = new ItemTimedConverter(world.itemPackage);
+			converter.SetNbtData(data);
+			if (!world.converters.ContainsKey(converter.GetPosition()))
+			{
+				world.converters[converter.GetPosition()] = converter;
+			}
+		}
+	}
+
+	/// <summary>
+	/// Whether creatures or items saved with the chunk are still out in the world.
+	/// </summary>
+	private bool HasEntitiesSavedWith(int chunkX, int chunkZ)
+	{
+		foreach (Entity entity in Entity.activeEntities)
+		{
+			if ((entity is EntityLiving || entity is EntityFallObject) && entity.hasSavedChunk && entity.savedChunkX == chunkX && entity.savedChunkZ == chunkZ)
+			{
+				return true;
+			}
+		}
+		return false;
 	}
 
 	private string GetChunkPath(int chunkX, int chunkZ)

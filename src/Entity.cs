@@ -142,6 +142,7 @@ public class Entity : MonoBehaviour
 			}
 		}
 		lastPosition = pos;
+		lastRotation = transform.rotation;
 		MoveEntity(velocity.x * deltaTime, velocity.y * deltaTime, velocity.z * deltaTime);
 		pos = nextPosition;
 		if (isCollidedVertically)
@@ -210,8 +211,12 @@ public class Entity : MonoBehaviour
 	{
 	}
 
+	/// <summary>
+	/// By default the entity is saved with the chunk it stands in.
+	/// </summary>
 	protected virtual void UpdateInternal()
 	{
+		UpdateSavedChunk();
 	}
 
 	/// <summary>
@@ -342,6 +347,7 @@ public class Entity : MonoBehaviour
 		pushVelocity = Vector3.zero;
 		fallDistance = 0f;
 		lastPosition = pos;
+		lastRotation = transform.rotation;
 		nextPosition = pos;
 		isGrounded = false;
 		isInWater = false;
@@ -352,6 +358,7 @@ public class Entity : MonoBehaviour
 
 	public void ResetSavedChunk()
 	{
+		MarkSavedChunkDirty();
 		hasSavedChunk = false;
 	}
 
@@ -365,8 +372,29 @@ public class Entity : MonoBehaviour
 		{
 			return;
 		}
-		savedChunkX = (Mathf.FloorToInt(pos.x) + world.centerAxis.x) >> 4;
-		savedChunkZ = (Mathf.FloorToInt(pos.z) + world.centerAxis.z) >> 4;
+		int chunkX = (Mathf.FloorToInt(pos.x) + world.centerAxis.x) >> 4;
+		int chunkZ = (Mathf.FloorToInt(pos.z) + world.centerAxis.z) >> 4;
+		// The chunk it leaves must be saved without it.
+		if (chunkX != savedChunkX || chunkZ != savedChunkZ)
+		{
+			MarkSavedChunkDirty();
+		}
+		savedChunkX = chunkX;
+		savedChunkZ = chunkZ;
 		hasSavedChunk = true;
+		MarkSavedChunkDirty();
+	}
+
+	/// <summary>
+	/// The chunk file holds the entities saved with the chunk, so a change of them is a change of
+	/// the chunk (Map.SaveDirtChunks).
+	/// </summary>
+	void MarkSavedChunkDirty()
+	{
+		World world = MonoInstance<World>.instance;
+		if (hasSavedChunk && world != null && world.map != null && world.map.IsChunkExist(savedChunkX, savedChunkZ))
+		{
+			world.map.GetChunk(savedChunkX, savedChunkZ).isBlockDirty = true;
+		}
 	}
 }

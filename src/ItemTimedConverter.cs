@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using System.Linq;
+using LibNbt.Tags;
 
 public class ItemTimedConverter : ItemConverter
 {
@@ -239,6 +240,51 @@ public class ItemTimedConverter : ItemConverter
     public int GetMaxQueueCount()
     {
         return MAX_QUEUE_COUNT;
+    }
+
+    /// <summary>
+    /// Position, unlocked slots, fuel and queue, for the chunk file; a bundle names its recipe by
+    /// its index in CompundTable.compoundList.
+    /// </summary>
+    public NbtCompound GetNbtData()
+    {
+        NbtList queue = new NbtList("queue");
+        foreach (CompoundBundle bundle in compoundBundleQueue)
+        {
+            queue.Tags.Add(new NbtCompound { Tags = { new NbtInt("compound", CompundTable.compoundList.IndexOf(bundle.compound)), new NbtInt("count", bundle.count), new NbtInt("finished", bundle.finished), new NbtInt("percentage", bundle.percentage) } });
+        }
+        return new NbtCompound
+        {
+            Tags =
+            {
+                new NbtInt("x", pos.x), new NbtInt("y", pos.y), new NbtInt("z", pos.z),
+                new NbtInt("slots", activedQueueCount),
+                new NbtInt("energyItemId", energyItemId), new NbtInt("energyCount", energyCount), new NbtInt("leftEnergy", leftEnergy),
+                queue
+            }
+        };
+    }
+
+    /// <summary>
+    /// Takes back what GetNbtData wrote.
+    /// </summary>
+    public void SetNbtData(NbtCompound data)
+    {
+        pos = new Vector3i(data.Get<NbtInt>("x").Value, data.Get<NbtInt>("y").Value, data.Get<NbtInt>("z").Value);
+        activedQueueCount = data.Get<NbtInt>("slots").Value;
+        energyItemId = data.Get<NbtInt>("energyItemId").Value;
+        energyCount = data.Get<NbtInt>("energyCount").Value;
+        leftEnergy = data.Get<NbtInt>("leftEnergy").Value;
+        isLastUpdateBurning = leftEnergy > 0;
+        compoundBundleQueue.Clear();
+        foreach (NbtCompound tag in data.Get<NbtList>("queue").Tags)
+        {
+            CompoundBundle bundle = new CompoundBundle(CompundTable.compoundList[tag.Get<NbtInt>("compound").Value]);
+            bundle.count = tag.Get<NbtInt>("count").Value;
+            bundle.finished = tag.Get<NbtInt>("finished").Value;
+            bundle.percentage = tag.Get<NbtInt>("percentage").Value;
+            compoundBundleQueue.Add(bundle);
+        }
     }
 
     public Vector3i GetPosition()

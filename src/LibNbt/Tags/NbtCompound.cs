@@ -42,24 +42,30 @@ namespace LibNbt.Tags {
             Tags.Clear();
             while (true) {
                 NbtTagType type = NbtBinary.ReadTagType(readStream);
-                NbtTag tag;
-                switch (type) {
-                    case NbtTagType.TAG_End:
-                        return;
-                    case NbtTagType.TAG_Int:
-                        tag = new NbtInt();
-                        break;
-                    case NbtTagType.TAG_Float:
-                        tag = new NbtFloat();
-                        break;
-                    case NbtTagType.TAG_Compound:
-                        tag = new NbtCompound();
-                        break;
-                    default:
-                        throw new InvalidDataException(String.Format("Unsupported tag type {0} in compound: {1}", type, Name));
+                if (type == NbtTagType.TAG_End) {
+                    return;
                 }
+                NbtTag tag = NewTag(type, Name);
                 tag.ReadTag(readStream, true);
                 Tags.Add(tag);
+            }
+        }
+
+        /// <summary>
+        /// An empty tag of a type this library reads
+        /// </summary>
+        internal static NbtTag NewTag(NbtTagType type, string parentName) {
+            switch (type) {
+                case NbtTagType.TAG_Int:
+                    return new NbtInt();
+                case NbtTagType.TAG_Float:
+                    return new NbtFloat();
+                case NbtTagType.TAG_List:
+                    return new NbtList();
+                case NbtTagType.TAG_Compound:
+                    return new NbtCompound();
+                default:
+                    throw new InvalidDataException(String.Format("Unsupported tag type {0} in: {1}", type, parentName));
             }
         }
 
