@@ -47,6 +47,7 @@ public class GameSceneController : MonoInstance<GameSceneController>
 		MonoInstance<ItemMaterialController>.instance.InitializeIndex();
 		// The player tables fill the skill tree of this scene's player.
 		PlayerFileReader.SetPlayerAttribute();
+		uiPortal.Initialize(MonoInstance<World>.instance.portalController);
 	}
 
 	/// <summary>
