@@ -440,6 +440,7 @@ public class World : MonoInstance<World>
 		{
 			isInBossStage = false;
 			MonoInstance<AnimalCreator>.instance.RecycleAllUnused();
+			MonoInstance<FallObjectController>.instance.RecycleAllUnused();
 			MonoInstance<GameSceneController>.instance.uiPlaying.SetBossHealthVisibility(false);
 			ResetGrid((Mathf.FloorToInt(position.x) + centerAxis.x) >> 4, (Mathf.FloorToInt(position.z) + centerAxis.z) >> 4);
 			StartLoading(map.GetAllChunks(), map.GetAllChunks(), false);
@@ -461,7 +462,9 @@ public class World : MonoInstance<World>
 			itemPackage.RemoveItem(info.consumableItems[i].id, info.consumableItems[i].count);
 		}
 		Save();
+		// The world's creatures and items on the ground stay in its chunk files.
 		MonoInstance<AnimalCreator>.instance.RecycleAllUnused();
+		MonoInstance<FallObjectController>.instance.RecycleAllUnused();
 		isInBossStage = true;
 		dungeonIndex = index;
 		bossStageSeed = worldRandom.Next();

@@ -109,7 +109,7 @@ public class SaveWorldTests : GameTest
 		portals[1].isActive = true;
 		portals[1].name.Length = 0;
 		portals[1].name.Append("Home, sweet home");
-		GlobalData.coins = 100000;
+		GlobalData.coins = GlobalData.gems = 100000;
 		Assert.True(world.shop.BuyFromShop(world.player, 3));
 		int offer = world.shop.sales[5].itemID;
 		MissionController missions = MissionController.instance;
