@@ -165,26 +165,10 @@ public class WorldDataFile
 			string[] link = links[i].Split(':');
 			world.itemPackage.itemEntrys[i] = link.Length < 2 ? ItemPackageEntry.emptyPackageEntry : packages[int.Parse(link[0])][int.Parse(link[1])];
 		}
-		world.itemPackage.RemoveAllItemCount();
-		world.foodPackage.RemoveAllItemCount();
-		world.flowerPackage.RemoveAllItemCount();
-		world.furnaturePackage.RemoveAllItemCount();
-		for (int i = ItemPackage.SHORT_BAR_COUNT; i < world.itemPackage.itemEntrys.Length; i++)
-		{
-			CountEntry(world.itemPackage.itemEntrys[i], world.itemPackage.itemCountList);
-		}
-		for (int i = FoodPackage.SHORT_BAR_COUNT; i < world.foodPackage.foodEntrys.Length; i++)
-		{
-			CountEntry(world.foodPackage.foodEntrys[i], world.foodPackage.itemCountList);
-		}
-		for (int i = FlowerPackage.SHORT_BAR_COUNT; i < world.flowerPackage.flowerEntrys.Length; i++)
-		{
-			CountEntry(world.flowerPackage.flowerEntrys[i], world.flowerPackage.itemCountList);
-		}
-		for (int i = FurnaturePackage.SHORT_BAR_COUNT; i < world.furnaturePackage.furnatureEntrys.Length; i++)
-		{
-			CountEntry(world.furnaturePackage.furnatureEntrys[i], world.furnaturePackage.itemCountList);
-		}
+		Recount(world.itemPackage.itemEntrys, world.itemPackage.itemCountList);
+		Recount(world.foodPackage.foodEntrys, world.foodPackage.itemCountList);
+		Recount(world.flowerPackage.flowerEntrys, world.flowerPackage.itemCountList);
+		Recount(world.furnaturePackage.furnatureEntrys, world.furnaturePackage.itemCountList);
 
 		// The armour goes on as if from the item package, which counts it first.
 		string[] armor = values["armor"].Split(';');
@@ -323,7 +307,7 @@ public class WorldDataFile
 		{
 			links[i] = "-1";
 			ItemPackageEntry entry = world.itemPackage.itemEntrys[i];
-			for (int p = 0; p < packages.Length && entry.id >= 0; p++)
+			for (int p = 0; p < packages.Length && entry != null && entry.id >= 0; p++)
 			{
 				// Package slots from SHORT_BAR_COUNT on hold the entries; the bar only links them.
 				int slot = Array.IndexOf(packages[p], entry, ItemPackage.SHORT_BAR_COUNT);
@@ -487,11 +471,18 @@ public class WorldDataFile
 		return int.Parse(col[0]);
 	}
 
-	private static void CountEntry(ItemPackageEntry entry, int[] itemCountList)
+	/// <summary>
+	/// The totals of a package's items, from its slots past the quick bar.
+	/// </summary>
+	private static void Recount(ItemPackageEntry[] entries, int[] itemCountList)
 	{
-		if (entry != null && entry.id >= 0)
+		Array.Clear(itemCountList, 0, itemCountList.Length);
+		for (int i = ItemPackage.SHORT_BAR_COUNT; i < entries.Length; i++)
 		{
-			itemCountList[entry.id] += entry.count;
+			if (entries[i].id >= 0)
+			{
+				itemCountList[entries[i].id] += entries[i].count;
+			}
 		}
 	}
 }
