@@ -93,6 +93,7 @@ public static partial class Scenes
 		game.uiGainMagic = Child<UIGainMagic>(ui, "uiGainMagic", false);
 		game.uiInAppPurchase = Child<UIInAppPurchase>(ui, "uiInAppPurchase", false);
 		game.uiPurchaseComfirmation = PurchaseConfirmation(ui);
+		Death(game, ui, managers);
 		game.uiMap = Child<UIPanel>(ui, "uiMap", false);
 		game.blackMask = Child<UISprite>(ui, "blackMask", false).gameObject.AddComponent<TweenAlpha>();
 		game.blackMask.from = 1;

@@ -19,21 +19,8 @@ public class DeadMgr : MonoBehaviour {
 
     public UILabel DiamondsNumber;
 	// Use this for initialization
+	// OnEnable, which runs first, has already chosen the screen.
 	void Start () {
-        TimeForDead=Time.time;
-        
-        // A third death (DeadNumber 3 or more) skips the revival offer.
-        if (EntityPlayer.DeadNumber >= 3)
-        {
-            Dead();
-        }
-        else
-        {
-            ViedoForDead();
-        }
-
-        isFirst = true;
-
         uiInputByDead.onChange.Add(new EventDelegate(OnInputFinished));
         // The name is saved per world under "VILLAGE_G" plus the world ID; the placeholder text is
         // used when none is saved.
@@ -43,6 +30,7 @@ public class DeadMgr : MonoBehaviour {
     {
         TimeForDead = Time.time;
 
+        // A third death (DeadNumber 3 or more) skips the revival offer.
         if (EntityPlayer.DeadNumber >= 3)
         {
             Dead();
@@ -89,6 +77,40 @@ public class DeadMgr : MonoBehaviour {
             VideoToRevive.transform.gameObject.SetActive(false);
         }
 
+    }
+
+    /// <summary>
+    /// The gem button: pays the price shown (twice the death count) and revives; with too few gems
+    /// nothing is paid and the screen stays.
+    /// </summary>
+    public void ReviveByGem()
+    {
+        int price = EntityPlayer.DeadNumber * 2;
+        if (GlobalData.gems < price)
+        {
+            HomeKey.showToast("You don't have enough Gem !");
+            return;
+        }
+        GlobalData.gems -= price;
+        Revive();
+    }
+
+    /// <summary>
+    /// The video button: the video calls Revive when watched.
+    /// </summary>
+    public void ReviveByVideo()
+    {
+        Platform.ShowVideoAd(gameObject.name, "Revive", gameObject);
+    }
+
+    /// <summary>
+    /// The player gets up with full health and food, and the HUD comes back.
+    /// </summary>
+    public void Revive()
+    {
+        MonoInstance<World>.instance.player.OnRecoveryAll();
+        NGUITools.SetActive(gameObject, false);
+        MonoInstance<GameSceneController>.instance.uiPlaying.Show();
     }
 
     public void OnInputFinished()

@@ -155,6 +155,7 @@ public class EntityPlayer : Entity
 			{
 				Dismount();
 			}
+			MonoInstance<GameSceneController>.instance.ShowDeadScreen();
 		}
 	}
 

@@ -16,6 +16,7 @@ public class GameSceneController : MonoInstance<GameSceneController>
 	public UIInAppPurchase uiInAppPurchase;
 	public UIPurchaseComfirmation uiPurchaseComfirmation;
 	public UIPanel uiMap;
+	public DeadMgr deadMgr;
 
 	public NewUITabItems newUITabItems;
 	public NewUITabTool newUITabTool;
@@ -76,6 +77,15 @@ public class GameSceneController : MonoInstance<GameSceneController>
 	{
 		uiPortal.Hide();
 		uiPlaying.Show();
+	}
+
+	/// <summary>
+	/// The death screen takes the place of the HUD; a revive brings the HUD back.
+	/// </summary>
+	public void ShowDeadScreen()
+	{
+		uiPlaying.Hide();
+		NGUITools.SetActive(deadMgr.gameObject, true);
 	}
 
 	/// <summary>
