@@ -225,6 +225,11 @@ public class WorldDataFile
 
 		MonoInstance<GameSceneController>.instance.uiPlaying.RefreshShortPackage();
 		MonoInstance<GameSceneController>.instance.uiPlaying.SetSelect(int.Parse(values["selected"]), false);
+		// A player who left dead comes back to the death screen.
+		if (player.IsDead)
+		{
+			MonoInstance<GameSceneController>.instance.ShowDeadScreen();
+		}
 	}
 
 	/// <summary>

@@ -140,15 +140,21 @@ public class SaveWorldTests : GameTest
 		Assert.True(missions.MissionNodes[0].mission.isFinished);
 	}
 
+	// A new world starts fresh after another was left dead on its third death, the dead player
+	// comes back to the death screen, and a boss stage saves nothing.
 	[Fact]
-	public void ANewWorldStartsFreshAndABossStageSavesNothing()
+	public void ANewWorldStartsFreshADeadPlayerStaysDeadAndABossStageSavesNothing()
 	{
 		World world = Enter(10);
-		world.player.health = 5;
 		EntityPlayer.DeadNumber = 2;
 		world.portalController.Register(new Vector3i(3, 60, 4));
 		world.itemPackage.RemoveItem(129, 140);
-		Leave();
+		world.player.OnDamage(DamageType.Entity, 100);
+		Run("frames 2", "click GameUI/uiDead/BtMenu");
+		for (int i = 0; i < 300 && EngineHost.currentScene != Scenes.Main; i++)
+		{
+			EngineHost.Frame();
+		}
 
 		world = Enter(11);
 		Assert.Equal(20f, world.player.health);
@@ -162,5 +168,12 @@ public class SaveWorldTests : GameTest
 		world.isInBossStage = false;
 		Run("call World OnApplicationPause true");
 		Assert.True(File.Exists(save));
+		Leave();
+
+		world = Enter(10, 2);
+		Assert.True(world.player.IsDead);
+		Assert.Equal(3, EntityPlayer.DeadNumber);
+		Assert.True(EngineHost.Find("GameUI/uiDead").activeInHierarchy);
+		Assert.True(EngineHost.Find("GameUI/uiDead/BtMenu").activeInHierarchy);
 	}
 }
