@@ -104,6 +104,8 @@ public static partial class Scenes
 		EngineHost.LeaveEmpty(tutorialManager, "entityEnemy");
 		EngineHost.LeaveEmpty(tutorialManager, "entityToBeTamed");
 		EngineHost.LeaveEmpty(tutorialManager, "entitySummoned");
+		// The tutorial's wheat ripens once the screen has come back from the dark.
+		game.blackMask.onFinished.Add(new EventDelegate(tutorialManager, "ChangeAfterDark"));
 		Look(cameraController, input, game.uiPlaying, game.uiMap);
 	}
 

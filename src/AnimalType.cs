@@ -6,7 +6,7 @@
 public enum AnimalType
 {
 	hen,
-	horse,
+	animal1,
 	animal2,
 	animal3,
 	animal4,
@@ -17,7 +17,8 @@ public enum AnimalType
 	animal9,
 	animal10,
 	animal11,
-	animal12,
+	// The mount tutorial finds its horse as entity 12.
+	horse,
 	animal13,
 	animal14,
 	animal15,

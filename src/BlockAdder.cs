@@ -56,6 +56,11 @@ public class BlockAdder
 		{
 			return false;
 		}
+		// A tutorial building step may refuse a block outside its marked cells.
+		if (world.isTutorial && !MonoInstance<TutorialManager>.instance.CheckBuildingComplete(currentBlockType, target))
+		{
+			return false;
+		}
 		Chunk chunk = map.GetChunk(target.x >> 4, target.z >> 4);
 		int x = target.x & 15;
 		int z = target.z & 15;
@@ -105,6 +110,10 @@ public class BlockAdder
 				lit.isLightDirt = false;
 				lit.markedUpdate = true;
 			}
+		}
+		if (world.isTutorial)
+		{
+			MonoInstance<TutorialManager>.instance.InsertPlacedBlock(currentBlockType);
 		}
 		return true;
 	}

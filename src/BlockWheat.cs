@@ -34,6 +34,17 @@ public class BlockWheat : BlockCrop
 	}
 	
 	
+	/// <summary>
+	/// The tutorial ripens and shows the wheat it sowed (a map position).
+	/// </summary>
+	public override void OnBlockAdd(World world, int worldX, int worldY, int worldZ)
+	{
+		if (world.isTutorial)
+		{
+			MonoInstance<TutorialManager>.instance.WheatPos = new Vector3i(worldX, worldY, worldZ);
+		}
+	}
+
 	public override void GenBlockMesh(MeshGenerator meshGenerator, Map map, int blockX, int blockY, int blockZ, Chunk chunk, int x, int y, int z, byte blockLight)
 	{
 		meshGenerator.AddWheat (chunk, blockX, blockY, blockZ, x, y, z, blockLight);

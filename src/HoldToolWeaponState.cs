@@ -1,7 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Holding a tool or weapon; BlockRemover reads its property for the digging speed.
+/// Holding a tool or weapon; BlockRemover reads its property for the digging speed. A tap with the
+/// hoe (a Reversed tool) ploughs grass land or dirt with air above into farm land.
 /// </summary>
 public class HoldToolWeaponState : HandState
 {
@@ -10,6 +11,34 @@ public class HoldToolWeaponState : HandState
 	public override ItemToolProperty GetToolProperty()
 	{
 		return this.toolProperty;
+	}
+
+	public override void OnInputClick(Vector2 touchPos)
+	{
+		if (toolProperty == null || toolProperty.toolType != ToolType.Reversed)
+		{
+			return;
+		}
+		HandState.handHolder.OnHit();
+		PhysicsHelper.RayHitInfo rayHitInfo;
+		if (!PhysicsHelper.RayCast(Camera.mainCamera.ScreenPointToRay(touchPos), out rayHitInfo, this.rayCastDistance, true) || !rayHitInfo.blockEntityUnion.IsBlock())
+		{
+			return;
+		}
+		World world = MonoInstance<World>.instance;
+		Vector3i pos = rayHitInfo.hitAABB.getPos() + world.centerAxis;
+		BlockType type = world.map.GetBlockType(pos.x, pos.y, pos.z);
+		if ((type != BlockType.GrassLand && type != BlockType.Dirt) || !world.map.IsBlockExist(pos.x, pos.y + 1, pos.z) || world.map.GetBlockType(pos.x, pos.y + 1, pos.z) != BlockType.Air)
+		{
+			return;
+		}
+		world.map.SetBlockType(pos.x, pos.y, pos.z, BlockType.FarmLand);
+		world.map.GetChunk(pos.x >> 4, pos.z >> 4).isBlockDirty = true;
+		world.map.MarkBlockUpdate(pos.x, pos.y, pos.z);
+		if (world.isTutorial)
+		{
+			MonoInstance<TutorialManager>.instance.IsPloughed = true;
+		}
 	}
 
 	protected override void SetProperty(ItemCommonProperty itemProperty)

@@ -85,6 +85,10 @@ public class TamedEntityManager : MonoBehaviour
 			UnlockTamedEntity(index);
 			tamedEntities[index] = entity;
 		}
+		if (MonoInstance<World>.instance.isTutorial)
+		{
+			MonoInstance<TutorialManager>.instance.IsTamed = true;
+		}
 	}
 
 	public FeedController GetFeedController(int index)

@@ -218,14 +218,22 @@ public class World : MonoInstance<World>
 		{
 			return;
 		}
+		// A tutorial map keeps its blocks still until a step enables their updates.
+		bool blocksTick = !isTutorial || MonoInstance<TutorialManager>.instance.EnableUpdate;
 		tickTime += Time.deltaTime;
 		if (tickTime >= TICK_INTERVAL)
 		{
 			tickTime -= TICK_INTERVAL;
-			map.UpdateTick(this);
+			if (blocksTick)
+			{
+				map.UpdateTick(this);
+			}
 			map.SpawnMonster(this);
 		}
-		map.RandomUpdateTick(this);
+		if (blocksTick)
+		{
+			map.RandomUpdateTick(this);
+		}
 		map.GenMesh(this);
 		saveTime += Time.deltaTime;
 		if (saveTime >= SAVE_INTERVAL)

@@ -1,4 +1,5 @@
 // Stand-in for the NGUI UI library: UITweener, the base of the tweens; animates over duration seconds of real time.
+using System.Collections.Generic;
 using UnityEngine;
 
 public abstract class UITweener : MonoBehaviour
@@ -12,6 +13,8 @@ public abstract class UITweener : MonoBehaviour
 
 	public Style style = Style.Once;
 	public float duration = 1f;
+	// Run when a single play reaches its end.
+	public List<EventDelegate> onFinished = new List<EventDelegate>();
 
 	private float mFactor;
 	// Signed: negative while playing in reverse.
@@ -74,6 +77,7 @@ public abstract class UITweener : MonoBehaviour
 			mFactor = Mathf.Clamp01(mFactor);
 			Sample(mFactor, true);
 			enabled = false;
+			EventDelegate.Execute(onFinished);
 		}
 		else
 		{
