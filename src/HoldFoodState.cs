@@ -51,8 +51,11 @@ public class HoldFoodState : HandState
 					}
 					else
 					{
+						// A tamed creature is mounted, as with the other hands (the mount tutorial
+						// rides the horse it has just fed).
 						if (entityLiving.isTamed)
 						{
+							HandState.player.Mount(entityLiving, true);
 							return;
 						}
 						rayHitInfo.blockEntityUnion.entity.OnDamage(DamageType.Entity, HandState.player.GetDamage());

@@ -166,10 +166,33 @@ public class NewUIPlaying : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Shows the quick bar as the package now stands and holds the selected slot's item.
+	/// Fills the package with what the current tutorial's steps use (Tutorial_Package: tutorial,
+	/// item id, count), each put on the quick bar as a pick-up puts it (food through the food bag),
+	/// then shows the quick bar and holds the selected slot's item.
 	/// </summary>
 	public void InitialItemPackage()
 	{
+		World world = MonoInstance<World>.instance;
+		string[] rows = (Resources.Load("Tutorial_Package") as TextAsset).text.Trim().Split('\n');
+		for (int i = 1; i < rows.Length; i++)
+		{
+			string[] col = rows[i].Trim().Split(',');
+			int id = int.Parse(col[1]);
+			if (int.Parse(col[0]) != GlobalData.worldID)
+			{
+				continue;
+			}
+			if (MonoInstance<UIItemIconFactory>.instance.isFoodPack(id))
+			{
+				world.foodPackage.AddItem(id, int.Parse(col[2]), -1);
+				world.foodPackage.SwitchItem(IsEmptyPack(id), world.foodPackage.AddItemIndex(id));
+			}
+			else
+			{
+				world.itemPackage.AddItem(id, int.Parse(col[2]));
+				world.itemPackage.SwitchItem(IsEmptyPack(id), world.itemPackage.AddItemIndex(id));
+			}
+		}
 		ShowShortPackage();
 		RefreshShortPackage();
 		SetSelect(ItemPackage.IsSelected, false);
