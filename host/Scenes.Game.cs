@@ -100,6 +100,7 @@ public static partial class Scenes
 		TutorialManager tutorialManager = Root("Tutorial").AddComponent<TutorialManager>();
 		tutorialManager.inputHandler = input;
 		game.uiPause = Pause(ui, game, managers.GetComponent<TimeManager>(), tutorialManager);
+		Tutorial(tutorialManager, ui, game);
 		// The tutorials set their creatures when they start.
 		EngineHost.LeaveEmpty(tutorialManager, "entityEnemy");
 		EngineHost.LeaveEmpty(tutorialManager, "entityToBeTamed");

@@ -43,6 +43,7 @@ public static partial class Scenes
 		BuildMainPanel(main, shop);
 		BuildSelect(main);
 		BuildTutorialSelect(main);
+		TutorialMap();
 		BuildAchievement(main);
 		BuildSettings(main);
 		BuildDailyBonus(main);

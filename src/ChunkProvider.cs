@@ -8,7 +8,8 @@ using UnityEngine;
 /// SaveHelper.GetWorldPath(id): "world.txt" holds the line "seed,&lt;number&gt;", and each chunk that
 /// was ever loaded is a file "chunk_&lt;x&gt;_&lt;z&gt;.dat" (deflate: version byte, decorated flag,
 /// block ids, metadata, biome of each column). Light is not saved; it is recalculated on load.
-/// The same seed always gives the same terrain.
+/// The same seed always gives the same terrain. A tutorial instead reads the tutorial map, the
+/// same chunk files shipped as streaming assets, and saves nothing.
 /// </summary>
 public class ChunkProvider : MonoInstance<ChunkProvider>
 {
@@ -85,10 +86,10 @@ public class ChunkProvider : MonoInstance<ChunkProvider>
 
 	private void LoadChunk(Chunk chunk)
 	{
-		string path = GetChunkPath(chunk.chunkX, chunk.chunkZ);
-		if (File.Exists(path))
+		Stream saved = OpenChunk(chunk.chunkX, chunk.chunkZ);
+		if (saved != null)
 		{
-			using (BinaryReader reader = new BinaryReader(new DeflateStream(File.OpenRead(path), CompressionMode.Decompress)))
+			using (BinaryReader reader = new BinaryReader(new DeflateStream(saved, CompressionMode.Decompress)))
 			{
 				reader.ReadByte();
 				chunk.isDecorated = reader.ReadBoolean();
@@ -112,11 +113,31 @@ public class ChunkProvider : MonoInstance<ChunkProvider>
 				}
 			}
 		}
+		else if (MonoInstance<World>.instance.isTutorial)
+		{
+			// Outside the tutorial map there is nothing.
+			chunk.isDecorated = true;
+		}
 		else
 		{
 			GenerateTerrain(chunk);
 			chunk.isBlockDirty = true;
 		}
+	}
+
+	/// <summary>
+	/// The saved bytes of a chunk, or null: a tutorial reads the tutorial map's region files
+	/// (LoadWWWFile), any other world its own folder.
+	/// </summary>
+	private Stream OpenChunk(int chunkX, int chunkZ)
+	{
+		if (MonoInstance<World>.instance.isTutorial)
+		{
+			byte[] data;
+			return LoadWWWFile.Instance.tutorial_region_data.TryGetValue(GetChunkName(chunkX, chunkZ), out data) ? new MemoryStream(data) : null;
+		}
+		string path = GetChunkPath(chunkX, chunkZ);
+		return File.Exists(path) ? File.OpenRead(path) : null;
 	}
 
 	private static void Read(BinaryReader reader, byte[] array)
@@ -135,6 +156,12 @@ public class ChunkProvider : MonoInstance<ChunkProvider>
 
 	public void SaveChunk(Chunk chunk, bool waitForCompletion)
 	{
+		// A tutorial writes nothing back into its map or into the worlds.
+		if (MonoInstance<World>.instance.isTutorial)
+		{
+			chunk.isBlockDirty = false;
+			return;
+		}
 		using (BinaryWriter writer = new BinaryWriter(new DeflateStream(File.Create(GetChunkPath(chunk.chunkX, chunk.chunkZ)), CompressionLevel.Fastest)))
 		{
 			writer.Write(SAVE_VERSION);
@@ -148,7 +175,12 @@ public class ChunkProvider : MonoInstance<ChunkProvider>
 
 	private string GetChunkPath(int chunkX, int chunkZ)
 	{
-		return Path.Combine(worldPath, "chunk_" + chunkX + "_" + chunkZ + ".dat");
+		return Path.Combine(worldPath, GetChunkName(chunkX, chunkZ));
+	}
+
+	public static string GetChunkName(int chunkX, int chunkZ)
+	{
+		return "chunk_" + chunkX + "_" + chunkZ + ".dat";
 	}
 
 	/// <summary>

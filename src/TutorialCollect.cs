@@ -28,12 +28,11 @@ public class TutorialCollect : Tutorial {
                 Vector3 screenPos;
                 Vector3 pos = MonoInstance<FallObjectController>.instance.GetTargetPosition(itemID);
                 // A zero position means no dropped item was found, so the cutout stays centred.
-                pos.y += 0.1f;
-
                 if (pos == Vector3.zero) {
                     MonoInstance<TutorialManager>.instance.trCutoutMask.localPosition = Vector3.zero;
                 }
                 else {
+                    pos.y += 0.1f;
                     screenPos = UnityEngine.Camera.main.WorldToScreenPoint(pos);
                     // For a point behind the camera, WorldToScreenPoint returns a negative z.
                     // Flipping the sign keeps the cutout on the near side.

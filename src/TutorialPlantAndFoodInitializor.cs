@@ -41,7 +41,7 @@ public class TutorialPlantAndFoodInitializor : ITutorialInitializor {
         tutorialList.Add(new TutorialSelectItem(GlobalStringManager.dict["tutorial_select_woodhoe"], Item.woodHoe.id));
         tutorialList.Add(new TutorialPlough(GlobalStringManager.dict["tutorial_plough"]));
         tutorialList.Add(new TutorialSetInputState(false, false, false, false, false, false, true, false));
-        tutorialList.Add(new TutorialSelectItem(GlobalStringManager.dict["tutorial_select_woodhoe"], 12));
+        tutorialList.Add(new TutorialSelectItem(GlobalStringManager.dict["tutorial_select_seed"], 12));
         tutorialList.Add(new TutorialPlaceBlock(GlobalStringManager.dict["tutorial_sow"], BlockType.Wheat));
         tutorialList.Add(new TutorialWheatGrowth(GlobalStringManager.dict["tutorial_wheat_growth"]));
         tutorialList.Add(new TutorialShowTargetWheat(Vector3.zero));

@@ -23,6 +23,7 @@ public class World : MonoInstance<World>
 	/// </summary>
 	public const float TICK_INTERVAL = 0.25f;
 	private const float SAVE_INTERVAL = 30f;
+	private const int TUTORIAL_CENTER_CHUNK = 4;
 
 	/// <summary>
 	/// The object each chunk's mesh is shown on (with a ChunkGameObject).
@@ -136,10 +137,19 @@ public class World : MonoInstance<World>
 
 	void Start()
 	{
-		MonoInstance<ChunkProvider>.instance.Open(GlobalData.worldID);
+		// A tutorial opens no world folder: its chunks are the tutorial map's, in chunks 2 to 5.
+		int centerChunk = 0;
+		if (isTutorial)
+		{
+			centerChunk = TUTORIAL_CENTER_CHUNK;
+		}
+		else
+		{
+			MonoInstance<ChunkProvider>.instance.Open(GlobalData.worldID);
+		}
 		MonoInstance<ParticleController>.instance.ResetRecycleDistance(map.chunkRectWidthX);
 		MonoInstance<AnimalCreator>.instance.IncreaseMaxCountByMapSize(GlobalData.mapSizeLevel);
-		map.InitializeGridChunks(0, 0);
+		map.InitializeGridChunks(centerChunk, centerChunk);
 		List<Chunk> chunks = map.GetAllChunks();
 		for (int i = 0; i < chunks.Count; i++)
 		{

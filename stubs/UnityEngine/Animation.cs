@@ -84,6 +84,15 @@ namespace UnityEngine
 			return state;
 		}
 
+		/// <summary>Adds a clip under a name, as the inspector's list of clips does.</summary>
+		public void AddClip(AnimationClip clip, string newName)
+		{
+			if (Find(newName) == null)
+			{
+				States.Add(new AnimationState(this, clip, newName));
+			}
+		}
+
 		public AnimationState this[string name]
 		{
 			get

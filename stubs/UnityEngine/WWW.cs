@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.WWW: reads a local file at once ("file://" URL, plain path, or an APK "jar:file://...!/assets/x" URL mapped to the streaming-assets folder); no network.
+// Stand-in for UnityEngine.WWW: reads a local file at once ("file://" URL, plain path, or an APK "jar:file://...!/assets/x" URL mapped to the streaming-assets folder, the project's src/StreamingAssets/ copied next to the binaries); no network.
 using System;
 using System.IO;
 
