@@ -116,6 +116,7 @@ public static partial class Scenes
 	{
 		NewUIPlaying playing = Child<NewUIPlaying>(ui, "uiPlaying", true);
 		GameObject go = playing.gameObject;
+		go.AddComponent<UIPanel>();
 		playing.imgDropPercentage = Child<UISprite>(go, "imgDropPercentage", false);
 		Child<UIEventListener>(go, "joyStick", true).gameObject.AddComponent<JoyStick>();
 		playing.shortPackage = new GameObject("shortPackage");

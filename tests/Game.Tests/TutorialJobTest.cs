@@ -1,0 +1,73 @@
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+// Base of the tests of tutorials 4 to 6: enters a tutorial from the menu as the host's "call"
+// does, and follows its steps.
+public abstract class TutorialJobTest : GameTest
+{
+	protected World world;
+	// The steps before this one were done or passed.
+	int passed;
+
+	protected void EnterTutorial(int id)
+	{
+		GlobalDataFile.Init();
+		GlobalStringManager.Initialize();
+		EngineHost.LoadScene(Scenes.Main);
+		Run("frames 90", "call MainUI/uiTutorialSelect EnterTutorial " + id);
+		world = WaitLoaded();
+		Run("wait 2.2");
+		Assert.Equal(0, Index);
+	}
+
+	protected static TutorialManager Manager
+	{
+		get { return TutorialManager.instance; }
+	}
+
+	protected static int Index
+	{
+		get { return (int)typeof(TutorialManager).GetField("currentTutorialIndex", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Manager); }
+	}
+
+	// The name of the current step's class, without "Tutorial".
+	protected static string Step
+	{
+		get { return Index < Manager.tutorialList.Count ? Manager.tutorialList[Index].GetType().Name.Substring("Tutorial".Length) : "end"; }
+	}
+
+	// Runs the commands, then frames until the step after the current one is entered; a step that
+	// ended by itself already (a camera turn) is passed.
+	protected void Do(string step, params string[] lines)
+	{
+		for (; Step != step && passed < Index; passed++)
+		{
+			if (Manager.tutorialList[passed].GetType().Name == "Tutorial" + step)
+			{
+				passed++;
+				return;
+			}
+		}
+		Assert.Equal(step, Step);
+		int index = Index;
+		passed = index + 1;
+		Run(lines);
+		for (int i = 0; i < 300 && Index == index; i++)
+		{
+			Run("frames 1");
+		}
+		Assert.True(Index > index, "stuck at " + step);
+	}
+
+	// A tap a second after the step began, as the message steps wait for.
+	protected void Tap(string step)
+	{
+		Do(step, "wait 1.1", "touch 640 360");
+	}
+
+	protected void AssertNoException()
+	{
+		Assert.Equal("", string.Join("\n", log.FindAll(l => (l.StartsWith("Exception") || l.StartsWith("Error")) && !l.Contains("AnimalBehavior"))));
+	}
+}
