@@ -34,7 +34,8 @@ public class ItemConverter
 	}
 
 	/// <summary>
-	/// Puts one product into the package; false, adding nothing, when it does not fit.
+	/// Puts one product into the package, and on a free quick-bar slot as a pick-up does; false,
+	/// adding nothing, when it does not fit.
 	/// </summary>
 	public bool ClaimResult(Compound c)
 	{
@@ -43,6 +44,7 @@ public class ItemConverter
 			return false;
 		}
 		itemPackage.AddItem(c.itemTo, c.itemToCount);
+		itemPackage.SwitchItem(NewUIPlaying._instance.IsEmptyPack(c.itemTo), itemPackage.AddItemIndex(c.itemTo));
 		return true;
 	}
 }
