@@ -18,6 +18,9 @@ public static partial class Scenes
 		portal.mainBackground = PortalTab(portal, "mainBackground", PortalType.Main, out portal.mainTitle);
 		portal.dungeonBackground = PortalTab(portal, "dungeonBackground", PortalType.Dungeon, out portal.dungeonTitle);
 		portal.btDungeonTab = portal.dungeonBackground.gameObject.AddComponent<UIButton>();
+		// The portal tutorial points at the dungeon tab through these.
+		portal.imgTabDungeon = portal.dungeonBackground;
+		portal.imgDungeonTitle = portal.dungeonTitle;
 
 		portal.portalList = Child<UIScrollView>(go, "portalList", true);
 		portal.listFirstPos = new GameObject("listFirstPos").transform;

@@ -146,6 +146,9 @@ public class World : MonoInstance<World>
 		if (isTutorial)
 		{
 			centerChunk = TUTORIAL_CENTER_CHUNK;
+			// The map's old portal, which the portal tutorial travels to, stands built and active.
+			portalController.Register(new Vector3i(55, 33, 49));
+			portalController.GetPortalList(PortalType.NormalPortal)[0].isActive = true;
 		}
 		else
 		{
