@@ -66,6 +66,18 @@ public abstract class TutorialJobTest : GameTest
 		Do(step, "wait 1.1", "touch 640 360");
 	}
 
+	// Turns the camera to the top of the ground cell at x, z (y 32), as a player aims a tap.
+	protected void Aim(int x, int z)
+	{
+		world.player.SetRotation(Quaternion.LookRotation(new Vector3(x + 0.5f, 33f, z + 0.5f) - world.player.trCamera.position));
+	}
+
+	// The quick-bar slot that shows id, held.
+	protected string Slot(int id)
+	{
+		return "hold GameUI/uiPlaying/shortPackage/" + GameSceneController.instance.uiPlaying.GetItemEntry(id).name;
+	}
+
 	protected void AssertNoException()
 	{
 		Assert.Equal("", string.Join("\n", log.FindAll(l => (l.StartsWith("Exception") || l.StartsWith("Error")) && !l.Contains("AnimalBehavior"))));

@@ -7,12 +7,6 @@ public class TutorialPlantTests : TutorialJobTest
 {
 	const string Window = "GameUI/uiConverter";
 
-	// The quick-bar slot that shows id.
-	string Slot(int id)
-	{
-		return "hold GameUI/uiPlaying/shortPackage/" + GameSceneController.instance.uiPlaying.GetItemEntry(id).name;
-	}
-
 	[Fact]
 	public void WheatIsSownHarvestedAndBakedIntoBreadThatIsEaten()
 	{
@@ -22,9 +16,10 @@ public class TutorialPlantTests : TutorialJobTest
 		Do("Collect", "wait 1", "stick 0 100", "wait 0.5", "stick 0 0");
 		Do("SetInputState");
 		Do("SelectItem", Slot(Item.woodHoe.id), "release");
-		// Down at the bare grass land beside the tall grass.
-		world.player.SetRotation(Quaternion.Euler(60, 90, 0));
+		// Bare grass land beside the tall grass.
+		Aim(73, 71);
 		Do("Plough", "touch 640 360");
+		Assert.Equal(BlockType.FarmLand, world.map.GetBlockType(73, 32, 71));
 		Do("SetInputState");
 		Do("SelectItem", Slot(12), "release");
 		Do("PlaceBlock", "touch 640 360");
@@ -33,11 +28,11 @@ public class TutorialPlantTests : TutorialJobTest
 		Assert.Equal(BlockWheat.MAX_META_DATA, world.map.GetBlockMetaData(wheat.x, wheat.y, wheat.z));
 		Do("ShowTargetWheat");
 		Do("Digging", "hold 640 360", "frames 10", "release");
-		Do("Collect", "wait 1");
+		Do("Collect", "wait 1", "stick 0 100", "wait 0.4", "stick 0 0");
 		Do("SetInputState");
 		Do("SelectItem", Slot(241), "release");
 		// Beside the player, not where it stands.
-		world.player.SetRotation(Quaternion.Euler(50, 90, 0));
+		Aim(74, 73);
 		Do("PlaceBlock", "touch 640 360");
 		Do("ShowTargetOven");
 		Do("OpenOven", "touch 640 360", "frames 1");

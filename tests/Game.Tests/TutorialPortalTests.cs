@@ -7,17 +7,6 @@ public class TutorialPortalTests : TutorialJobTest
 {
 	const string Window = "GameUI/uiPortal";
 
-	// Turns the camera to the top of the floor cell at x, z, as a player aims a tap.
-	void Aim(int x, int z)
-	{
-		world.player.SetRotation(Quaternion.LookRotation(new Vector3(x + 0.5f, 33f, z + 0.5f) - world.player.trCamera.position));
-	}
-
-	string Slot(int id)
-	{
-		return "hold GameUI/uiPlaying/shortPackage/" + GameSceneController.instance.uiPlaying.GetItemEntry(id).name;
-	}
-
 	// From the start to the ring's step, with the ring's blocks in hand.
 	void ToRing()
 	{
