@@ -2,7 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// Holding a tool or weapon; BlockRemover reads its property for the digging speed. A tap with the
-/// hoe (a Reversed tool) ploughs grass land or dirt with air above into farm land.
+/// hoe (a Reversed tool) ploughs grass land or dirt with air above into farm land; with any other it
+/// hits.
 /// </summary>
 public class HoldToolWeaponState : HandState
 {
@@ -13,10 +14,17 @@ public class HoldToolWeaponState : HandState
 		return this.toolProperty;
 	}
 
+	public override float GetAdditionDamage()
+	{
+		return toolProperty != null ? toolProperty.damage : 0f;
+	}
+
 	public override void OnInputClick(Vector2 touchPos)
 	{
 		if (toolProperty == null || toolProperty.toolType != ToolType.Reversed)
 		{
+			// Any other tool or weapon hits what the tap points at, as the free hand does.
+			HandState.free.OnInputClick(touchPos);
 			return;
 		}
 		HandState.handHolder.OnHit();
