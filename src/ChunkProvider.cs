@@ -180,9 +180,14 @@ public class ChunkProvider : MonoInstance<ChunkProvider>
 
 	public void SaveChunk(Chunk chunk, bool waitForCompletion)
 	{
-		// The boss stage is never written over the world's chunks, and a tutorial writes nothing
-		// back into its map or into the worlds.
-		if (MonoInstance<World>.instance.isInBossStage || MonoInstance<World>.instance.isTutorial)
+		// A tutorial writes nothing back into its map or into the worlds.
+		if (MonoInstance<World>.instance.isTutorial)
+		{
+			chunk.isBlockDirty = false;
+			return;
+		}
+		// The boss stage is never written over the world's chunks.
+		if (MonoInstance<World>.instance.isInBossStage)
 		{
 			return;
 		}
