@@ -75,12 +75,12 @@ public class TutorialLoseHealth : Tutorial
 		MonoInstance<GameSceneController>.instance.uiPlaying.imgHealthBack.depth -= 24;
 		MonoInstance<GameSceneController>.instance.uiPlaying.imgHealthContainer.depth -= 24;
 
-		// Slot 0 is emptied, a wooden sword is added, and then slot 0 is swapped with slot 7. This
-		// puts a sword where the next select step expects it, whatever the chest and craft steps
-		// left behind.
+		// Slot 0 is emptied, a wooden sword is added, and then slot 0 shows the package's first
+		// sword. This puts a sword where the next select step expects it, whatever the chest and
+		// craft steps left behind.
 		MonoInstance<World>.instance.itemPackage.itemEntrys[0] = ItemPackageEntry.emptyPackageEntry;
 		MonoInstance<World>.instance.itemPackage.AddItem(Item.woodSword.id, 1, -1);
-		MonoInstance<World>.instance.itemPackage.SwitchItem(0, 7);
+		MonoInstance<World>.instance.itemPackage.SwitchItem(0, MonoInstance<World>.instance.itemPackage.AddItemIndex(Item.woodSword.id));
 	}
 	#endregion 方法
 }

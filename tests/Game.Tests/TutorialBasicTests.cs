@@ -1,0 +1,241 @@
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+// The first three tutorials on the tutorial map, entered from the menu and played with the
+// host's commands; "next" in the quit menu goes on to the following tutorial.
+public class TutorialBasicTests : GameTest
+{
+	const string ChestSlot = "GameUI/uiChest/uiChestPackage/itemScrollView/item";
+	const string PackSlot = "GameUI/uiChest/uiChestPlayerPackage/itemScrollView/item";
+	const string CraftTab = "GameUI/uiPackage/uiTabCrafting/";
+	const string Swipe = "hold 100 360\nhold 400 360\nhold 700 360\nhold 1000 360\nhold 1200 360\nrelease";
+	World world;
+
+	void Enter(int id)
+	{
+		GlobalDataFile.Init();
+		GlobalStringManager.Initialize();
+		EngineHost.LoadScene(Scenes.Main);
+		Run("frames 90", "call MainUI/uiTutorialSelect EnterTutorial " + id);
+		world = WaitLoaded();
+		Run("wait 2.2");
+	}
+
+	static int Index
+	{
+		get { return (int)typeof(TutorialManager).GetField("currentTutorialIndex", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(TutorialManager.instance); }
+	}
+
+	static string Step
+	{
+		get { return Index < TutorialManager.instance.tutorialList.Count ? TutorialManager.instance.tutorialList[Index].GetType().Name.Substring(8) : "end"; }
+	}
+
+	// Runs the commands, then frames until the step is over.
+	void Do(string step, params string[] lines)
+	{
+		Assert.Equal(step, Step);
+		int index = Index;
+		Run("frames 2");
+		foreach (string line in lines)
+		{
+			Run(line.Split('\n'));
+		}
+		for (int i = 0; i < 300 && Index == index; i++)
+		{
+			Run("frames 1");
+		}
+		Assert.True(Index > index, "stuck at " + step);
+	}
+
+	// Lets a camera step turn the view (unless it is done already).
+	void Show()
+	{
+		if (Step == "ShowTarget")
+		{
+			Do("ShowTarget");
+		}
+	}
+
+	// Walks with the joystick toward each point in turn until the step sees the player there.
+	void Walk(params float[] xz)
+	{
+		Assert.Equal("MoveToTarget", Step);
+		for (int p = 0; p < xz.Length && Step == "MoveToTarget"; p += 2)
+		{
+			for (int i = 0; i < 100 && Step == "MoveToTarget"; i++)
+			{
+				Vector3 to = new Vector3(xz[p], world.player.pos.y, xz[p + 1]) - world.player.pos;
+				if (to.magnitude < 1f)
+				{
+					break;
+				}
+				world.player.SetRotation(Quaternion.LookRotation(to));
+				Run("stick 0 100", "frames 3");
+			}
+		}
+		Run("stick 0 0", "frames 2");
+		Assert.NotEqual("MoveToTarget", Step);
+	}
+
+	// Places the held block in the cell as a tap on the face below it (or on the side, from the
+	// cell before it along z) does: World.AddBlockAt.
+	void Place(Vector3i cell)
+	{
+		bool below = world.map.GetBlockType(cell.x, cell.y - 1, cell.z) != BlockType.Air;
+		world.AddBlockAt(new Vector3(cell.x + 0.5f, below ? cell.y - 0.001f : cell.y + 0.5f, below ? cell.z + 0.5f : cell.z - 0.001f));
+	}
+
+	// Looks at a point of the world.
+	void Look(Vector3 point)
+	{
+		world.player.SetRotation(Quaternion.LookRotation(point - world.player.trCamera.position));
+	}
+
+	[Fact]
+	public void BasicTurnsMovesDigsTheTreeAndCollectsWoodThenNextIsBuild()
+	{
+		Enter(0);
+		Assert.Equal(new Vector3(72.5f, 33, 72.5f), world.player.pos);
+		Do("RotateCamera", Swipe, Swipe, Swipe, Swipe);
+		Do("Move", "stick 0 100", "frames 60", "stick 0 0");
+		Show();
+		Walk(70.5f, 62.5f);
+		Show();
+		Do("AutoDigging", "wait 0.5", "touch 640 360");
+		Assert.Equal(BlockType.Air, world.map.GetBlockType(68, 34, 62));
+		Show();
+		// Digging the ground is not the tree: the step stays.
+		Vector3 tree = world.player.trCamera.position + world.player.trCamera.forward;
+		Vector3 ground = new Vector3(world.player.pos.x, 32.5f, world.player.pos.z) + (world.player.pos - new Vector3(68.5f, 33, 62.5f)).normalized;
+		Look(ground);
+		Run("hold 640 360", "wait 4", "release");
+		Assert.Equal(BlockType.Air, world.map.GetBlockType(Mathf.FloorToInt(ground.x), 32, Mathf.FloorToInt(ground.z)));
+		Assert.Equal("Digging", Step);
+		Look(tree);
+		Do("Digging", "hold 640 360", "wait 4", "release");
+		Do("Collect", "stick 0 100", "frames 40", "stick 0 0");
+		Assert.Equal(2, world.itemPackage.GetItemCount(5));
+		Run("wait 2.1");
+		Assert.True(TutorialManager.instance.quitMenu.activeSelf);
+		Run("click GameUI/quitMenu/btNext");
+		world = WaitLoaded();
+		Assert.Equal(1, GlobalData.worldID);
+		Assert.True(world.isTutorial);
+		Assert.Equal(BlockType.Wood, world.map.GetBlockType(68, 34, 62));
+	}
+
+	[Fact]
+	public void BuildFillsTheHolesMeetsTheSnowmanAndFightsWithTheWoodenSword()
+	{
+		Enter(1);
+		Do("RotateCamera", Swipe, Swipe, Swipe, Swipe);
+		Assert.Equal(BlockType.AirWall, world.map.GetBlockType(60, 40, 64));
+		Do("Move", "stick 0 100", "frames 45", "stick 0 0");
+		Assert.Equal(BlockType.Air, world.map.GetBlockType(60, 40, 64));
+		Show();
+		Walk(64, 60, 60.5f, 47.5f);
+		Show();
+		Do("ShowHoles", "wait 1.1", "touch 640 360");
+		Do("OpenPackage", "click GameUI/uiPlaying/btPackage");
+		Do("SelectItemInPackage", "click GameUI/uiPackage/newUITabItems/shortPackage/item0/imgBack", "click GameUI/uiPackage/newUITabItems/itemScrollView/item0/imgBt");
+		Do("ClosePackage", "click GameUI/uiPackage/imgClose");
+		Do("SelectItem", "click GameUI/uiPlaying/shortPackage/item0");
+		// Each hint block is filled as a tap on the face next to it places the block
+		// (World.AddBlockAt), from below or, over the door, from the side. A block outside the
+		// marked cells does not count, and a filled hole dug out again is a hint block once more.
+		Place(new Vector3i(66, 33, 49));
+		Assert.Equal(BlockType.New_Wood_23, world.map.GetBlockType(66, 33, 49));
+		System.Collections.Generic.List<Vector3i> holes = new System.Collections.Generic.List<Vector3i>();
+		for (int y = 33; y <= 35; y++)
+		{
+			for (int x = 68; x <= 77; x++)
+			{
+				for (int z = 45; z <= 53; z++)
+				{
+					if (world.map.GetBlockType(x, y, z) == BlockType.HintStone)
+					{
+						holes.Add(new Vector3i(x, y, z));
+					}
+				}
+			}
+		}
+		Assert.Equal(29, holes.Count);
+		holes.GetRange(0, 28).ForEach(Place);
+		world.blockRemover.DigBlockAt(holes[0]);
+		Assert.Equal(BlockType.HintStone, world.map.GetBlockType(68, 33, 45));
+		Place(holes[28]);
+		Run("frames 2");
+		Assert.Equal("CompleteBuilding", Step);
+		Place(holes[0]);
+		Do("CompleteBuilding");
+		Run("frames 2");
+		Show();
+		Walk(62, 60, 58.5f, 70.5f);
+		FightTheSnowman();
+	}
+
+	[Fact]
+	public void CombatTakesPlanksAndSticksFromTheChestCraftsAWoodenSwordAndFights()
+	{
+		Enter(2);
+		Show();
+		Walk(75.5f, 65.5f);
+		Show();
+		Do("OpenChest", "touch 640 360");
+		Do("SelectItemInChest", "click " + ChestSlot + "0/imgBt");
+		Do("SwapItemToPackage", "click " + PackSlot + "6/imgBt");
+		Do("SelectItemInChest", "click " + ChestSlot + "1/imgBt");
+		Do("SwapItemToPackage", "click " + PackSlot + "7/imgBt");
+		Do("CloseChest", "click GameUI/uiChest/imgClose");
+		Show();
+		Walk(70.5f, 65.5f);
+		Show();
+		Do("OpenCraftTable", "touch 640 360");
+		NewUIItemCraftEntry sword = GameSceneController.instance.uiPackage.uiTabCrafting.GetCraftEntry(Item.woodSword.id);
+		Do("SelectCraft", "click " + CraftTab + sword.transform.parent.name + "/" + sword.name + "/imgBt");
+		Do("Craft", "click " + CraftTab + "imgCrafting");
+		Do("ClosePackage", "click GameUI/uiPackage/imgClose");
+		Show();
+		Walk(58.5f, 70.5f);
+		FightTheSnowman();
+	}
+
+	[Fact]
+	public void SkipOpensTheQuitMenuAndNextAfterTheLastTutorialGoesToTheTitleLeavingNoWorld()
+	{
+		Enter(5);
+		Assert.Same(TutorialManager.instance.btSkip, GameSceneController.instance.uiPause.btSkip);
+		Run("click Tutorial/btSkip");
+		Assert.True(TutorialManager.instance.quitMenu.activeSelf);
+		Assert.Equal(0f, Time.timeScale);
+		Run("click GameUI/quitMenu/btContinue");
+		Assert.False(TutorialManager.instance.quitMenu.activeSelf);
+		Assert.True(TutorialManager.instance.btSkip.activeSelf);
+		Assert.Equal(1f, Time.timeScale);
+		Run("click Tutorial/btSkip", "click GameUI/quitMenu/btNext", "frames 120");
+		Assert.NotNull(EngineHost.Find("MainUI"));
+		Assert.False(System.IO.Directory.Exists(SaveHelper.GetWorldPath(5)));
+	}
+
+	// The end of Build and Combat: the snowman comes, hurts the player and falls to the sword.
+	void FightTheSnowman()
+	{
+		Show();
+		Do("ShowEnemy", "wait 1.1", "touch 640 360");
+		Do("ShowHealth", "wait 1.1", "touch 640 360");
+		Do("GetAttacked", "wait 5");
+		Do("LoseHealth", "wait 1.1", "touch 640 360");
+		Do("SelectItem", "click GameUI/uiPlaying/shortPackage/item0");
+		EntityLiving snowman = TutorialManager.instance.entityEnemy;
+		for (int i = 0; i < 20 && snowman.gameObject.activeSelf; i++)
+		{
+			Look(snowman.pos + new Vector3(0, 1, 0));
+			Run("touch 640 360", "frames 10");
+		}
+		Assert.Equal("end", Step);
+		Run("wait 2.1");
+		Assert.True(TutorialManager.instance.quitMenu.activeSelf);
+	}
+}
