@@ -4,7 +4,7 @@ using Xunit;
 
 // Base of the tests of tutorials 4 to 6: enters a tutorial from the menu as the host's "call"
 // does, and follows its steps.
-public abstract class TutorialJobTest : GameTest
+public abstract class TutorialJobTest : GameTest, System.IDisposable
 {
 	protected World world;
 	// The steps before this one were done or passed.
@@ -76,6 +76,13 @@ public abstract class TutorialJobTest : GameTest
 	protected string Slot(int id)
 	{
 		return "hold GameUI/uiPlaying/shortPackage/" + GameSceneController.instance.uiPlaying.GetItemEntry(id).name;
+	}
+
+	// The quick-bar choice is kept for the next world: the next test starts from the first slot.
+	public new void Dispose()
+	{
+		ItemPackage.IsSelected = 0;
+		base.Dispose();
 	}
 
 	protected void AssertNoException()
