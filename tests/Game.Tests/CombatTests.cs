@@ -16,6 +16,7 @@ public class CombatTests : GameTest
 	{
 		GlobalStringManager.Initialize();
 		world = EnterWorld(1);
+		SendHagsAway();
 		feet = world.player.pos;
 		int x0 = Mathf.FloorToInt(feet.x), y0 = Mathf.FloorToInt(feet.y), z0 = Mathf.FloorToInt(feet.z);
 		for (int x = x0 - 12; x <= x0 + 12; x++)

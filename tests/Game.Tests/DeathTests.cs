@@ -15,6 +15,7 @@ public class DeathTests : GameTest
 	{
 		info = WorldInfoManager.CreateNewWorld();
 		world = EnterWorld(info.id, 0, 5);
+		SendHagsAway();
 		EntityPlayer.DeadNumber = 0;
 	}
 

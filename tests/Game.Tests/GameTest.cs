@@ -72,6 +72,18 @@ public abstract class GameTest : IDisposable
 		return WaitLoaded(frames);
 	}
 
+	// Sends the wild hags away and lets no more come, so that no stray shot hits the creatures or
+	// the player a test counts on.
+	protected void SendHagsAway()
+	{
+		AnimalCreator.instance.maxCountList[(int)AnimalType.hag] = 0;
+		foreach (EntityLiving hag in AnimalCreator.instance.usingEntityTable[(int)AnimalType.hag].ToArray())
+		{
+			hag.Recycle();
+		}
+		Run("frames 2");
+	}
+
 	public void Dispose()
 	{
 		EngineHost.onLog -= log.Add;

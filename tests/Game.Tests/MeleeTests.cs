@@ -11,6 +11,7 @@ public class MeleeTests : GameTest
 	EntityLiving Enter(AnimalType type)
 	{
 		world = EnterWorld(1);
+		SendHagsAway();
 		Vector3 feet = world.player.pos;
 		int x0 = Mathf.FloorToInt(feet.x), y0 = Mathf.FloorToInt(feet.y), z0 = Mathf.FloorToInt(feet.z);
 		for (int x = x0 - 12; x <= x0 + 12; x++)

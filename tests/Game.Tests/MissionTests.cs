@@ -14,6 +14,7 @@ public class MissionTests : GameTest
 		// The texts, as the loading scene reads them.
 		GlobalStringManager.Initialize();
 		world = EnterWorld(1, 0, 5);
+		SendHagsAway();
 	}
 
 	void Kill(AnimalType type, int count)

@@ -18,6 +18,7 @@ public class MountTests : GameTest
 		GlobalDataFile.Init();
 		GlobalStringManager.Initialize();
 		world = EnterWorld(1, 0, 5);
+		SendHagsAway();
 		Vector3 feet = world.player.pos;
 		int x0 = Mathf.FloorToInt(feet.x), y0 = Mathf.FloorToInt(feet.y), z0 = Mathf.FloorToInt(feet.z);
 		for (int x = x0 - 12; x <= x0 + 12; x++)
