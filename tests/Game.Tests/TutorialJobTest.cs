@@ -4,7 +4,7 @@ using Xunit;
 
 // Base of the tests of tutorials 4 to 6: enters a tutorial from the menu as the host's "call"
 // does, and follows its steps.
-public abstract class TutorialJobTest : GameTest
+public abstract class TutorialJobTest : GameTest, System.IDisposable
 {
 	protected World world;
 	// The steps before this one were done or passed.
@@ -64,6 +64,25 @@ public abstract class TutorialJobTest : GameTest
 	protected void Tap(string step)
 	{
 		Do(step, "wait 1.1", "touch 640 360");
+	}
+
+	// Turns the camera to the top of the ground cell at x, z (y 32), as a player aims a tap.
+	protected void Aim(int x, int z)
+	{
+		world.player.SetRotation(Quaternion.LookRotation(new Vector3(x + 0.5f, 33f, z + 0.5f) - world.player.trCamera.position));
+	}
+
+	// The quick-bar slot that shows id, held.
+	protected string Slot(int id)
+	{
+		return "hold GameUI/uiPlaying/shortPackage/" + GameSceneController.instance.uiPlaying.GetItemEntry(id).name;
+	}
+
+	// The quick-bar choice is kept for the next world: the next test starts from the first slot.
+	public new void Dispose()
+	{
+		ItemPackage.IsSelected = 0;
+		base.Dispose();
 	}
 
 	protected void AssertNoException()
