@@ -102,10 +102,13 @@ public static partial class Scenes
 		tutorialManager.inputHandler = input;
 		game.uiPause = Pause(ui, game, managers.GetComponent<TimeManager>(), tutorialManager);
 		HomeButton(game);
+		Tutorial(tutorialManager, ui, game);
 		// The tutorials set their creatures when they start.
 		EngineHost.LeaveEmpty(tutorialManager, "entityEnemy");
 		EngineHost.LeaveEmpty(tutorialManager, "entityToBeTamed");
 		EngineHost.LeaveEmpty(tutorialManager, "entitySummoned");
+		// The tutorial's wheat ripens once the screen has come back from the dark.
+		game.blackMask.onFinished.Add(new EventDelegate(tutorialManager, "ChangeAfterDark"));
 		Look(cameraController, input, game.uiPlaying, game.uiMap);
 	}
 
@@ -115,6 +118,7 @@ public static partial class Scenes
 	{
 		NewUIPlaying playing = Child<NewUIPlaying>(ui, "uiPlaying", true);
 		GameObject go = playing.gameObject;
+		go.AddComponent<UIPanel>();
 		playing.imgDropPercentage = Child<UISprite>(go, "imgDropPercentage", false);
 		Child<UIEventListener>(go, "joyStick", true).gameObject.AddComponent<JoyStick>();
 		playing.shortPackage = new GameObject("shortPackage");

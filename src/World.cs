@@ -23,6 +23,7 @@ public class World : MonoInstance<World>
 	/// </summary>
 	public const float TICK_INTERVAL = 0.25f;
 	private const float SAVE_INTERVAL = 30f;
+	private const int TUTORIAL_CENTER_CHUNK = 4;
 	/// <summary>
 	/// How far from the player's spawn in the boss stage the boss appears.
 	/// </summary>
@@ -140,13 +141,31 @@ public class World : MonoInstance<World>
 
 	void Start()
 	{
-		MonoInstance<ChunkProvider>.instance.Open(GlobalData.worldID);
+		// A tutorial opens no world folder: its chunks are the tutorial map's, in chunks 2 to 5.
+		int centerChunk = 0;
+		if (isTutorial)
+		{
+			centerChunk = TUTORIAL_CENTER_CHUNK;
+			// The map's old portal, which the portal tutorial travels to, stands built and active.
+			portalController.Register(new Vector3i(55, 33, 49));
+			portalController.GetPortalList(PortalType.NormalPortal)[0].isActive = true;
+		}
+		else
+		{
+			MonoInstance<ChunkProvider>.instance.Open(GlobalData.worldID);
+		}
 		MonoInstance<ParticleController>.instance.ResetRecycleDistance(map.chunkRectWidthX);
 		MonoInstance<AnimalCreator>.instance.IncreaseMaxCountByMapSize(GlobalData.mapSizeLevel);
 		// A saved world opens around the place the player left.
-		WorldDataFile.Read();
-		Vector3i start = WorldDataFile.GetPlayerBlock();
-		map.InitializeGridChunks(start.x >> 4, start.z >> 4);
+		if (WorldDataFile.Read())
+		{
+			Vector3i start = WorldDataFile.GetPlayerBlock();
+			map.InitializeGridChunks(start.x >> 4, start.z >> 4);
+		}
+		else
+		{
+			map.InitializeGridChunks(centerChunk, centerChunk);
+		}
 		List<Chunk> chunks = map.GetAllChunks();
 		for (int i = 0; i < chunks.Count; i++)
 		{
@@ -228,14 +247,22 @@ public class World : MonoInstance<World>
 		{
 			return;
 		}
+		// A tutorial map keeps its blocks still until a step enables their updates.
+		bool blocksTick = !isTutorial || MonoInstance<TutorialManager>.instance.EnableUpdate;
 		tickTime += Time.deltaTime;
 		if (tickTime >= TICK_INTERVAL)
 		{
 			tickTime -= TICK_INTERVAL;
-			map.UpdateTick(this);
+			if (blocksTick)
+			{
+				map.UpdateTick(this);
+			}
 			map.SpawnMonster(this);
 		}
-		map.RandomUpdateTick(this);
+		if (blocksTick)
+		{
+			map.RandomUpdateTick(this);
+		}
 		map.GenMesh(this);
 		saveTime += Time.deltaTime;
 		if (saveTime >= SAVE_INTERVAL)
