@@ -1,62 +1,15 @@
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
 // The first three tutorials on the tutorial map, entered from the menu and played with the
 // host's commands; "next" in the quit menu goes on to the following tutorial.
-public class TutorialBasicTests : GameTest
+public class TutorialBasicTests : TutorialJobTest
 {
 	const string ChestSlot = "GameUI/uiChest/uiChestPackage/itemScrollView/item";
 	const string PackSlot = "GameUI/uiChest/uiChestPlayerPackage/itemScrollView/item";
 	const string CraftTab = "GameUI/uiPackage/uiTabCrafting/";
-	const string Swipe = "hold 100 360\nhold 400 360\nhold 700 360\nhold 1000 360\nhold 1200 360\nrelease";
-	World world;
-
-	void Enter(int id)
-	{
-		GlobalDataFile.Init();
-		GlobalStringManager.Initialize();
-		EngineHost.LoadScene(Scenes.Main);
-		Run("frames 90", "call MainUI/uiTutorialSelect EnterTutorial " + id);
-		world = WaitLoaded();
-		Run("wait 2.2");
-	}
-
-	static int Index
-	{
-		get { return (int)typeof(TutorialManager).GetField("currentTutorialIndex", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(TutorialManager.instance); }
-	}
-
-	static string Step
-	{
-		get { return Index < TutorialManager.instance.tutorialList.Count ? TutorialManager.instance.tutorialList[Index].GetType().Name.Substring(8) : "end"; }
-	}
-
-	// Runs the commands, then frames until the step is over.
-	void Do(string step, params string[] lines)
-	{
-		Assert.Equal(step, Step);
-		int index = Index;
-		Run("frames 2");
-		foreach (string line in lines)
-		{
-			Run(line.Split('\n'));
-		}
-		for (int i = 0; i < 300 && Index == index; i++)
-		{
-			Run("frames 1");
-		}
-		Assert.True(Index > index, "stuck at " + step);
-	}
-
-	// Lets a camera step turn the view (unless it is done already).
-	void Show()
-	{
-		if (Step == "ShowTarget")
-		{
-			Do("ShowTarget");
-		}
-	}
+	// Four drags across the screen: more than the 120 degrees the first step asks.
+	static readonly string[] Swipes = string.Join("\n", System.Linq.Enumerable.Repeat("hold 100 360\nhold 400 360\nhold 700 360\nhold 1000 360\nhold 1200 360\nrelease", 4)).Split('\n');
 
 	// Walks with the joystick toward each point in turn until the step sees the player there.
 	void Walk(params float[] xz)
@@ -75,8 +28,8 @@ public class TutorialBasicTests : GameTest
 				Run("stick 0 100", "frames 3");
 			}
 		}
-		Run("stick 0 0", "frames 2");
-		Assert.NotEqual("MoveToTarget", Step);
+		Run("stick 0 0");
+		Do("MoveToTarget");
 	}
 
 	// Places the held block in the cell as a tap on the face below it (or on the side, from the
@@ -96,16 +49,16 @@ public class TutorialBasicTests : GameTest
 	[Fact]
 	public void BasicTurnsMovesDigsTheTreeAndCollectsWoodThenNextIsBuild()
 	{
-		Enter(0);
+		EnterTutorial(0);
 		Assert.Equal(new Vector3(72.5f, 33, 72.5f), world.player.pos);
-		Do("RotateCamera", Swipe, Swipe, Swipe, Swipe);
+		Do("RotateCamera", Swipes);
 		Do("Move", "stick 0 100", "frames 60", "stick 0 0");
-		Show();
+		Do("ShowTarget");
 		Walk(70.5f, 62.5f);
-		Show();
+		Do("ShowTarget");
 		Do("AutoDigging", "wait 0.5", "touch 640 360");
 		Assert.Equal(BlockType.Air, world.map.GetBlockType(68, 34, 62));
-		Show();
+		Do("ShowTarget");
 		// Digging the ground is not the tree: the step stays.
 		Vector3 tree = world.player.trCamera.position + world.player.trCamera.forward;
 		Vector3 ground = new Vector3(world.player.pos.x, 32.5f, world.player.pos.z) + (world.player.pos - new Vector3(68.5f, 33, 62.5f)).normalized;
@@ -124,22 +77,23 @@ public class TutorialBasicTests : GameTest
 		Assert.Equal(1, GlobalData.worldID);
 		Assert.True(world.isTutorial);
 		Assert.Equal(BlockType.Wood, world.map.GetBlockType(68, 34, 62));
+		AssertNoException();
 	}
 
 	[Fact]
 	public void BuildFillsTheHolesMeetsTheSnowmanAndFightsWithTheWoodenSword()
 	{
-		Enter(1);
-		Do("RotateCamera", Swipe, Swipe, Swipe, Swipe);
+		EnterTutorial(1);
+		Do("RotateCamera", Swipes);
 		Assert.Equal(BlockType.AirWall, world.map.GetBlockType(60, 40, 64));
 		Do("Move", "stick 0 100", "frames 45", "stick 0 0");
 		Assert.Equal(BlockType.Air, world.map.GetBlockType(60, 40, 64));
-		Show();
+		Do("ShowTarget");
 		Walk(64, 60, 60.5f, 47.5f);
-		Show();
+		Do("ShowTarget");
 		Do("ShowHoles", "wait 1.1", "touch 640 360");
 		Do("OpenPackage", "click GameUI/uiPlaying/btPackage");
-		Do("SelectItemInPackage", "click GameUI/uiPackage/newUITabItems/shortPackage/item0/imgBack", "click GameUI/uiPackage/newUITabItems/itemScrollView/item0/imgBt");
+		Do("SelectItemInPackage", "frames 2", "click GameUI/uiPackage/newUITabItems/shortPackage/item0/imgBack", "click GameUI/uiPackage/newUITabItems/itemScrollView/item0/imgBt");
 		Do("ClosePackage", "click GameUI/uiPackage/imgClose");
 		Do("SelectItem", "click GameUI/uiPlaying/shortPackage/item0");
 		// Each hint block is filled as a tap on the face next to it places the block
@@ -171,7 +125,7 @@ public class TutorialBasicTests : GameTest
 		Place(holes[0]);
 		Do("CompleteBuilding");
 		Run("frames 2");
-		Show();
+		Do("ShowTarget");
 		Walk(62, 60, 58.5f, 70.5f);
 		FightTheSnowman();
 	}
@@ -179,25 +133,25 @@ public class TutorialBasicTests : GameTest
 	[Fact]
 	public void CombatTakesPlanksAndSticksFromTheChestCraftsAWoodenSwordAndFights()
 	{
-		Enter(2);
-		Show();
+		EnterTutorial(2);
+		Do("ShowTarget");
 		Walk(75.5f, 65.5f);
-		Show();
+		Do("ShowTarget");
 		Do("OpenChest", "touch 640 360");
-		Do("SelectItemInChest", "click " + ChestSlot + "0/imgBt");
+		Do("SelectItemInChest", "frames 2", "click " + ChestSlot + "0/imgBt");
 		Do("SwapItemToPackage", "click " + PackSlot + "6/imgBt");
-		Do("SelectItemInChest", "click " + ChestSlot + "1/imgBt");
+		Do("SelectItemInChest", "frames 2", "click " + ChestSlot + "1/imgBt");
 		Do("SwapItemToPackage", "click " + PackSlot + "7/imgBt");
 		Do("CloseChest", "click GameUI/uiChest/imgClose");
-		Show();
+		Do("ShowTarget");
 		Walk(70.5f, 65.5f);
-		Show();
+		Do("ShowTarget");
 		Do("OpenCraftTable", "touch 640 360");
 		NewUIItemCraftEntry sword = GameSceneController.instance.uiPackage.uiTabCrafting.GetCraftEntry(Item.woodSword.id);
-		Do("SelectCraft", "click " + CraftTab + sword.transform.parent.name + "/" + sword.name + "/imgBt");
+		Do("SelectCraft", "frames 2", "click " + CraftTab + sword.transform.parent.name + "/" + sword.name + "/imgBt");
 		Do("Craft", "click " + CraftTab + "imgCrafting");
 		Do("ClosePackage", "click GameUI/uiPackage/imgClose");
-		Show();
+		Do("ShowTarget");
 		Walk(58.5f, 70.5f);
 		FightTheSnowman();
 	}
@@ -205,7 +159,7 @@ public class TutorialBasicTests : GameTest
 	[Fact]
 	public void SkipOpensTheQuitMenuAndNextAfterTheLastTutorialGoesToTheTitleLeavingNoWorld()
 	{
-		Enter(5);
+		EnterTutorial(5);
 		Assert.Same(TutorialManager.instance.btSkip, GameSceneController.instance.uiPause.btSkip);
 		Run("click Tutorial/btSkip");
 		Assert.True(TutorialManager.instance.quitMenu.activeSelf);
@@ -222,7 +176,7 @@ public class TutorialBasicTests : GameTest
 	// The end of Build and Combat: the snowman comes, hurts the player and falls to the sword.
 	void FightTheSnowman()
 	{
-		Show();
+		Do("ShowTarget");
 		Do("ShowEnemy", "wait 1.1", "touch 640 360");
 		Do("ShowHealth", "wait 1.1", "touch 640 360");
 		Do("GetAttacked", "wait 5");
@@ -237,5 +191,6 @@ public class TutorialBasicTests : GameTest
 		Assert.Equal("end", Step);
 		Run("wait 2.1");
 		Assert.True(TutorialManager.instance.quitMenu.activeSelf);
+		AssertNoException();
 	}
 }
