@@ -84,6 +84,26 @@ public abstract class GameTest : IDisposable
 		Run("frames 2");
 	}
 
+	// Makes the ground around the player's feet a flat stone field with air above, the player
+	// standing at its centre.
+	protected static void FlatField(World world)
+	{
+		Vector3 feet = world.player.pos;
+		int x0 = Mathf.FloorToInt(feet.x), y0 = Mathf.FloorToInt(feet.y), z0 = Mathf.FloorToInt(feet.z);
+		for (int x = x0 - 12; x <= x0 + 12; x++)
+		{
+			for (int z = z0 - 12; z <= z0 + 12; z++)
+			{
+				for (int y = y0 - 1; y <= y0 + 4; y++)
+				{
+					Vector3i at = new Vector3i(x, y, z) + world.centerAxis;
+					world.map.SetBlockType(at.x, at.y, at.z, y == y0 - 1 ? BlockType.Stone : BlockType.Air);
+				}
+			}
+		}
+		world.player.pos = new Vector3(x0 + 0.5f, y0, z0 + 0.5f);
+	}
+
 	public void Dispose()
 	{
 		EngineHost.onLog -= log.Add;

@@ -12,19 +12,7 @@ public class MeleeTests : GameTest
 	{
 		world = EnterWorld(1);
 		SendHagsAway();
-		Vector3 feet = world.player.pos;
-		int x0 = Mathf.FloorToInt(feet.x), y0 = Mathf.FloorToInt(feet.y), z0 = Mathf.FloorToInt(feet.z);
-		for (int x = x0 - 12; x <= x0 + 12; x++)
-		{
-			for (int z = z0 - 12; z <= z0 + 12; z++)
-			{
-				for (int y = y0 - 1; y <= y0 + 4; y++)
-				{
-					world.map.SetBlockType(x, y, z, y == y0 - 1 ? BlockType.Stone : BlockType.Air);
-				}
-			}
-		}
-		world.player.pos = new Vector3(x0 + 0.5f, y0, z0 + 0.5f);
+		FlatField(world);
 		Run("wait 1");
 		return AnimalCreator.instance.Create(new AnimalCreateRequest(type, world.player.pos + new Vector3(0, 0, 2), Quaternion.identity, 4, 0));
 	}

@@ -19,20 +19,7 @@ public class MountTests : GameTest
 		GlobalStringManager.Initialize();
 		world = EnterWorld(1, 0, 5);
 		SendHagsAway();
-		Vector3 feet = world.player.pos;
-		int x0 = Mathf.FloorToInt(feet.x), y0 = Mathf.FloorToInt(feet.y), z0 = Mathf.FloorToInt(feet.z);
-		for (int x = x0 - 12; x <= x0 + 12; x++)
-		{
-			for (int z = z0 - 12; z <= z0 + 12; z++)
-			{
-				for (int y = y0 - 1; y <= y0 + 4; y++)
-				{
-					Vector3i at = new Vector3i(x, y, z) + world.centerAxis;
-					world.map.SetBlockType(at.x, at.y, at.z, y == y0 - 1 ? BlockType.Stone : BlockType.Air);
-				}
-			}
-		}
-		world.player.pos = new Vector3(x0 + 0.5f, y0, z0 + 0.5f);
+		FlatField(world);
 		world.player.SetRotation(Quaternion.Euler(20, 0, 0));
 		Run("frames 5");
 	}
