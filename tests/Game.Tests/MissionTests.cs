@@ -24,13 +24,21 @@ public class MissionTests : GameTest
 		{
 			livings[i] = AnimalCreator.instance.Create(new AnimalCreateRequest(type, world.player.pos + new Vector3(3, 0, 0), Quaternion.identity, 4, 0));
 		}
-		// A creature takes one hit a second.
+		// A creature takes one hit a second, and one just taken back from the pool may still be in
+		// the second of its last hit.
 		Run("wait 1");
 		foreach (EntityLiving living in livings)
 		{
-			living.OnDamage(DamageType.Entity, 1000);
+			for (int i = 0; i < 3 && living.GetHealth() > 0; i++)
+			{
+				living.OnDamage(DamageType.Entity, 1000);
+				Run("frames 2");
+				if (living.GetHealth() > 0)
+				{
+					Run("wait 1");
+				}
+			}
 		}
-		Run("frames 2");
 		Assert.Equal(0f, livings[0].GetHealth());
 	}
 
@@ -110,6 +118,8 @@ public class MissionTests : GameTest
 		Assert.Equal(coins, GlobalData.coins);
 		Assert.Same(hags, Active(1));
 
+		// Back to the game, whose time stands still while paused.
+		Run("click GameUI/uiPause/btClose");
 		Kill(AnimalType.hag, 1);
 		Run("click GameUI/uiPlaying/btPause", "click " + List + "/item0/btComfirm");
 		Assert.Equal(coins + 300, GlobalData.coins);
