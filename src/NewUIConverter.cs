@@ -182,14 +182,7 @@ public class NewUIConverter : MonoBehaviour
 
 	public NewUIItemCraftEntry GetCraftEntry(int itemID)
 	{
-		for (int i = 0; i < craftEntrys.Count; i++)
-		{
-			if (craftEntrys[i].gameObject.activeSelf && craftEntrys[i].compound.itemTo == itemID)
-			{
-				return craftEntrys[i];
-			}
-		}
-		return null;
+		return NewUIItemCraftEntry.Find(craftEntrys, itemID);
 	}
 
 	public NewUIItemPackageEntry GetFuelEntry(int itemID)

@@ -2,22 +2,12 @@ using UnityEngine;
 
 /// <summary>
 /// One recipe button in the crafting and converter lists: the product's icon and count, greyed
-/// out while the package lacks the materials.
+/// out while the package lacks the materials. Its frame, icon, count, selection and depth are a
+/// slot's.
 /// </summary>
-public class NewUIItemCraftEntry : MonoBehaviour
+public class NewUIItemCraftEntry : NewUIItemPackageEntry
 {
-	/// <summary>
-	/// How far SetDepthUp lifts the entry's widgets; ResetDepth takes it back, so calls are paired.
-	/// </summary>
-	private const int DEPTH_UP = 21;
-
-	public UISprite imgBack;
-	public UISprite imgBt;
-	public UILabel txtNum;
 	public GameObject ojUnavailable;
-
-	public string normalSpriteName;
-	public string selectedSpriteName;
 
 	[HideInInspector]
 	public Compound compound;
@@ -42,30 +32,18 @@ public class NewUIItemCraftEntry : MonoBehaviour
 		NGUITools.SetActive(ojUnavailable, !isAvailable);
 	}
 
-	public void SetSelected()
-	{
-		imgBack.spriteName = selectedSpriteName;
-	}
-
-	public void SetUnselected()
-	{
-		imgBack.spriteName = normalSpriteName;
-	}
-
 	/// <summary>
-	/// Lifts the entry above the tutorial mask.
+	/// The shown entry of the recipe for itemID, or null.
 	/// </summary>
-	public void SetDepthUp()
+	public static NewUIItemCraftEntry Find(System.Collections.Generic.List<NewUIItemCraftEntry> entries, int itemID)
 	{
-		imgBack.depth += DEPTH_UP;
-		imgBt.depth += DEPTH_UP;
-		txtNum.depth += DEPTH_UP;
-	}
-
-	public void ResetDepth()
-	{
-		imgBack.depth -= DEPTH_UP;
-		imgBt.depth -= DEPTH_UP;
-		txtNum.depth -= DEPTH_UP;
+		for (int i = 0; i < entries.Count; i++)
+		{
+			if (entries[i].gameObject.activeSelf && entries[i].compound.itemTo == itemID)
+			{
+				return entries[i];
+			}
+		}
+		return null;
 	}
 }
