@@ -7,7 +7,7 @@ public static partial class Scenes
 	static UIChest ChestWindow(GameObject ui, NewUIPlaying playing)
 	{
 		UIChest chest = Child<UIChest>(ui, "uiChest", false);
-		GameObject prefab = ChestSlotPrefab();
+		GameObject prefab = SlotPrefab<NewUIItemPackageEntry>("ChestItem");
 		chest.uiChestPackage = ChestGrid(chest, "uiChestPackage", prefab, 250);
 		chest.uiChestPlayerPackage = ChestGrid(chest, "uiChestPlayerPackage", prefab, -100);
 		chest.uiChestPackage.otherPackage = chest.uiChestPlayerPackage;
@@ -33,11 +33,12 @@ public static partial class Scenes
 		return grid;
 	}
 
-	// A slot: its frame (selected or not), the item's icon button, the count and the durability bar.
-	static GameObject ChestSlotPrefab()
+	// A slot prefab: its frame (selected or not), the item's icon button, the count and the
+	// durability bar; T is the slot's kind.
+	static GameObject SlotPrefab<T>(string name) where T : NewUIItemPackageEntry
 	{
-		GameObject prefab = EngineHost.CreatePrefab("ChestItem");
-		NewUIItemPackageEntry entry = prefab.AddComponent<NewUIItemPackageEntry>();
+		GameObject prefab = EngineHost.CreatePrefab(name);
+		T entry = prefab.AddComponent<T>();
 		entry.normalSpriteName = "slot";
 		entry.selectedSpriteName = "slotSelected";
 		entry.imgBack = prefab.AddComponent<UISprite>();

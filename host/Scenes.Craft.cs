@@ -13,14 +13,14 @@ public static partial class Scenes
 		package.uiTabCrafting = tab;
 		tab.prefabItem = craftEntry;
 		tab.itemPosOffset = new Vector2(100, 100);
-		tab.imgCrafting = CraftSprite(tab.gameObject, "imgCrafting", "btCraft");
+		tab.imgCrafting = SpriteChild(tab.gameObject, "imgCrafting", "btCraft", true);
 		tab.imgCrafting.gameObject.AddComponent<UIButton>().onClick.Add(new EventDelegate(tab.Craft));
-		tab.imgCraftingTitle = CraftSprite(tab.imgCrafting.gameObject, "imgCraftingTitle", "titleCraft");
+		tab.imgCraftingTitle = SpriteChild(tab.imgCrafting.gameObject, "imgCraftingTitle", "titleCraft", true);
 
 		// The package's crafting button is a tab button of the package's tab holder.
 		NewUITabHolder holder = package.uiTabHolder;
-		package.imgCrafting = CraftSprite(package.gameObject, "imgCrafting", "tabCraft");
-		package.imgCraftingTitle = CraftSprite(package.imgCrafting.gameObject, "imgCraftingTitle", "titleCraft");
+		package.imgCrafting = SpriteChild(package.gameObject, "imgCrafting", "tabCraft", true);
+		package.imgCraftingTitle = SpriteChild(package.imgCrafting.gameObject, "imgCraftingTitle", "titleCraft", true);
 		GameObject button = package.imgCrafting.gameObject;
 		tab.uiTabHolder = holder;
 		tab.tabIndex = holder.uiTabs.Length;
@@ -36,20 +36,20 @@ public static partial class Scenes
 		game.uiConverter = converter;
 		GameObject go = converter.gameObject;
 		converter.prefabCraftEntry = craftEntry;
-		converter.prefabFuelEntry = FuelEntryPrefab();
+		converter.prefabFuelEntry = SlotPrefab<NewUIItemPackageEntry>("FuelEntry");
 		converter.itemPosOffset = new Vector2(100, 100);
-		converter.imgClose = CraftSprite(go, "imgClose", "btClose");
+		converter.imgClose = SpriteChild(go, "imgClose", "btClose", true);
 		converter.imgClose.gameObject.AddComponent<UIButton>().onClick.Add(new EventDelegate(converter.Hide));
-		converter.imgBtAdd = CraftSprite(go, "imgBtAdd", "btAdd");
+		converter.imgBtAdd = SpriteChild(go, "imgBtAdd", "btAdd", true);
 		converter.imgBtAdd.gameObject.AddComponent<UIButton>().onClick.Add(new EventDelegate(converter.HandleAddCompoundEvent));
-		converter.imgAdd = CraftSprite(converter.imgBtAdd.gameObject, "imgAdd", "");
-		converter.imgFuelButton = CraftSprite(go, "imgFuelButton", "btFuel");
+		converter.imgAdd = SpriteChild(converter.imgBtAdd.gameObject, "imgAdd", "", true);
+		converter.imgFuelButton = SpriteChild(go, "imgFuelButton", "btFuel", true);
 		converter.imgFuelButton.gameObject.AddComponent<UIButton>().onClick.Add(new EventDelegate(converter.HandleFuelButtonEvent));
 		// The fuel list over a backdrop that closes it when tapped.
 		converter.ojDialogFuelList = new GameObject("ojDialogFuelList");
 		converter.ojDialogFuelList.transform.parent = go.transform;
 		converter.ojDialogFuelList.SetActive(false);
-		GameObject backdrop = CraftSprite(converter.ojDialogFuelList, "imgBackground", "dialogBack").gameObject;
+		GameObject backdrop = SpriteChild(converter.ojDialogFuelList, "imgBackground", "dialogBack", true).gameObject;
 		backdrop.AddComponent<UIEventListener>();
 		backdrop.AddComponent<UIConverterFuelBackgroundTouchEvent>();
 		converter.fuelScrollView = Child<UIScrollView>(converter.ojDialogFuelList, "fuelScrollView", true);
@@ -61,19 +61,12 @@ public static partial class Scenes
 		{
 			NewUIItemConverterEntry entry = Child<NewUIItemConverterEntry>(queue, "queue" + i, true);
 			entry.transform.localPosition = new Vector3(100 * i, 0, 0);
-			entry.imgBt = CraftSprite(entry.gameObject, "imgBt", "");
+			entry.imgBt = SpriteChild(entry.gameObject, "imgBt", "", true);
 			entry.imgBt.gameObject.AddComponent<UIEventListener>();
 			entry.imgBt.gameObject.AddComponent<UIConverterQueueSelectButtonEvent>();
-			entry.ojLock = CraftSprite(entry.gameObject, "ojLock", "lock").gameObject;
+			entry.ojLock = SpriteChild(entry.gameObject, "ojLock", "lock", true).gameObject;
 			converter.uiQueueEntrys[i] = entry;
 		}
-	}
-
-	static UISprite CraftSprite(GameObject parent, string name, string spriteName)
-	{
-		UISprite sprite = Child<UISprite>(parent, name, true);
-		sprite.spriteName = spriteName;
-		return sprite;
 	}
 
 	static T[] CraftAppend<T>(T[] array, T item)
@@ -83,35 +76,11 @@ public static partial class Scenes
 		return list.ToArray();
 	}
 
-	// A recipe button: its back, the product's icon (the button) and count, and the grey cover of
-	// a recipe whose materials are short.
+	// A recipe button: a slot with the grey cover of a recipe whose materials are short.
 	static GameObject CraftEntryPrefab()
 	{
-		GameObject prefab = EngineHost.CreatePrefab("CraftEntry");
-		NewUIItemCraftEntry entry = prefab.AddComponent<NewUIItemCraftEntry>();
-		entry.normalSpriteName = "slot";
-		entry.selectedSpriteName = "slotSelected";
-		entry.imgBack = prefab.AddComponent<UISprite>();
-		entry.imgBack.spriteName = entry.normalSpriteName;
-		entry.imgBt = CraftSprite(prefab, "imgBt", "");
-		entry.imgBt.gameObject.AddComponent<UIEventListener>();
-		entry.txtNum = Child<UILabel>(prefab, "txtNum", true);
-		entry.ojUnavailable = CraftSprite(prefab, "ojUnavailable", "unavailable").gameObject;
-		return prefab;
-	}
-
-	// A fuel slot: the item's icon (the button) and how many the package holds.
-	static GameObject FuelEntryPrefab()
-	{
-		GameObject prefab = EngineHost.CreatePrefab("FuelEntry");
-		NewUIItemPackageEntry entry = prefab.AddComponent<NewUIItemPackageEntry>();
-		entry.normalSpriteName = "slot";
-		entry.selectedSpriteName = "slotSelected";
-		entry.imgBack = prefab.AddComponent<UISprite>();
-		entry.imgBack.spriteName = entry.normalSpriteName;
-		entry.imgBt = CraftSprite(prefab, "imgBt", "");
-		entry.imgBt.gameObject.AddComponent<UIEventListener>();
-		entry.txtNum = Child<UILabel>(prefab, "txtNum", true);
+		GameObject prefab = SlotPrefab<NewUIItemCraftEntry>("CraftEntry");
+		prefab.GetComponent<NewUIItemCraftEntry>().ojUnavailable = SpriteChild(prefab, "ojUnavailable", "unavailable", true).gameObject;
 		return prefab;
 	}
 }

@@ -55,12 +55,12 @@ public static partial class Scenes
 	// The HUD's mount button with its two faces.
 	static void MountButton(NewUIPlaying playing)
 	{
-		UISprite button = CraftSprite(playing.gameObject, "objBtMount", "btMount");
+		UISprite button = SpriteChild(playing.gameObject, "objBtMount", "btMount", true);
 		button.gameObject.AddComponent<UIEventListener>();
 		button.gameObject.AddComponent<UIPlayingDismountButtonEvent>();
 		playing.objBtMount = button.gameObject;
-		playing.imgSummon = CraftSprite(button.gameObject, "imgSummon", "summon");
-		playing.imgDismount = CraftSprite(button.gameObject, "imgDismount", "dismount");
+		playing.imgSummon = SpriteChild(button.gameObject, "imgSummon", "summon", true);
+		playing.imgDismount = SpriteChild(button.gameObject, "imgDismount", "dismount", true);
 	}
 
 	// The mount tab: a page button for each mount with the arrows, the mount's model, the unlock
@@ -101,25 +101,25 @@ public static partial class Scenes
 		tab.pageNext = MountArrow(go, "pageNext", UIMountArrowButtonEvent.ArrowType.Succ);
 
 		tab.lockedGroup = Node(go, "lockedGroup");
-		tab.imgTameItem = CraftSprite(tab.lockedGroup, "imgTameItem", "");
-		tab.unlockMoneyType = CraftSprite(tab.lockedGroup, "unlockMoneyType", "");
+		tab.imgTameItem = SpriteChild(tab.lockedGroup, "imgTameItem", "", true);
+		tab.unlockMoneyType = SpriteChild(tab.lockedGroup, "unlockMoneyType", "", true);
 		tab.unlockPrice = Child<UILabel>(tab.lockedGroup, "unlockPrice", true);
 		MountTabButton(tab.lockedGroup, "btBuy", "btBuy", tab, "BuySelectedMount");
 
 		tab.unlockedGroup = Node(go, "unlockedGroup");
-		tab.imgFavorBack0 = CraftSprite(tab.unlockedGroup, "imgFavorBack0", "favorBack0");
-		tab.imgFavorBack1 = CraftSprite(tab.unlockedGroup, "imgFavorBack1", "favorBack1");
-		tab.imgFavorBack2 = CraftSprite(tab.unlockedGroup, "imgFavorBack2", "favorBack2");
-		tab.uiSummoningFavorability = CraftSprite(tab.unlockedGroup, "uiSummoningFavorability", "favor");
-		tab.uiSummoningLackFavorability = CraftSprite(tab.unlockedGroup, "uiSummoningLackFavorability", "favorLack");
+		tab.imgFavorBack0 = SpriteChild(tab.unlockedGroup, "imgFavorBack0", "favorBack0", true);
+		tab.imgFavorBack1 = SpriteChild(tab.unlockedGroup, "imgFavorBack1", "favorBack1", true);
+		tab.imgFavorBack2 = SpriteChild(tab.unlockedGroup, "imgFavorBack2", "favorBack2", true);
+		tab.uiSummoningFavorability = SpriteChild(tab.unlockedGroup, "uiSummoningFavorability", "favor", true);
+		tab.uiSummoningLackFavorability = SpriteChild(tab.unlockedGroup, "uiSummoningLackFavorability", "favorLack", true);
 		tab.imgFeedItem = MountTabButton(tab.unlockedGroup, "imgFeedItem", "feed", tab, "HandleFeedButtonEvent");
 		tab.txtFeedCount = Child<UILabel>(tab.imgFeedItem.gameObject, "txtFeedCount", true);
 		tab.imgSummonBack = MountTabButton(tab.unlockedGroup, "imgSummonBack", "btSummon", tab, "SelectSummoningMount");
-		tab.selectedMountFlag = CraftSprite(tab.imgSummonBack.gameObject, "selectedMountFlag", "check");
+		tab.selectedMountFlag = SpriteChild(tab.imgSummonBack.gameObject, "selectedMountFlag", "check", true);
 
 		tab.ojDialogFeedList = Node(go, "ojDialogFeedList");
 		tab.ojDialogFeedList.SetActive(false);
-		GameObject backdrop = CraftSprite(tab.ojDialogFeedList, "imgBackground", "dialogBack").gameObject;
+		GameObject backdrop = SpriteChild(tab.ojDialogFeedList, "imgBackground", "dialogBack", true).gameObject;
 		backdrop.AddComponent<UIEventListener>();
 		backdrop.AddComponent<UIMountFeedBackgroundTouchEvent>();
 		tab.feedItemList = Child<UIScrollView>(tab.ojDialogFeedList, "feedItemList", true);
@@ -139,7 +139,7 @@ public static partial class Scenes
 
 	static UISprite MountTabButton(GameObject parent, string name, string spriteName, NewUITabMount tab, string method)
 	{
-		UISprite sprite = CraftSprite(parent, name, spriteName);
+		UISprite sprite = SpriteChild(parent, name, spriteName, true);
 		sprite.gameObject.AddComponent<UIButton>().onClick.Add(new EventDelegate(tab, method));
 		return sprite;
 	}

@@ -37,7 +37,7 @@ public static partial class Scenes
 		button.index = index;
 		UISkillEntry entry = go.AddComponent<UISkillEntry>();
 		entry.buttonEvent = button;
-		entry.imgBack = CraftSprite(go, "imgBack", "skillBack");
+		entry.imgBack = SpriteChild(go, "imgBack", "skillBack", true);
 		entry.normalSpriteName = "skillBack";
 		entry.selectSpriteName = "skillBackSelected";
 		return entry;
