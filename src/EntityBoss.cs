@@ -9,6 +9,16 @@ public class EntityBoss : EntityLiving
 		return true;
 	}
 
+	// Like the hag's tree without panic, sun escape and wander: the boss casts at the player in
+	// range, waits its cool time, comes at him from afar and otherwise idles.
+	protected override void AddExtraBevTreeNode()
+	{
+		this.bevRoot.AddChildNode(new AnimalBehavior_MagicAttackTarget(this.bevRoot, null, this.attackDuration, this.cooltime));
+		this.bevRoot.AddChildNode(new AnimalBehavior_CoolDown(this.bevRoot));
+		this.bevRoot.AddChildNode(new AnimalBehavior_MoveToTarget(this.bevRoot, null));
+		this.bevRoot.AddChildNode(new AnimalBehavior_Idle(this.bevRoot, new UnityEngine.Vector2(2f, 4f), AnimalBehavior_Idle.IdleAnimationType.Idle));
+	}
+
 	/// <summary>
 	/// Health, damage and defense become the ratios of those of its kind, at full health.
 	/// </summary>

@@ -87,6 +87,7 @@ public class NewUIPlaying : MonoBehaviour
 		NGUITools.SetActive(gameObject, true);
 		RefreshMoney();
 		RefreshShortPackage();
+		SetSelect(ItemPackage.IsSelected, false);
 	}
 
 	public void Hide()
@@ -194,7 +195,6 @@ public class NewUIPlaying : MonoBehaviour
 			}
 		}
 		ShowShortPackage();
-		RefreshShortPackage();
 		SetSelect(ItemPackage.IsSelected, false);
 	}
 
@@ -264,6 +264,7 @@ public class NewUIPlaying : MonoBehaviour
 	public void ShowShortPackage()
 	{
 		NGUITools.SetActive(shortPackage, true);
+		RefreshShortPackage();
 	}
 
 	public void HideShortPackage()

@@ -102,8 +102,9 @@ public class NewUITabEquip: NewUITabBase {
 
     void RefreshPackage() {
         var listSize = 0;
-        // First pass counts matching armour so the row pool can be sized before it is filled.
-        for (var i = 0;i < uiPackage.itemPackage.currentCapacity; i++) {
+        // First pass counts matching armour so the row pool can be sized before it is filled. The
+        // quick bar only shows entries of the storage slots, so the scan starts after it.
+        for (var i = ItemPackage.SHORT_BAR_COUNT; i < uiPackage.itemPackage.currentCapacity; i++) {
             var entry = uiPackage.itemPackage.GetItemPackageEntry(i);
             if (entry != null) {
                 var itemProperty = Item.GetItemProperty(entry.id);
@@ -121,7 +122,7 @@ public class NewUITabEquip: NewUITabBase {
         }
 
         var listIndex = 0;
-        for (var i = 0; i < uiPackage.itemPackage.currentCapacity; i++) {
+        for (var i = ItemPackage.SHORT_BAR_COUNT; i < uiPackage.itemPackage.currentCapacity; i++) {
             // Guards against writing past the row pool if it was not grown.
             if (listIndex >= armorPackage.Length) {
                 break;

@@ -416,6 +416,7 @@ public class World : MonoInstance<World>
 			}
 			map.SaveDirtChunks();
 			WorldDataFile.Save();
+			GlobalDataFile.SaveData();
 		}
 	}
 

@@ -72,19 +72,18 @@ public class CraftTests : GameTest
 	public void WorkbenchRecipesNeedTheCraftingTable()
 	{
 		World world = Enter();
-		world.itemPackage.AddItem(33, 2);
-		world.itemPackage.AddItem(266, 1);
+		int ore = Count(world, 64);
+		world.itemPackage.AddItem(64, 4);
 		OpenCraftingTab();
-		Assert.Null(CraftEntry(Item.woodSword.id));
+		Assert.Null(CraftEntry(Item.compass.id));
 		GameSceneController.instance.uiPackage.gameObject.SetActive(false);
 		GameSceneController.instance.uiPlaying.Show();
 		Ahead(world, BlockType.CraftingTable);
 		Run("touch 640 360", "frames 2");
 		Assert.True(GameSceneController.instance.uiPackage.uiTabCrafting.gameObject.active);
-		Run("click " + Tab + "/" + CraftEntry(Item.woodSword.id) + "/imgBt", "click " + Tab + "/imgCrafting");
-		Assert.Equal(1, Count(world, Item.woodSword.id));
-		Assert.Equal(0, Count(world, 33));
-		Assert.Equal(0, Count(world, 266));
+		Run("click " + Tab + "/" + CraftEntry(Item.compass.id) + "/imgBt", "click " + Tab + "/imgCrafting");
+		Assert.Equal(1, Count(world, Item.compass.id));
+		Assert.Equal(ore, Count(world, 64));
 	}
 
 	[Fact]

@@ -54,8 +54,12 @@ public class DungeonTests : GameTest
 		Assert.Equal(100, boss.maxHealth);
 		Assert.Contains("imgBossHealth", Show("GameUI/uiPlaying/objBossHealth"));
 
-		world.player.pos = world.player.lastPosition = boss.pos + new Vector3(0, 0, -3);
-		Run("wait 1");
+		// The boss comes at a player in sight and hurts him.
+		world.player.pos = world.player.lastPosition = boss.pos + new Vector3(0, 0, -14);
+		float health = world.player.health;
+		Run("wait 8");
+		Assert.True(Vector3.Distance(boss.pos, world.player.pos) < 12);
+		Assert.True(world.player.health < health);
 		boss.OnDamage(DamageType.Entity, 1000f);
 		Run("wait 4");
 		Assert.Equal(coins + 100, GlobalData.coins);

@@ -72,13 +72,16 @@ public class PackageTests : GameTest
 		int torch = world.furnaturePackage.AddItemIndex((int)BlockType.Torch);
 		Assert.Equal("5", Label(Window + "newUITabFurniture/itemScrollView/item" + (torch - 6) + "/txtNum"));
 		Move("newUITabFurniture", 3, torch);
-		Run("click " + Window + "imgClose");
+		// The slot picked last in the package is the one in hand after closing it.
+		Run("click " + Window + "newUITabFurniture/shortPackage/item2/imgBack", "click " + Window + "imgClose");
 
 		Assert.True(EngineHost.Find("GameUI/uiPlaying").activeSelf);
 		Assert.Equal("icon12", Sprite("GameUI/uiPlaying/shortPackage/item2/imgBt"));
 		Assert.Equal("icon84", Sprite("GameUI/uiPlaying/shortPackage/item3/imgBt"));
-		Assert.Equal("slotSelected", Sprite("GameUI/uiPlaying/shortPackage/item3"));
-		Assert.Equal("slot", Sprite("GameUI/uiPlaying/shortPackage/item0"));
+		Assert.Equal("slotSelected", Sprite("GameUI/uiPlaying/shortPackage/item2"));
+		Assert.Equal("slot", Sprite("GameUI/uiPlaying/shortPackage/item3"));
+		Assert.Equal(12, world.handHolder.currentHoldItemId);
+		Run("click GameUI/uiPlaying/shortPackage/item3");
 		// The torch in hand lights the cell it is placed in.
 		Vector3i at = new Vector3i(Mathf.FloorToInt(world.player.pos.x), 110, Mathf.FloorToInt(world.player.pos.z)) + world.centerAxis;
 		Vector3 stone = Centre(world, at.x, 110, at.z, BlockType.Stone);
@@ -141,9 +144,12 @@ public class PackageTests : GameTest
 	public void WornArmourShowsRaisesDefenseLowersDamageAndGoesBackWhenTakenOff()
 	{
 		World world = Enter();
+		// As crafting gives it: in the bag and on a quick-bar slot, listed once.
 		world.itemPackage.AddItem(299, 1);
+		world.itemPackage.SwitchItem(1, world.itemPackage.AddItemIndex(299));
 		Run("click GameUI/uiPlaying/btPackage", "click " + Window + "uiTabHolder/tabEquip", "click " + Window + "uiTabEquip/armor1/imgBack");
 		Assert.Equal("1", Label(Window + "uiTabEquip/itemListView/ArmorItemEntry(Clone)/txtNum"));
+		Assert.Single(System.Text.RegularExpressions.Regex.Matches(Run("show " + Window + "uiTabEquip/itemListView"), "icon299"));
 		Run("click " + Window + "uiTabEquip/itemListView/ArmorItemEntry(Clone)/imgBack");
 
 		Assert.Equal("icon299", Sprite(Window + "uiTabEquip/armor1/imgBt"));

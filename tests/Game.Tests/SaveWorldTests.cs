@@ -59,6 +59,7 @@ public class SaveWorldTests : GameTest
 		world.tamedEntityManager.entitiesCanBeTamed[0].summoningFavorability = 42;
 		world.tamedEntityManager.selectedEntity = 0;
 		NewUIPlaying._instance.SetSelect(2, false);
+		GlobalData.coins = 280;
 		SkillManager skills = player.skillManager;
 		skills.AddExperience(215);
 		Assert.True(skills.LevelUpSkill(skills.skillTree.passiveSkills[4]));
@@ -67,6 +68,8 @@ public class SaveWorldTests : GameTest
 		for (int run = 0; run < 2; run++)
 		{
 			Leave();
+			// Coins earned in the world are saved with it.
+			Assert.Contains("coins=280", File.ReadAllText(Path.Combine(SaveHelper.savePath, "globaldata.txt")));
 			if (run == 1)
 			{
 				Restart();

@@ -181,6 +181,8 @@ public class TutorialBasicTests : TutorialJobTest
 		Do("ShowHealth", "wait 1.1", "touch 640 360");
 		Do("GetAttacked", "wait 5");
 		Do("LoseHealth", "wait 1.1", "touch 640 360");
+		// The quick bar shows the sword the last step put in slot 0.
+		Assert.Equal("icon256", EngineHost.Find("GameUI/uiPlaying/shortPackage/item0/imgBt").GetComponent<UISprite>().spriteName);
 		Do("SelectItem", "click GameUI/uiPlaying/shortPackage/item0");
 		EntityLiving snowman = TutorialManager.instance.entityEnemy;
 		for (int i = 0; i < 20 && snowman.gameObject.activeSelf; i++)
