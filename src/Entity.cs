@@ -40,6 +40,10 @@ public class Entity : MonoBehaviour
 	public AABB aabb;
 	public Vector3 velocity;
 	public Vector3 pushVelocity;
+	/// <summary>
+	/// The entities whose moves make up this one's push velocity.
+	/// </summary>
+	public List<Entity> pushedBy = new List<Entity>();
 	public Vector3 nextPosition;
 	public Vector3 lastPosition;
 	public Quaternion lastRotation;
@@ -301,7 +305,19 @@ public class Entity : MonoBehaviour
 			Entity other = touching[i].entity;
 			if (other != null)
 			{
-				other.pushVelocity = new Vector3(x / deltaTime, 0f, z / deltaTime);
+				// A push doesn't come back to an entity whose move is in it: that one gets this move alone.
+				Vector3 push = new Vector3(x / deltaTime, 0f, z / deltaTime);
+				other.pushedBy.Clear();
+				if (pushedBy.Contains(other))
+				{
+					push -= pushVelocity;
+				}
+				else
+				{
+					other.pushedBy.AddRange(pushedBy);
+				}
+				other.pushedBy.Add(this);
+				other.pushVelocity = push;
 			}
 		}
 	}

@@ -92,6 +92,30 @@ public class CreatureTests : MenuTest
 		Assert.Equal(0f, hag.velocity.x);
 	}
 
+	[Fact]
+	public void TwoHensPennedInOneCellDontPushEachOtherEverFaster()
+	{
+		Enter();
+		// A 1x1 pen five blocks east: stone on its four sides, 3 high.
+		int x0 = Mathf.FloorToInt(feet.x) + 5, y0 = Mathf.FloorToInt(feet.y), z0 = Mathf.FloorToInt(feet.z);
+		for (int i = 0; i < 12; i++)
+		{
+			int side = i % 4;
+			world.map.SetBlockType(x0 + (side == 0 ? 1 : side == 1 ? -1 : 0), y0 + i / 4, z0 + (side == 2 ? 1 : side == 3 ? -1 : 0), BlockType.Stone);
+		}
+		EntityHen first = Spawn<EntityHen>(AnimalType.hen, 5);
+		EntityHen second = Spawn<EntityHen>(AnimalType.hen, 5);
+		float most = 0f;
+		for (int s = 0; s < 60; s++)
+		{
+			Run("wait 1");
+			most = Mathf.Max(most, Mathf.Max(first.pushVelocity.magnitude, second.pushVelocity.magnitude));
+			Assert.True(most < 10, s + " s: " + first.pushVelocity + " " + second.pushVelocity);
+		}
+		// They still push each other aside.
+		Assert.True(most > 1, "pushed at " + most);
+	}
+
 	List<EntityLiving> Active(AnimalType type)
 	{
 		return new List<EntityLiving>(AnimalCreator.instance.usingEntityTable[(int)type]);
