@@ -214,7 +214,7 @@ public class NewUITabFlower : NewUITabBase
 
             // Tapping a storage slot while a quick-bar slot is selected swaps the two items, then
             // the drop preview is cancelled and the view redrawn.
-            if (currentSelect != -1 && uiPackage.itemPackage.GetItemPackageEntry(currentSelect) != null && ItemPackage.IsSelected >= 0 && ItemPackage.IsSelected < 6)
+            if (currentSelect != -1 && uiPackage.flowerPackage.GetItemPackageEntry(currentSelect) != null && ItemPackage.IsSelected >= 0 && ItemPackage.IsSelected < 6)
             {
                 uiPackage.flowerPackage.SwitchItem(ItemPackage.IsSelected, currentSelect);
                 NewUIPlaying._instance.SetSelect(ItemPackage.IsSelected,false);

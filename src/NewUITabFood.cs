@@ -87,12 +87,12 @@ public class NewUITabFood : NewUITabBase
     /// links.
     /// </summary>
     public void InstanceNewItems() {
-        if (itemEntrys.Length < uiPackage.itemPackage.currentCapacity) {
-            var newItmeEntrys = new NewUIItemPackageEntry[uiPackage.itemPackage.currentCapacity];
+        if (itemEntrys.Length < uiPackage.foodPackage.currentCapacity) {
+            var newItmeEntrys = new NewUIItemPackageEntry[uiPackage.foodPackage.currentCapacity];
             for (var i = 0; i < itemEntrys.Length; i++) {
                 newItmeEntrys[i] = itemEntrys[i];
             }
-            for (var i = itemEntrys.Length; i < uiPackage.itemPackage.currentCapacity; i++) {
+            for (var i = itemEntrys.Length; i < uiPackage.foodPackage.currentCapacity; i++) {
                 var go = NGUITools.AddChild(itemScrollView.gameObject, prefabItem);
                 newItmeEntrys[i] = go.GetComponent<NewUIItemPackageEntry>();
                 newItmeEntrys[i].imgBt.GetComponent<UIPackageItemSelectEvent>().uiTabFood = this;
@@ -100,7 +100,7 @@ public class NewUITabFood : NewUITabBase
                 SetItemPos(go.transform, index);
                 go.name = "item" + index;
             }
-            if (newItmeEntrys.Length == 56) {
+            if (newItmeEntrys.Length == 55) {
                 Destroy(ojAddItemPackage);
             }
             else {
@@ -249,7 +249,7 @@ public class NewUITabFood : NewUITabBase
             
             // A swap needs a quick-bar slot selected; after it the quick bar is updated and the
             // drop preview cancelled.
-            if (currentSelect != -1 && uiPackage.itemPackage.GetItemPackageEntry(currentSelect) != null && ItemPackage.IsSelected >= 0 && ItemPackage.IsSelected < 6)
+            if (currentSelect != -1 && uiPackage.foodPackage.GetItemPackageEntry(currentSelect) != null && ItemPackage.IsSelected >= 0 && ItemPackage.IsSelected < 6)
             {
                 uiPackage.foodPackage.SwitchItem(ItemPackage.IsSelected, currentSelect);
                 NewUIPlaying._instance.SetSelect(ItemPackage.IsSelected,false);

@@ -108,14 +108,14 @@ public class NewUITabFurniture : NewUITabBase
 	{
 		// This runs only when capacity has grown. Existing cells are kept and only the new slots
 		// get fresh cells.
-		if (itemEntrys.Length < uiPackage.itemPackage.currentCapacity)
+		if (itemEntrys.Length < uiPackage.furnaturePackage.currentCapacity)
 		{
-			NewUIItemPackageEntry[] array = new NewUIItemPackageEntry[uiPackage.itemPackage.currentCapacity];
+			NewUIItemPackageEntry[] array = new NewUIItemPackageEntry[uiPackage.furnaturePackage.currentCapacity];
 			for (int i = 0; i < itemEntrys.Length; i++)
 			{
 				array[i] = itemEntrys[i];
 			}
-			for (int j = itemEntrys.Length; j < uiPackage.itemPackage.currentCapacity; j++)
+			for (int j = itemEntrys.Length; j < uiPackage.furnaturePackage.currentCapacity; j++)
 			{
 				GameObject gameObject = NGUITools.AddChild(itemScrollView.gameObject, prefabItem);
 				array[j] = gameObject.GetComponent<NewUIItemPackageEntry>();
@@ -124,9 +124,8 @@ public class NewUITabFurniture : NewUITabBase
 				SetItemPos(gameObject.transform, num);
 				gameObject.name = "item" + num;
 			}
-			// This limit differs from the one in InstanceItems, so the expand button is removed at
-			// different counts depending on the path taken.
-			if (array.Length == 56)
+			// The same limit as in InstanceItems: Expand stops at 55 slots.
+			if (array.Length == 55)
 			{
 				Object.Destroy(ojAddItemPackage);
 			}
@@ -318,9 +317,8 @@ public class NewUITabFurniture : NewUITabBase
 			{
 				SetItemSpecific(Item.itemPropertyList[itemPackageEntry.id].description.specific);
 			}
-			// Clicking a storage slot while a quick-bar slot is active swaps the two items. The
-			// existence check reads the item package, but the swap runs in the furniture package.
-			if (currentSelect != -1 && uiPackage.itemPackage.GetItemPackageEntry(currentSelect) != null && ItemPackage.IsSelected >= 0 && ItemPackage.IsSelected < 6)
+			// Clicking a storage slot while a quick-bar slot is active swaps the two items.
+			if (currentSelect != -1 && uiPackage.furnaturePackage.GetItemPackageEntry(currentSelect) != null && ItemPackage.IsSelected >= 0 && ItemPackage.IsSelected < 6)
 			{
 				uiPackage.furnaturePackage.SwitchItem(ItemPackage.IsSelected, currentSelect);
 				// Keeps the in-game quick bar and any pending drop in step with the swap.

@@ -118,8 +118,8 @@ public class NewUITabItems : NewUITabBase
 				SetItemPos(gameObject.transform, num);
 				gameObject.name = "item" + num;
 			}
-			// This limit differs from the one in InstanceItems.
-			if (array.Length == 56)
+			// The same limit as in InstanceItems: Expand stops at 55 slots.
+			if (array.Length == 55)
 			{
 				Object.Destroy(ojAddItemPackage);
 			}

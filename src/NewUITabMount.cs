@@ -108,12 +108,12 @@ public class NewUITabMount : NewUITabBase
 
     /// <summary>
     /// Feed entries are matched to feedItemList by position, so entry i shows item feedItemList[i];
-    /// returns null when the item is not in the list.
+    /// returns null when the item is not in the list or sits past the last entry.
     /// </summary>
     public NewUIItemPackageEntry GetFeedEntry(int feedID)
     {
         FeedController feedController = tamedEntityManager.GetFeedController(selectedPage);
-        for (int i = 0; i < feedController.feedItemList.Count; i++)
+        for (int i = 0; i < feedController.feedItemList.Count && i < uiFeedEntrys.Length; i++)
         {
             if (feedController.feedItemList[i] == feedID)
             {

@@ -137,6 +137,13 @@ public class PackageTests : GameTest
 		Assert.Equal(41, GameSceneController.instance.newUITabItems.itemEntrys.Length);
 		Assert.NotNull(EngineHost.Find(Window + "newUITabItems/itemScrollView/item34"));
 		Assert.False(EngineHost.Find("GameUI/uiPurchaseComfirmation").activeSelf);
+
+		// The last slot that can be bought takes the button away.
+		world.itemPackage.currentCapacity = 54;
+		GlobalData.gems = 50;
+		Run("click " + Window + "newUITabItems/ojAddItemPackage", "click GameUI/uiPurchaseComfirmation/btConfirm");
+		Assert.Equal(55, world.itemPackage.currentCapacity);
+		Assert.Null(EngineHost.Find(Window + "newUITabItems/ojAddItemPackage"));
 		AssertNoException();
 	}
 
