@@ -423,7 +423,7 @@ public class EntityLiving : Entity
 		{
 			return;
 		}
-		if(damageType == DamageType.Entity && isRidable)
+		if((damageType & DamageType.Entity) == DamageType.Entity && isRidable)
 		{
 			// A hit from an entity wipes taming progress even though the damage may still be
 			// ignored below for a dead creature.

@@ -46,6 +46,7 @@ public class HoldFoodState : HandState
 					{
 						if (HandState.handHolder.currentHoldItemId == entityLiving.feedItemID && entityLiving.AddFavorability())
 						{
+							HandState.handHolder.RemoveCurrentHoldItem(false);
 							return;
 						}
 					}

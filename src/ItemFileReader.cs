@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.IO;
 using UnityEngine;
 using StringReader = System.IO.StringReader;
@@ -99,7 +100,7 @@ public class ItemFileReader
 						float foodSaturationLevelValue = 0;
 						if (!string.IsNullOrEmpty(colItem[13]))
 						{
-							foodSaturationLevelValue = float.Parse(colItem[13]);
+							foodSaturationLevelValue = float.Parse(colItem[13], CultureInfo.InvariantCulture);
 						}
 						// A food row with both values zero or blank gets the non-eatable
 						// constructor, so isEatable stays false.
@@ -248,7 +249,7 @@ public class ItemFileReader
                 // only.
                 if (i < 7)
                 {
-                    tmpSpeedRatioList[i - 1] = float.Parse(col[2]);
+                    tmpSpeedRatioList[i - 1] = float.Parse(col[2], CultureInfo.InvariantCulture);
                 }
             }
 

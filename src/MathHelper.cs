@@ -240,8 +240,13 @@ public class MathHelper
 			if(Mathf.Abs(speed_target-speed_me)<0.01f)
 			{
 				// With equal speeds the triangle is isosceles, so the target travels d / (2 cos
-				// angle). At angle 60 and d 10 this is 10.
+				// angle). At angle 60 and d 10 this is 10. A target moving away or sideways is never
+				// caught, so the target position is aimed at.
 				dis=hitLineLen/(2f*Mathf.Cos(hitLineDegree*Mathf.Deg2Rad));
+				if(dis<0f || float.IsInfinity(dis))
+				{
+					return hitPos;
+				}
 				Vector3 v_targetHit = velocity_hitvector * dis;
 				hitPos = targetPos + v_targetHit;
 				return hitPos;
@@ -278,9 +283,9 @@ public class MathHelper
 				}
 				else
 				{
-					// If both roots are negative the aim point is only one unit ahead along the
-					// heading.
-					t=1f;
+					// If both roots are negative there is no intercept, so the target position is
+					// aimed at.
+					t=0f;
 				}
 				Vector3 v_selfHit=velocity_hitvector*t;
 				return targetPos+v_selfHit;
@@ -305,9 +310,7 @@ public class MathHelper
 		// Clamped to 0..31, then 2^layerCount, so this is the mask of that one layer, e.g. 5 gives
 		// 32. It is not a count of layers.
 		layerCount=Mathf.Clamp(layerCount, 0, 31);
-		// At 31 the rounded 2^31 is past the int range, so the result there depends on the
-		// conversion.
-		return (LayerMask)(Mathf.RoundToInt(Mathf.Pow(2, layerCount)));
+		return (LayerMask)(1 << layerCount);
 	}
 	/// <summary>
 	/// Picks an index with the weights in p, at a resolution of 1/100. Weights are rounded to
@@ -439,11 +442,10 @@ public class MathHelper
 	[Obsolete("Use Rect.GetRandomPos() instead")]
 	public static Vector2 GetRandomPosInRect(Rect rect)
 	{
-		// A single t is used for both axes, so points lie on the diagonal from min to max, not
-		// across the whole area.
+		// Each axis takes its own t, so points fall across the whole area.
 		float t = UnityEngine.Random.Range(0f, 1f);
-		return new Vector2(rect.x, rect.y) * t 
-			 + new Vector2(rect.xMax, rect.yMax) * (1f - t);
+		float s = UnityEngine.Random.Range(0f, 1f);
+		return new Vector2(rect.x * t + rect.xMax * (1f - t), rect.y * s + rect.yMax * (1f - s));
 	}
 	/// <summary>
 	/// 得到两个vector的距离的平方

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using UnityEngine;
 
@@ -40,8 +41,8 @@ public class PlayerFileReader {
                 {
                     throw new IOException("Wrong data length");
                 }
-                arrowAttackRate_L1[i] = float.Parse(strArr2[1]);
-                arrowSpeed_L1[i] = float.Parse(strArr2[2]);
+                arrowAttackRate_L1[i] = float.Parse(strArr2[1], CultureInfo.InvariantCulture);
+                arrowSpeed_L1[i] = float.Parse(strArr2[2], CultureInfo.InvariantCulture);
             }
 
             HoldBowState.InitializeArrow(arrowSpeed_L1, arrowAttackRate_L1);
@@ -87,8 +88,8 @@ public class PlayerFileReader {
                     {
                         throw new IOException("Wrong data length");
                     }
-                    attackBuff[i1][i + 1] = float.Parse(strArr2[2]);
-                    defenseBuff[i1][i + 1] = float.Parse(strArr2[3]);
+                    attackBuff[i1][i + 1] = float.Parse(strArr2[2], CultureInfo.InvariantCulture);
+                    defenseBuff[i1][i + 1] = float.Parse(strArr2[3], CultureInfo.InvariantCulture);
                 }
             }
 
@@ -197,10 +198,10 @@ public class PlayerFileReader {
                     // '#' in the data stands for a comma, since a literal comma would split the
                     // field.
                     description = strArr3[7].Replace('#', ',');
-                    attackPower[i + 1] = float.Parse(strArr3[2]);
-                    incAttackPower[i + 1] = float.Parse(strArr3[3]);
+                    attackPower[i + 1] = float.Parse(strArr3[2], CultureInfo.InvariantCulture);
+                    incAttackPower[i + 1] = float.Parse(strArr3[3], CultureInfo.InvariantCulture);
                     attackPowerConsume[i + 1] = int.Parse(strArr3[6]);
-                    coolDownTime[i + 1] = float.Parse(strArr3[5]);
+                    coolDownTime[i + 1] = float.Parse(strArr3[5], CultureInfo.InvariantCulture);
                     manaConsume[i + 1] = int.Parse(strArr3[4]);
                     incAttackPowerConsume[i + 1] = int.Parse(strArr3[8]);
                 }
@@ -235,7 +236,7 @@ public class PlayerFileReader {
                     }
                     name = strArr3[0].ToUpper();
                     description = strArr3[4].Replace('#', ',');
-                    percentage[i + 1] = float.Parse(strArr3[2]);
+                    percentage[i + 1] = float.Parse(strArr3[2], CultureInfo.InvariantCulture);
                     consume[i + 1] = int.Parse(strArr3[3]);
                     upgradeConsume[i + 1] = int.Parse(strArr3[5]);
 

@@ -67,6 +67,8 @@ public class MountTests : GameTest
 		EntityLiving horse = Horse();
 		Feed(Item.orange.id, 2);
 		Assert.False(horse.isTamed);
+		// Each feed takes one orange.
+		Assert.Equal(8, world.itemPackage.itemEntrys[0].count);
 		Feed(Item.orange.id, 4);
 		Assert.True(horse.isTamed);
 		Assert.True(horse.saddle.enabled);

@@ -1,3 +1,4 @@
+using System.Globalization;
 using UnityEngine;
 using Xunit;
 
@@ -96,6 +97,29 @@ public class PlayUseTests : GameTest
 		Assert.True(world.player.hungerController.foodLevel > 4);
 		Assert.Equal(2, bread.count);
 		AssertNoException();
+	}
+
+	[Fact]
+	public void FoodGivesItsTablesSaturationUnderACommaLocale()
+	{
+		CultureInfo culture = CultureInfo.CurrentCulture;
+		CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+		try
+		{
+			World world = Enter();
+			// Read again, as the interlude reads it the first time through.
+			ItemFileReader.SetItemBasic();
+			Give(world, 1, Item.orange.id, 3);
+			world.player.hungerController.Reset(16, 0f, 0f);
+			Select(1);
+			Run("hold 640 360", "wait 2", "release");
+			// An orange gives food 4 at saturation 2.4: 4 * 2.4 * 2.
+			Assert.Equal(19.2f, world.player.hungerController.saturationLevel, 3);
+		}
+		finally
+		{
+			CultureInfo.CurrentCulture = culture;
+		}
 	}
 
 	[Fact]

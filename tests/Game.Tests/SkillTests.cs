@@ -1,3 +1,4 @@
+using System.Globalization;
 using UnityEngine;
 using Xunit;
 
@@ -62,6 +63,25 @@ public class SkillTests : GameTest
 		Assert.Equal(1f, skills.PickaxeSpeedUp);
 		Assert.Equal(ProjectileType.Arrow, skills.magicType);
 		Assert.Equal("0", Label(Tab + "/combat/skill0/skillLevel"));
+	}
+
+	[Fact]
+	public void ACommaLocaleReadsTheSkillTablesDecimalsAlike()
+	{
+		CultureInfo culture = CultureInfo.CurrentCulture;
+		CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+		try
+		{
+			Enter();
+			skills.AddExperience(10);
+			Open();
+			Upgrade("passive/skill4");
+			Assert.Equal(1.1f, skills.PickaxeSpeedUp, 3);
+		}
+		finally
+		{
+			CultureInfo.CurrentCulture = culture;
+		}
 	}
 
 	[Fact]
