@@ -66,9 +66,9 @@ public class BlockLavaFlow : BlockLavaStill
                     case BlockType.LavaStill:
                         int neighborMetaData = map.GetBlockMetaData(offsetX, worldY, offsetZ);
                         int delta = 0;
-                        // Decay increases when lava goes far,
+                        // Decay (strength) falls as lava goes far from its source,
                         // we need direction opposed to the decay increase
-                        delta = neighborMetaData - metaData;
+                        delta = metaData - neighborMetaData;
                         vector = vector + new Vector3((offsetX - worldX) * delta, 0, (offsetZ - worldZ) * delta);
                         break;
                 }

@@ -39,16 +39,16 @@ public class BlockLavaStill : Block
             return OccupyType.Forbid;
         }
         Block block = map.GetBlock(pos.x, pos.y, pos.z);
-        // Higher or equal decay flow? forbid
+        // Higher or equal decay flow? nothing to do
         if (block.type == BlockType.LavaFlow)
         {
             // Flowing lava is replaced only if its decay is lower than the new value, so a
-            // stronger flow is never weakened.
+            // stronger flow is never weakened; it is lava already, not a blocked cell.
             if (map.GetBlockMetaData(pos.x, pos.y, pos.z) < metaData)
             {
                 return OccupyType.Override;
             }
-            return OccupyType.Forbid;
+            return OccupyType.None;
         }
         // Solid block? forbid
         if (block.IsSolid22())
@@ -100,8 +100,8 @@ public class BlockLavaStill : Block
                 chunk.markedUpdate = true;
                 break;
             default:
-                // None (still lava below) does nothing; only a blocked cell below lets still lava
-                // spread sideways at maxDecay - 1.
+                // None (lava below, still or falling) does nothing; only a blocked cell below lets
+                // still lava spread sideways at maxDecay - 1.
                 if (down == OccupyType.Forbid)
                 {
                     for (int i = 0; i < directions.Length; i++)

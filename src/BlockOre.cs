@@ -5,10 +5,8 @@ using UnityEngine;
 /// </summary>
 public class BlockOre:Block{
 	private int dropItemID;
-	/// <summary>
-	/// This constructor leaves dropItemID at 0, so the block drops item 0 and not the base drop.
-	/// </summary>
 	public BlockOre(BlockType type) : base(type){
+		this.dropItemID = -1;
 	}
 
 	public BlockOre(BlockType type, DiggingType material) : base(type, material){

@@ -286,6 +286,9 @@ public class BlockRemover
             if (digPercentage >= DIG_MAX_PERCENTAGE)
             {
                 DigBlockAt(targetLocation);
+                // No cell lies below y 0, so the next call takes whatever fills the cell as a new
+                // target, with its progress from zero.
+                diggingLocation.y = -1;
             }
         }
         // Set on every path that reaches here, so calls made faster than the cool time keep

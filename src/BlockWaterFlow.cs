@@ -22,8 +22,8 @@ public class BlockWaterFlow : BlockWaterStill
 	{
 		Vector3 flowDirection = Vector3.zero;
 		
-		// Strength of this block; neighbours are compared against it so water is pulled toward
-		// higher metadata.
+		// Strength of this block; neighbours are compared against it so water flows away from
+		// higher metadata, toward weaker water.
 		int metaData = map.GetBlockMetaData(worldX, worldY, worldZ);
 		
 		// If block above is water, then only ooze downwards
@@ -64,10 +64,10 @@ public class BlockWaterFlow : BlockWaterStill
 					int searchMetaData = map.GetBlockMetaData(blockSearchX, worldY, blockSearchZ);
 					int power = 0;
 
-					power = searchMetaData - metaData;
+					power = metaData - searchMetaData;
 
-					// Example: west neighbour at metadata 5, this block at 3, power 2 gives (-2,
-					// 0, 0) toward the west.
+					// Example: west neighbour at metadata 5, this block at 3, power -2 gives (2,
+					// 0, 0) toward the east, away from the west.
 					flowDirection += new Vector3((float)((blockSearchX - worldX) * power), 0.0f, (float)((blockSearchZ - worldZ) * power));
 					break;
 				}

@@ -212,9 +212,10 @@ public class LightProcessor {
             Array.Clear(chunks[i].lights, 0, chunks[i].lights.Length);
         }
         // With multithreading on, the batch processor runs LightChunk over the list instead of the
-        // loop below.
+        // loop below. Block light spreads through the map into chunks that other workers light,
+        // so the workers take their chunks one at a time.
         if (World.isUseMultiThread) {
-            this.m_BatchProcessor.Process(chunks, this.LightChunk, true);
+            this.m_BatchProcessor.Process(chunks, chunk => { lock (this.map) { this.LightChunk(chunk); } }, true);
             return;
         }
         for (int j = 0; j < chunks.Count; j++) {

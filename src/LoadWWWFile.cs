@@ -56,9 +56,9 @@ public class LoadWWWFile : MonoBehaviour
 			// array order.
 			yield return www;
 			
-			// Dictionary.Add throws on a name that is already present, so region_name entries must
-			// be unique and the load must run only once.
-			tutorial_region_data.Add(_file_name, www.bytes);
+			// A name loaded before (GetFileData loads again) takes the new bytes.
+			tutorial_region_data[_file_name] = www.bytes;
+			www.Dispose();
 			i++;
 		}
 	}
@@ -67,6 +67,7 @@ public class LoadWWWFile : MonoBehaviour
 	{
 		file_name = _fileName;
 		StartCoroutine (LoadFile ());		
+		tutorial_region_data.TryGetValue(_fileName, out file_data);
 		return file_data;
 	}
 	

@@ -29,8 +29,8 @@ public class Map
 	public int maxHeight=128;
 
 	/// <summary>
-	/// Filled by GetAllVisibleChunksInBossStage and used by SpawnMonster while in the boss stage;
-	/// nothing here clears it, so each call adds to what is already there.
+	/// Filled anew by GetAllVisibleChunksInBossStage and used by SpawnMonster while in the boss
+	/// stage.
 	/// </summary>
 	List<Chunk> saveChunksInBossStage=new List<Chunk>();
 
@@ -151,6 +151,7 @@ public class Map
 
 		// A ring one chunk narrower than the visible area is saved as the area where monsters can
 		// spawn.
+		saveChunksInBossStage.Clear ();
 		for (int x=(bufferRange + 2); x<(chunkRectWidthX - bufferRange - 2); x++)
 		{
 			for (int z=(bufferRange + 2); z<(chunkRectWidthZ - bufferRange - 2); z++)
@@ -230,8 +231,9 @@ public class Map
 	{
 		if (!IsBlockExist (x, y, z))
 		{
-			// Only logs when out of range; the lookup below still runs.
+			// Outside the grid or the height limit there is no block to look up: it reads as air.
 			UnityEngine.Debug.LogWarning (x + "," + y + "," + z);
+			return BlockType.Air;
 		}
 
 		int chunkX=x >> 4;

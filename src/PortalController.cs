@@ -194,7 +194,7 @@ public class PortalController
             // clicking inside the portal space still finds it; it gives up at y 1.
             while (blockType != BlockType.Portal && blockType != BlockType.PortalBase)
             {
-                if (pos.y <= 1 || num - pos.y > 2)
+                if (pos.y <= 1 || num - pos.y >= 2)
                 {
                     return;
                 }

@@ -186,7 +186,7 @@ public class BlockTickTests : GameTest
 	}
 
 	[Fact]
-	public void FlowingWaterPushesTowardItsStrongerNeighbourOnly()
+	public void FlowingWaterAndLavaPushAwayFromTheirStrongerNeighbourOnly()
 	{
 		Enter();
 		Room(X, Y, Z, 3);
@@ -194,6 +194,23 @@ public class BlockTickTests : GameTest
 		Set(X, Y, Z, BlockType.WaterFlow, 3);
 		// Only water neighbours count: not the air beside it nor a torch's metadata.
 		Set(X, Y, Z + 1, BlockType.Torch, 5);
-		Assert.Equal(new Vector3(-1, 0, 0), Block.waterFlow.GetFlowDirection(map, X, Y, Z));
+		Assert.Equal(new Vector3(1, 0, 0), Block.waterFlow.GetFlowDirection(map, X, Y, Z));
+
+		Set(X + 2, Y, Z - 1, BlockType.LavaStill, 5);
+		Set(X + 2, Y, Z, BlockType.LavaFlow, 4);
+		Assert.Equal(new Vector3(0, 0, 1), Block.lavaFlow.GetFlowDirection(map, X + 2, Y, Z));
+	}
+
+	[Fact]
+	public void StillLavaOverAirFallsAndDoesNotSpreadSideways()
+	{
+		Enter();
+		Room(X, Y, Z, 3);
+		Add(X, Y + 1, Z, BlockType.LavaStill);
+
+		Run("frames 60");
+		Assert.Equal(BlockType.LavaFlow, map.GetBlockType(X, Y, Z));
+		Assert.Equal(BlockType.LavaFlow, map.GetBlockType(X + 1, Y, Z));
+		Assert.Equal(BlockType.Air, map.GetBlockType(X + 1, Y + 1, Z));
 	}
 }

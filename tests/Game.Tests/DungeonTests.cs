@@ -48,6 +48,8 @@ public class DungeonTests : GameTest
 
 		Assert.True(world.isInBossStage);
 		Assert.Equal(ores - 1, world.itemPackage.GetItemCount(Item.amethystOre.id));
+		int ring = SpawnRing(world).Count;
+		Assert.True(ring > 0);
 		Assert.Equal(BlockType.CorrodedDirtSurface, world.map.GetBlockType(0, (int)world.player.pos.y - 1, 0));
 		Assert.True(world.map.GetPrecipitationHeightInBossStage(-60, 0) > world.player.pos.y + 10);
 		EntityBoss boss = MonoInstance<AnimalCreator>.instance.GetTargetEntity((int)AnimalType.dragon) as EntityBoss;
@@ -76,7 +78,18 @@ public class DungeonTests : GameTest
 		Assert.Equal(BlockType.PortalBase, world.map.GetBlockType(core.x, core.y, core.z));
 		Assert.InRange(world.player.pos.x, core.x - 1, core.x + 2);
 		Assert.InRange(world.player.pos.z, core.z - 1, core.z + 2);
+
+		// A second visit has the same ring of chunks where monsters spawn, not each chunk twice.
+		world.itemPackage.AddItem(Item.amethystOre.id, 1, -1);
+		world.EnterBossStage(world.portalController.GetPortalList(PortalType.Dungeon)[0] as DungeonPortalInfo, 0);
+		Assert.True(world.isInBossStage);
+		Assert.Equal(ring, SpawnRing(world).Count);
 		Assert.Empty(log.FindAll(l => l.StartsWith("Exception") || l.StartsWith("Error")));
+	}
+
+	static System.Collections.Generic.List<Chunk> SpawnRing(World world)
+	{
+		return (System.Collections.Generic.List<Chunk>)typeof(Map).GetField("saveChunksInBossStage", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(world.map);
 	}
 
 	[Fact]

@@ -177,6 +177,10 @@ public class MenuJobTests : MenuTest
 		Start();
 		Run("click MainUI/uiMain/btTutorial");
 		Assert.Equal("Mounts", Label("MainUI/uiTutorialSelect/tutorialListView/tutorial6/nameLabel"));
+		// The tutorial map's region files, loaded at the start, are given by name.
+		string region = ChunkProvider.GetChunkName(3, 4);
+		Assert.NotEmpty(LoadWWWFile.Instance.GetFileData(region));
+		Assert.Equal(LoadWWWFile.Instance.tutorial_region_data[region], LoadWWWFile.Instance.GetFileData(region));
 		Run("click MainUI/uiTutorialSelect/tutorialListView/tutorial3");
 		Assert.True(GlobalData.isTutorial);
 		Assert.Equal(1, GlobalData.worldID);

@@ -95,6 +95,11 @@ public class PlayDigTests : GameTest
 		int pickaxe = DigFrames(world, stone, 600);
 		// A dark iron pickaxe is six times a bare dig without the third.
 		Assert.InRange(pickaxe, 1, bare * 0.33f / 6 + 3);
+
+		// A block put into the dug cell at once is dug afresh, not broken by the progress left.
+		world.map.SetBlockType(stone.x + world.centerAxis.x, stone.y, stone.z + world.centerAxis.z, BlockType.Stone);
+		world.blockRemover.Digging(stone);
+		Assert.Equal(BlockType.Stone, TypeAt(world, stone));
 	}
 
 	[Fact]

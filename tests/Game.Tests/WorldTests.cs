@@ -106,6 +106,29 @@ public class WorldTests : MenuTest
 		AssertNoException();
 	}
 
+	// An ore vein in stone fills its whole diamond: 7, 25 or 63 cells for a size of 1, 2 or 3.
+	[Fact]
+	public void AnOreVeinInStoneFillsItsWholeDiamond()
+	{
+		Map map = Enter(10).map;
+		Chunk chunk = map.GetRectLocalChunk(3, 3);
+		int bx = chunk.chunkX << 4, bz = chunk.chunkZ << 4;
+		for (int seed = 1; seed <= 6; seed++)
+		{
+			for (int x = bx; x < bx + 32; x++)
+				for (int z = bz; z < bz + 32; z++)
+					for (int y = 26; y <= 34; y++)
+						map.SetBlockType(x, y, z, BlockType.Stone);
+			new OreGenerator(BlockType.GoldOre, 30, 31, 1, 100).Decorate(chunk, new System.Random(seed));
+			int ores = 0;
+			for (int x = bx; x < bx + 32; x++)
+				for (int z = bz; z < bz + 32; z++)
+					for (int y = 26; y <= 34; y++)
+						ores += map.GetBlockType(x, y, z) == BlockType.GoldOre ? 1 : 0;
+			Assert.Contains(ores, new int[] { 7, 25, 63 });
+		}
+	}
+
 	[Fact]
 	public void OneSeedGivesTheSameWorldAndTwoSeedsDifferentOnes()
 	{
