@@ -21,10 +21,11 @@ public class DeadMgr : MonoBehaviour {
 	// Use this for initialization
 	// OnEnable, which runs first, has already chosen the screen.
 	void Start () {
-        uiInputByDead.onChange.Add(new EventDelegate(OnInputFinished));
         // The name is saved per world under "VILLAGE_G" plus the world ID; the placeholder text is
-        // used when none is saved.
+        // used when none is saved. It is shown before the change handler is added, so showing it
+        // saves nothing.
         uiInputByDead.value = PlayerPrefs.GetString("VILLAGE_G" + GlobalData.worldID, "Your Village Name.");
+        uiInputByDead.onChange.Add(new EventDelegate(OnInputFinished));
 	}
     void OnEnable()
     {

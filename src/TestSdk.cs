@@ -125,6 +125,11 @@ public class TestSdk : MonoBehaviour {
     /// </summary>
     public void ShowAd()
     {
+        if (Application.platform != RuntimePlatform.Android)
+        {
+            return;
+        }
+
         AndroidJavaClass UnityPlayerClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
         AndroidJavaObject currentActivity = UnityPlayerClass.GetStatic<AndroidJavaObject>("currentActivity");
         currentActivity.Call("runOnUiThread", new AndroidJavaRunnable(() =>

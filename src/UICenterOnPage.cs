@@ -85,7 +85,7 @@ public class UICenterOnPage : MonoBehaviour {
 			// Determine the closest child
 			for(int i = 0; i < mChildObjectList.Length; ++i) {
 				// Stops at the first inactive child, so only children before it count as pages.
-				if(i > 0 && !mChildObjectList[i-1].active) {
+				if(!mChildObjectList[i].active) {
 					break;
 				}
 				
@@ -105,7 +105,7 @@ public class UICenterOnPage : MonoBehaviour {
 				}
 				
 			}
-			// A drag longer than the threshold on the already centred page moves one item toward
+			// A drag longer than the threshold on the already centred page moves one page toward
 			// the drag, even if the nearest page did not change.
 			if (nextPageThreshold > 0f && UICamera.currentTouch != null)
 			{
@@ -116,18 +116,24 @@ public class UICenterOnPage : MonoBehaviour {
 					if (totalDelta.x > nextPageThreshold)
 					{
 						if(closestIndex > 0)
-							closest = mChildObjectList[closestIndex-1].transform;
+						{
+							closestIndex -= itemsPerPage;
+							closest = mChildObjectList[closestIndex].transform;
+						}
 					}
 					else if (totalDelta.x < -nextPageThreshold)
 					{
-						if(closestIndex < mChildObjectList.Length-1)
-							closest = mChildObjectList[closestIndex+1].transform;
+						if(closestIndex + itemsPerPage < mChildObjectList.Length && mChildObjectList[closestIndex + itemsPerPage].active)
+						{
+							closestIndex += itemsPerPage;
+							closest = mChildObjectList[closestIndex].transform;
+						}
 					}
 				}
 			}
 			CenterOn(closest, panelCenter);
 			if(onPageSwitch!=null) {
-				// Reports the nearest page; a threshold shift above does not change closestIndex.
+				// Reports the centred page, after any threshold shift above.
 				onPageSwitch(closestIndex/itemsPerPage);
 			}
 		}

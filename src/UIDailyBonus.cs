@@ -57,6 +57,7 @@ public class UIDailyBonus : NewUIBase {
 			// The day count moves on after the claim, and the button stays enabled only if another
 			// bonus is still due.
 			GlobalData.dailyBonusController.SetContinousLoginDays();
+			continousLoginDays = GlobalData.dailyBonusController.continousLoginDays;
 			needShowDailyBonus = GlobalData.dailyBonusController.NeedShowDailyBonus();
 			btClaim.isEnabled = needShowDailyBonus;
 			
@@ -125,6 +126,7 @@ public class UIDailyBonus : NewUIBase {
 		NGUITools.SetActive(objMoney, true);
 		
 		if(GlobalData.isOnline) {
+			NGUITools.SetActive(groupedOnline, true);
 			txtOffline.enabled = false;
 		} else {
 			NGUITools.SetActive(groupedOnline, false);

@@ -51,8 +51,9 @@ public class UISelectWorldEntry : MonoBehaviour
         Debug.Log("info name is ========" + worldInfo.name.ToString());
         this.worldInfo = worldInfo;
 
-        // Worlds with no saved name show a placeholder prompt.
-        inputField.value = PlayerPrefs.GetString("VILLAGE_G" + worldInfo.id, "Your Village Name.");
+        // Worlds with no saved name show the world's own name (the placeholder prompt for a new
+        // world), so the change handler that this fires after Start saves no other name.
+        inputField.value = PlayerPrefs.GetString("VILLAGE_G" + worldInfo.id, worldInfo.name.ToString());
 
 
         imgDelete.enabled = !(mode == UISelect.SelectMode.Normal);

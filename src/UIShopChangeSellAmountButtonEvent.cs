@@ -21,9 +21,9 @@ public class UIShopChangeSellAmountButtonEvent : MonoBehaviour
 
     private void ButtonClick(GameObject go)
     {
-        // A click is ignored while a hold is active, so a short tap counts once and ends a hold
-        // without adding a step.
-        if (!isContinousChange)
+        // The click comes after the release, so a click that ends a hold longer than
+        // PRESS_TIME_DURATION is ignored: a short tap counts once and a hold adds no step.
+        if (MonoInstance<TimeManager>.instance.time - timeFlag <= PRESS_TIME_DURATION)
         {
             SendEvent();
         }

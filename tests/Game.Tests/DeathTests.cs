@@ -87,7 +87,11 @@ public class DeathTests : GameTest
 		Enter();
 		// Two deaths earlier in this run, in another visit of the world.
 		EntityPlayer.DeadNumber = 2;
+		// A name kept in the world list without its saved village name stays until one is typed.
+		info.name.Length = 0;
+		info.name.Append("Old Mill");
 		Hurt(100);
+		Assert.Equal("Old Mill", WorldInfoManager.GetCurWorldInfo(info.id).name.ToString());
 		Assert.Equal("die", Sprite(Dead + "/Title"));
 		Assert.False(Active(Dead + "/BaoshiToRevive"));
 		Assert.False(Active(Dead + "/TimeDownUI"));

@@ -67,6 +67,19 @@ public class MenuJobTests : MenuTest
 	}
 
 	[Fact]
+	public void AWorldNamedWithoutASavedVillageNameKeepsItsNameWhenTheListMoves()
+	{
+		Returning();
+		File.WriteAllText(SavePath("worlds.txt"), "next,12\n10,My Farm\n11,Castle Rock\n");
+		PlayerPrefs.SetString("VILLAGE_G10", "My Farm");
+		Start();
+		Run("click MainUI/uiMain/btPlay", "click MainUI/uiSelect/btEdit", "click " + Entry + "/imgDelete");
+		Assert.Equal("Castle Rock", WorldInfoManager.worldInfoList[0].name.ToString());
+		Assert.Equal("Castle Rock", Label(Entry + "/nameLabel"));
+		Assert.Contains("11,Castle Rock", File.ReadAllText(SavePath("worlds.txt")));
+	}
+
+	[Fact]
 	public void SettingsAreSavedAndReadBackOnTheNextStart()
 	{
 		Returning();
@@ -122,6 +135,13 @@ public class MenuJobTests : MenuTest
 		Assert.Contains("bonusDays=1", File.ReadAllText(SavePath("globaldata.txt")));
 		Run("click MainUI/uiDailyBonus/btClose");
 		Assert.True(Active("MainUI/uiSelect"));
+		// Shown once offline, then again online, the bonus shows its days again.
+		GlobalData.isOnline = false;
+		Run("click MainUI/uiSelect/btDailyBouns", "click MainUI/uiDailyBonus/btClose");
+		GlobalData.isOnline = true;
+		Run("click MainUI/uiSelect/btDailyBouns");
+		Assert.True(Active("MainUI/uiDailyBonus/groupedOnline"));
+		Run("click MainUI/uiDailyBonus/btClose");
 		Run("click MainUI/uiSelect/btClose");
 		Assert.Equal("100", Label("MainUI/uiMain/txtCoin"));
 		Restart();

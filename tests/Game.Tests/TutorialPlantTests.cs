@@ -21,6 +21,7 @@ public class TutorialPlantTests : TutorialJobTest
 		Do("Plough", "touch 640 360");
 		Assert.Equal(BlockType.FarmLand, world.map.GetBlockType(73, 32, 71));
 		Do("SetInputState");
+		Assert.Contains(GlobalStringManager.dict["tutorial_select_seed"], Run("show GameUI/uiMessage"));
 		Do("SelectItem", Slot(12), "release");
 		Do("PlaceBlock", "touch 640 360");
 		Do("WheatGrowth", "wait 3.5");
