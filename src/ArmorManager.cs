@@ -107,11 +107,12 @@ public class ArmorManager : MonoBehaviour
 			if (armorPackageEntry[i].id != -1)
 			{
 				armorPackageEntry[i].ReduceDurability();
-				// Reaching zero durability costs one item of the stack, and a count of zero
-				// empties the slot.
+				// Reaching zero durability costs one item of the stack, the next one starting at
+				// full durability, and a count of zero empties the slot.
 				if (armorPackageEntry[i].durability <= 0)
 				{
 					armorPackageEntry[i].count	--;
+					armorPackageEntry[i].durability	=	armorProperties[i].durability;
 				}
 				if (armorPackageEntry[i].count <= 0)
 				{

@@ -30,9 +30,15 @@ public class EntityFallObject : Entity
 				}
 				if (Vector3.Distance(this.entityPlayer.pos, this.pos) < 2f)
 				{
-					// Collection starts only when the check result is below amount, within 2 units
-					// of the player.
-					if (MonoInstance<World>.instance.itemPackage.CheckPackageCapacityForAddItem(this.itemID, this.amount) < this.amount)
+					// Collection starts only when the bag that takes the item has room for some of
+					// it, within 2 units of the player; tools and the rest are checked in the item
+					// bag.
+					World world = MonoInstance<World>.instance;
+					int left = this.isFurnaturePack() ? world.furnaturePackage.CheckPackageCapacityForAddItem(this.itemID, this.amount)
+						: this.isFlowerPack() ? world.flowerPackage.CheckPackageCapacityForAddItem(this.itemID, this.amount)
+						: this.isFoodPack() ? world.foodPackage.CheckPackageCapacityForAddItem(this.itemID, this.amount)
+						: world.itemPackage.CheckPackageCapacityForAddItem(this.itemID, this.amount);
+					if (left < this.amount)
 					{
 						this.hasCollected = true;
 					}
@@ -66,7 +72,7 @@ public class EntityFallObject : Entity
 						// The per-world collection counter is keyed by "COLLECTION" + itemID +
 						// worldID, so item 1 in world 23 and item 12 in world 3 share one key.
 						int num3 = PlayerPrefs.GetInt("COLLECTION" + this.itemID + GlobalData.worldID, 0);
-						num3 += this.amount;
+						num3 += num;
 						PlayerPrefs.SetInt("COLLECTION" + this.itemID + GlobalData.worldID, num3);
 					}
 					else if (this.isFlowerPack())
@@ -74,7 +80,7 @@ public class EntityFallObject : Entity
 						num = MonoInstance<World>.instance.flowerPackage.AddItem(this.itemID, this.amount, this.durability);
 						MonoInstance<World>.instance.flowerPackage.SwitchItem(num2, MonoInstance<World>.instance.flowerPackage.AddItemIndex(this.itemID));
 						int num3 = PlayerPrefs.GetInt("COLLECTION" + this.itemID + GlobalData.worldID, 0);
-						num3 += this.amount;
+						num3 += num;
 						PlayerPrefs.SetInt("COLLECTION" + this.itemID + GlobalData.worldID, num3);
 						Debug.Log("COLLECTION + this.itemID + GlobalData.worldID == " + PlayerPrefs.GetInt("COLLECTION" + this.itemID + GlobalData.worldID, 0));
 					}
@@ -83,7 +89,7 @@ public class EntityFallObject : Entity
 						num = MonoInstance<World>.instance.toolPackage.AddItem(this.itemID, this.amount, this.durability);
 						MonoInstance<World>.instance.toolPackage.SwitchItem(num2, MonoInstance<World>.instance.toolPackage.AddItemIndex(this.itemID));
 						int num3 = PlayerPrefs.GetInt("COLLECTION" + this.itemID + GlobalData.worldID, 0);
-						num3 += this.amount;
+						num3 += num;
 						PlayerPrefs.SetInt("COLLECTION" + this.itemID + GlobalData.worldID, num3);
 						Debug.Log("COLLECTION + this.itemID + GlobalData.worldID == " + PlayerPrefs.GetInt("COLLECTION" + this.itemID + GlobalData.worldID, 0));
 					}
@@ -92,29 +98,29 @@ public class EntityFallObject : Entity
 						num = MonoInstance<World>.instance.foodPackage.AddItem(this.itemID, this.amount, this.durability);
 						MonoInstance<World>.instance.foodPackage.SwitchItem(num2, MonoInstance<World>.instance.foodPackage.AddItemIndex(this.itemID));
 						int num3 = PlayerPrefs.GetInt("COLLECTION" + this.itemID + GlobalData.worldID, 0);
-						num3 += this.amount;
+						num3 += num;
 						PlayerPrefs.SetInt("COLLECTION" + this.itemID + GlobalData.worldID, num3);
 						Debug.Log("COLLECTION + this.itemID + GlobalData.worldID == " + PlayerPrefs.GetInt("COLLECTION" + this.itemID + GlobalData.worldID, 0));
 					}
-					else if (this.isItemPack())
+					else
 					{
 						num = MonoInstance<World>.instance.itemPackage.AddItem(this.itemID, this.amount, this.durability);
 						int num4 = MonoInstance<World>.instance.itemPackage.AddItemIndex(this.itemID);
 						MonoInstance<World>.instance.itemPackage.SwitchItem(num2, num4);
 						int num3 = PlayerPrefs.GetInt("COLLECTION" + this.itemID + GlobalData.worldID, 0);
-						num3 += this.amount;
+						num3 += num;
 						PlayerPrefs.SetInt("COLLECTION" + this.itemID + GlobalData.worldID, num3);
 						Debug.Log("COLLECTION + this.itemID + GlobalData.worldID == " + PlayerPrefs.GetInt("COLLECTION" + this.itemID + GlobalData.worldID, 0));
 					}
-					// Both branches recycle, so any amount the bag did not accept is dropped
-					// rather than left on the ground.
+					// What the bag did not accept stays on the ground, waiting for room.
 					if (num >= this.amount)
 					{
 						this.Recycle(true);
 					}
 					else
 					{
-						this.Recycle(true);
+						this.amount -= num;
+						this.hasCollected = false;
 					}
 					MonoInstance<AudioManager>.instance.PlayPickUpAudio();
 					MonoInstance<GameSceneController>.instance.uiPlaying.RefreshShortPackage();

@@ -227,7 +227,7 @@ public class FlowerPackage
 	
 	/// <summary>
 	/// This mirrors AddItem without changing anything and returns how many would not fit; 0 means
-	/// everything fits. It also scans the short-bar slots, unlike AddItem.
+	/// everything fits. Like AddItem, it skips the short-bar slots.
 	/// </summary>
 	public int CheckPackageCapacityForAddItem(int id, int count)
 	{
@@ -238,7 +238,7 @@ public class FlowerPackage
 		bool canOverlap = _item == null || _item.canOverlap;
 
 		int emptyIndex = -1;
-		for (int i = 0; i < currentCapacity; i ++)
+		for (int i = SHORT_BAR_COUNT; i < currentCapacity; i ++)
 		{
 			if (flowerEntrys[i] == null || flowerEntrys[i].id < 0)
 			{

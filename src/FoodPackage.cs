@@ -177,15 +177,15 @@ public class FoodPackage {
 
     /// <summary>
     /// Dry run of AddItem that changes nothing and returns how many would not fit; 0 means all fit.
-    /// Unlike AddItem, it looks at slots from 0, including the quick bar range. A count of zero or
-    /// less comes back unchanged.
+    /// Like AddItem, it looks at slots from 6, past the quick bar range. A count of zero or less
+    /// comes back unchanged.
     /// </summary>
     public int CheckPackageCapacityForAddItem(int id, int count) {
         if (count > 0) {
             Item item = Item.GetItem(id);
             bool canOverlap = (item == null || item.canOverlap);
             int emptyIndex = -1;
-            for (int index = 0; index < this.currentCapacity; ++index) {
+            for (int index = SHORT_BAR_COUNT; index < this.currentCapacity; ++index) {
                 if (foodEntrys[index] == null || foodEntrys[index].id < 0) {
                     if (emptyIndex == -1) {
                         emptyIndex = index;
@@ -299,14 +299,19 @@ public class FoodPackage {
     }
 
     /// <summary>
-    /// Outside the tutorial, the cached total is replaced by the count of the first matching slot
-    /// from 6 onward before it is returned.
+    /// Outside the tutorial, the cached total is replaced by the sum of the matching slots from 6
+    /// onward before it is returned, when any slot holds the id.
     /// </summary>
     public int GetItemCount(int id) {
         if (!MonoInstance<World>.instance.isTutorial) {
             int index = this.AddItemIndex(id);
-            if (index >= 0 && this.foodEntrys[index].count != this.itemCountList[id]) {
-                this.itemCountList[id] = this.foodEntrys[index].count;
+            if (index >= 0) {
+                this.itemCountList[id] = 0;
+                for (; index < this.foodEntrys.Length; ++index) {
+                    if (this.foodEntrys[index].id == id) {
+                        this.itemCountList[id] += this.foodEntrys[index].count;
+                    }
+                }
             }
         }
         return this.itemCountList[id];

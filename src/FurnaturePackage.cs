@@ -174,15 +174,15 @@ public class FurnaturePackage {
     }
 
     /// <summary>
-    /// Dry run of AddItem returning how many would not fit. It scans from slot 0 and changes
-    /// nothing.
+    /// Dry run of AddItem returning how many would not fit. Like AddItem, it scans from slot 6, and
+    /// it changes nothing.
     /// </summary>
     public int CheckPackageCapacityForAddItem(int id, int count) {
         if (count > 0) {
             Item item = Item.GetItem(id);
             bool canOverlap = (item == null || item.canOverlap);
             int emptyIndex = -1;
-            for (int i = 0; i < this.currentCapacity; i++) {
+            for (int i = FurnaturePackage.SHORT_BAR_COUNT; i < this.currentCapacity; i++) {
                 if (this.furnatureEntrys[i] == null || furnatureEntrys[i].id < 0) {
                     if (emptyIndex == -1) {
                         emptyIndex = i;

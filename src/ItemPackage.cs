@@ -280,7 +280,7 @@ public class ItemPackage {
 
     /// <summary>
     /// Dry run of AddItem that changes nothing. Returns how many of count would not fit; 0 means
-    /// all fit. Unlike AddItem, it also searches the short bar slots.
+    /// all fit. Like AddItem, it skips the short bar slots, which only link entries held elsewhere.
     /// </summary>
     public int CheckPackageCapacityForAddItem(int id, int count)
     {
@@ -289,7 +289,7 @@ public class ItemPackage {
             Item item = Item.GetItem(id);
             bool canOverlap = item == null || item.canOverlap;
             int tmpAvailableIndex = -1;
-            for (int i = 0; i < currentCapacity; i++)
+            for (int i = SHORT_BAR_COUNT; i < currentCapacity; i++)
             {
                 if (itemEntrys[i] == null || itemEntrys[i].id < 0)//找到的空白添加到临时变量里，要是后面没空了会用的
                 {
@@ -383,10 +383,15 @@ public class ItemPackage {
         {
             if (itemEntrys[i] != null && itemEntrys[i].id >= 0)
             {
-                MonoInstance<FallObjectController>.instance.DropoutItem(MonoInstance<World>.instance.player.pos, itemEntrys[i].id, itemEntrys[i].count, itemEntrys[i].durability);
-                // Clears the whole total for the id, not just this slot's share, since every slot
-                // is being emptied anyway.
-                itemCountList[itemEntrys[i].id] = 0;
+                // Short bar slots only link entries that a package slot holds, so they are emptied
+                // without a drop of their own.
+                if (i >= SHORT_BAR_COUNT)
+                {
+                    MonoInstance<FallObjectController>.instance.DropoutItem(MonoInstance<World>.instance.player.pos, itemEntrys[i].id, itemEntrys[i].count, itemEntrys[i].durability);
+                    // Clears the whole total for the id, not just this slot's share, since every
+                    // slot is being emptied anyway.
+                    itemCountList[itemEntrys[i].id] = 0;
+                }
                 itemEntrys[i] = ItemPackageEntry.emptyPackageEntry;
             }
         }
@@ -400,10 +405,11 @@ public class ItemPackage {
     public void AddItemDurability()
     {
         ItemPackageEntry itemEntry = MonoInstance<World>.instance.itemPackage.GetItemPackageEntry(UIPlayingItemButtonEvent.currentIndex);
-        // Resets the entry at the selected UI index to full durability and adds one to its count.
-        // The item total is not updated.
+        // Resets the entry at the selected UI index to full durability and adds one to its count
+        // and to the item total.
         itemEntry.durability = itemEntry.maxDurability;
         itemEntry.count++;
+        AddItemCount(itemEntry.id, 1);
         NewUIPlaying._instance.RefreshShortPackage();
         if (MonoInstance<GameSceneController>.instance.uiPackage.gameObject.activeSelf)
         {
@@ -414,8 +420,9 @@ public class ItemPackage {
     public void AddItemNumber()
     {
         ItemPackageEntry itemEntry = MonoInstance<World>.instance.itemPackage.GetItemPackageEntry(UIPlayingItemButtonEvent.currentIndex);
+        int oldCount = itemEntry.count;
         // Items priced 2500 or 500 get the count set in the icon factory; others get 150. The item
-        // total is not updated here either.
+        // total grows by the same amount.
         if (MonoInstance<UIItemIconFactory>.instance.forPriceByid(itemEntry.id) == 2500 ||
             MonoInstance<UIItemIconFactory>.instance.forPriceByid(itemEntry.id) == 500)
         {
@@ -425,6 +432,7 @@ public class ItemPackage {
         {
             itemEntry.count += 150;
         }
+        AddItemCount(itemEntry.id, itemEntry.count - oldCount);
 
         if (MonoInstance<GameSceneController>.instance.uiPackage.gameObject.activeSelf)
         {

@@ -43,6 +43,7 @@ public class ItemPackageEntry
         this.count = other.count;
         this.durability = other.durability;
         this.maxDurability = other.maxDurability;
+        this.Price = other.Price;
     }
 
     public void ReduceDurability()

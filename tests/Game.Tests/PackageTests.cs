@@ -170,4 +170,69 @@ public class PackageTests : GameTest
 		Assert.Equal(20f - 8.8f - 5f, world.player.health, 3);
 		AssertNoException();
 	}
+
+	// A stack of pieces, grown on the picked quick-bar slot: when the worn one gives way the next
+	// goes on at full durability.
+	[Fact]
+	public void AWornOutArmourPieceGivesWayToTheNextOfItsStack()
+	{
+		World world = Enter();
+		world.itemPackage.AddItem(299, 1);
+		world.itemPackage.SwitchItem(0, world.itemPackage.AddItemIndex(299));
+		Run("click GameUI/uiPlaying/shortPackage/item0");
+		world.itemPackage.AddItemNumber();
+		world.player.armorManager.EquipArmor(1, world.itemPackage.itemEntrys[0]);
+		for (int i = 0; i < 81; i++)
+		{
+			world.player.OnDamage(DamageType.Entity, 0.1f);
+		}
+		Assert.Equal(150, world.player.armorManager.GetPackageEntry(1).count);
+		Assert.Equal(79, world.player.armorManager.GetPackageEntry(1).durability);
+	}
+
+	// The first empty slot past the quick bar.
+	static int FirstEmpty(ItemPackageEntry[] entries)
+	{
+		return System.Array.FindIndex(entries, 6, entry => entry.id < 0);
+	}
+
+	// Adding fills slots past the quick bar only, so a bag full there has no room, and a stack
+	// linked to the quick bar is counted once.
+	[Fact]
+	public void ABagFullPastTheQuickBarHasNoRoom()
+	{
+		World world = Enter();
+		world.itemPackage.currentCapacity = FirstEmpty(world.itemPackage.itemEntrys);
+		world.flowerPackage.currentCapacity = FirstEmpty(world.flowerPackage.flowerEntrys);
+		world.foodPackage.currentCapacity = FirstEmpty(world.foodPackage.foodEntrys);
+		world.furnaturePackage.currentCapacity = FirstEmpty(world.furnaturePackage.furnatureEntrys);
+		Assert.Equal(1, world.itemPackage.CheckPackageCapacityForAddItem(299, 1));
+		Assert.Equal(1, world.flowerPackage.CheckPackageCapacityForAddItem(299, 1));
+		Assert.Equal(1, world.foodPackage.CheckPackageCapacityForAddItem(299, 1));
+		Assert.Equal(1, world.furnaturePackage.CheckPackageCapacityForAddItem(299, 1));
+		world.itemPackage.SwitchItem(0, world.itemPackage.AddItemIndex(12));
+		Assert.Equal(5, world.itemPackage.CheckPackageCapacityForAddItem(12, 150));
+	}
+
+	// Totals count every stack once: food in two stacks, a stack grown on the picked quick-bar
+	// slot, and a quick-bar stack dropped with the rest.
+	[Fact]
+	public void EveryStackCountsOnceInTotalsAndDrops()
+	{
+		World world = Enter();
+		world.foodPackage.AddItem(Item.orange.id, 200);
+		Assert.Equal(205, world.foodPackage.GetItemCount(Item.orange.id));
+
+		int seeds = world.itemPackage.AddItemIndex(12);
+		world.itemPackage.SwitchItem(0, seeds);
+		Run("click GameUI/uiPlaying/shortPackage/item0");
+		world.itemPackage.AddItemNumber();
+		Assert.Equal(world.itemPackage.itemEntrys[seeds].count, world.itemPackage.GetItemCount(12));
+
+		world.itemPackage.Clear();
+		world.itemPackage.AddItem(12, 5);
+		world.itemPackage.SwitchItem(0, world.itemPackage.AddItemIndex(12));
+		world.itemPackage.DropoutAllItems();
+		Assert.Equal(5, Assert.Single(FallObjectController.instance.usingFallObjectBlocks.FindAll(f => f.itemID == 12)).amount);
+	}
 }

@@ -135,7 +135,7 @@ public class PlayDigTests : GameTest
 	}
 
 	// The portal and the tutorials count ores, ripe crops and the building block in the item bag,
-	// so these drops must be routed there (an id in no bag list is picked up and lost).
+	// so these drops must be routed there.
 	[Fact]
 	public void OreCropAndBuildingDropsLandInTheItemBag()
 	{
@@ -152,5 +152,25 @@ public class PlayDigTests : GameTest
 		{
 			Assert.Equal(before[i] + 1, world.itemPackage.GetItemCount(ids[i]));
 		}
+	}
+
+	// What the bag cannot take stays on the ground; an item of no other bag goes to the item bag,
+	// and a full item bag keeps no flower out of the flower bag.
+	[Fact]
+	public void WhatDoesNotFitStaysOnTheGround()
+	{
+		World world = Enter();
+		int seeds = world.itemPackage.AddItemIndex(12);
+		int wood = world.itemPackage.AddItemIndex(161);
+		int roses = world.flowerPackage.GetItemCount((int)BlockType.Rose);
+		world.itemPackage.currentCapacity = System.Array.FindIndex(world.itemPackage.itemEntrys, 6, entry => entry.id < 0);
+		FallObjectController.instance.CreateFallObject(world.player.pos, 12, 150, -1, false);
+		FallObjectController.instance.CreateFallObject(world.player.pos, 161, 2, -1, false);
+		FallObjectController.instance.CreateFallObject(world.player.pos, (int)BlockType.Rose, 2, -1, false);
+		Run("wait 3");
+		Assert.Equal(150, world.itemPackage.itemEntrys[seeds].count);
+		Assert.Equal(5, Assert.Single(FallObjectController.instance.usingFallObjectBlocks.FindAll(f => f.itemID == 12)).amount);
+		Assert.Equal(142, world.itemPackage.itemEntrys[wood].count);
+		Assert.Equal(roses + 2, world.flowerPackage.GetItemCount((int)BlockType.Rose));
 	}
 }
