@@ -1,5 +1,6 @@
 using UnityEngine;
 using System;
+using System.Globalization;
 using System.Text;
 using System.Collections.Generic;
 
@@ -43,9 +44,9 @@ public class AnimalFileReader
 				info.levelLimit					=	int.Parse(columns[3]);
 				info.description				=	columns[9].Replace('#', ',');
 				
-				info.healthRadio				=	float.Parse(columns[10]);
-				info.damageRadio				=	float.Parse(columns[11]);
-				info.defenseRadio				=	float.Parse(columns[12]);
+				info.healthRadio				=	float.Parse(columns[10], CultureInfo.InvariantCulture);
+				info.damageRadio				=	float.Parse(columns[11], CultureInfo.InvariantCulture);
+				info.defenseRadio				=	float.Parse(columns[12], CultureInfo.InvariantCulture);
 				
 				// An empty column 13 means no coin reward and is stored as -1.
 				int                     coin    =   -1;
@@ -125,11 +126,11 @@ public class AnimalFileReader
 				entity.moneyType					=	(MoneyType)int.Parse(columns[8]);
 				entity.price						=	int.Parse(columns[1]);
 				
-				entity.summoningFavorability		=	float.Parse(columns[2]);
+				entity.summoningFavorability		=	float.Parse(columns[2], CultureInfo.InvariantCulture);
 				entity.maxSummoningFavorability		=	int.Parse(columns[3]);
 				entity.summoningSucceedFavorability	=	int.Parse(columns[4]);
-				entity.summoningFavorDec			=	float.Parse(columns[5]);
-				entity.summoningFavorDecPerMeter	=	float.Parse(columns[6]);
+				entity.summoningFavorDec			=	float.Parse(columns[5], CultureInfo.InvariantCulture);
+				entity.summoningFavorDecPerMeter	=	float.Parse(columns[6], CultureInfo.InvariantCulture);
 				
                 string[]                        foods       =   columns[7].Trim().Split(new char[]{'#'});
                 List<int>                       feedIDs     =   new List<int>();

@@ -100,13 +100,15 @@ public class PlayUseTests : GameTest
 	}
 
 	[Fact]
-	public void FoodGivesItsTablesSaturationUnderACommaLocale()
+	public void FoodAndMountTablesKeepTheirDecimalsUnderACommaLocale()
 	{
 		CultureInfo culture = CultureInfo.CurrentCulture;
 		CultureInfo.CurrentCulture = new CultureInfo("de-DE");
 		try
 		{
 			World world = Enter();
+			// The mount table is read as the world starts: a favour loss of 0.1 a metre.
+			Assert.Equal(0.1f, world.tamedEntityManager.entitiesCanBeTamed[0].summoningFavorDecPerMeter, 3);
 			// Read again, as the interlude reads it the first time through.
 			ItemFileReader.SetItemBasic();
 			Give(world, 1, Item.orange.id, 3);
