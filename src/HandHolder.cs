@@ -310,12 +310,9 @@ public class HandHolder : MonoBehaviour
 			int count = removeAll ? entry.count : 1;
 			World world = World.instance;
 			// The entry belongs to one of the packages, which keeps the count of each id; an empty
-			// entry leaves its slot.
-			if (Holds(world.itemPackage.itemEntrys, entry))
-			{
-				world.itemPackage.RemoveItem(entry, count);
-			}
-			else if (Holds(world.foodPackage.foodEntrys, entry))
+			// entry leaves its slot. The item package's quick bar also links the other packages'
+			// entries, so it is searched last.
+			if (Holds(world.foodPackage.foodEntrys, entry))
 			{
 				world.foodPackage.RemoveItem(entry, count);
 			}
@@ -326,6 +323,10 @@ public class HandHolder : MonoBehaviour
 			else if (Holds(world.furnaturePackage.furnatureEntrys, entry))
 			{
 				world.furnaturePackage.RemoveItem(entry, count);
+			}
+			else if (Holds(world.itemPackage.itemEntrys, entry))
+			{
+				world.itemPackage.RemoveItem(entry, count);
 			}
 			else
 			{

@@ -89,6 +89,7 @@ public class PackageTests : GameTest
 		Assert.Equal(BlockType.Torch, world.map.GetBlockType(at.x + 1, 110, at.z));
 		Assert.True(world.map.GetBlockLight(at.x + 1, 110, at.z) > 0);
 		Assert.Equal(4, world.furnaturePackage.GetItemPackageEntry(torch).count);
+		Assert.Equal(4, world.furnaturePackage.GetItemCount((int)BlockType.Torch));
 		// The seeds, sown on farm land, grow.
 		Run("click GameUI/uiPlaying/shortPackage/item2");
 		Vector3 farm = Centre(world, at.x + 3, 110, at.z, BlockType.FarmLand);
