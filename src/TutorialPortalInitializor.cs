@@ -28,13 +28,13 @@ public class TutorialPortalInitializor : ITutorialInitializor
         MonoInstance<TutorialManager>.instance.inputHandler.isInteractable = false;
         // The ring of eight cells around (70, 33, 80) at height 33; the centre is skipped because
         // it is given to the portal core step further down.
-        List<Vector3i> sParticle = new List<Vector3i>();
+        List<Vector3i> portalRing = new List<Vector3i>();
         for (int i = 69; i < 72; i++)
         {
             for (int j = 79; j < 82; j++)
             {
                 if (i != 70 || j != 80)
-                    sParticle.Add(new Vector3i(i, 33, j));
+                    portalRing.Add(new Vector3i(i, 33, j));
             }
         }
         // Two slabs of air wall at z = 58, x 41..62 and x 76..89, y 33..120, which leaves a gap at
@@ -58,52 +58,52 @@ public class TutorialPortalInitializor : ITutorialInitializor
         Object.Instantiate(MonoInstance<TutorialManager>.instance.forbidPlanePrefab, new UnityEngine.Vector3(41 + 41.5f, 36f, 17 + 41), Quaternion.identity);
         Object.Instantiate(MonoInstance<TutorialManager>.instance.forbidPlanePrefab, new UnityEngine.Vector3(6 + 41.5f, 36f, 17 + 41), Quaternion.identity);
         Object.Instantiate(MonoInstance<TutorialManager>.instance.forbidPlanePrefab, new UnityEngine.Vector3(13 + 41.5f, 36f, 17 + 41), Quaternion.identity);
-        List<Tutorial> tempArr = new List<Tutorial>();       
-        tempArr.Add(new TutorialShowMessage(GlobalStringManager.dict["tutorial_portal_introduction"]));
+        List<Tutorial> tutorialList = new List<Tutorial>();       
+        tutorialList.Add(new TutorialShowMessage(GlobalStringManager.dict["tutorial_portal_introduction"]));
         // Targets add 41.5 on x and z and 34.5 on y to area offsets, so 14 gives 55.5 and 8 gives
         // 49.5.
-        tempArr.Add(new TutorialShowTarget(new Vector3(14+41.5f, 0 + 34.5f, 8f + 41.5f)));
-        tempArr.Add(new TutorialShowMessage(GlobalStringManager.dict["tutorial_show_portal"]));
-        tempArr.Add(new TutorialShowTarget(new Vector3(29 + 41.5f, 0 + 34.5f, 35 + 41.5f)));
-        tempArr.Add(new TutorialShowMessage(GlobalStringManager.dict["tutorial_build_portal"]));
-        tempArr.Add(new TutorialMoveToTarget(new Vector3(29 + 41.5f, 0 + 34.5f, 35 + 41.5f)));
+        tutorialList.Add(new TutorialShowTarget(new Vector3(14+41.5f, 0 + 34.5f, 8f + 41.5f)));
+        tutorialList.Add(new TutorialShowMessage(GlobalStringManager.dict["tutorial_show_portal"]));
+        tutorialList.Add(new TutorialShowTarget(new Vector3(29 + 41.5f, 0 + 34.5f, 35 + 41.5f)));
+        tutorialList.Add(new TutorialShowMessage(GlobalStringManager.dict["tutorial_build_portal"]));
+        tutorialList.Add(new TutorialMoveToTarget(new Vector3(29 + 41.5f, 0 + 34.5f, 35 + 41.5f)));
 
         // Marks the ground block where the portal is built; y uses 33.5 here, not 34.5.
-        tempArr.Add(new TutorialShowTarget(new Vector3(29+41.5f, 0+33.5f, 39+41.5f)));
-        tempArr.Add(new TutorialSelectItem(GlobalStringManager.dict["tutorial_select_portal"], 250));        
+        tutorialList.Add(new TutorialShowTarget(new Vector3(29+41.5f, 0+33.5f, 39+41.5f)));
+        tutorialList.Add(new TutorialSelectItem(GlobalStringManager.dict["tutorial_select_portal"], 250));        
         // Needs the ring list built above; the core step after it uses the skipped centre cell.
-        tempArr.Add(new TutorialPortalComplete(sParticle));
+        tutorialList.Add(new TutorialPortalComplete(portalRing));
 
-        tempArr.Add(new TutorialSelectItem(GlobalStringManager.dict["tutorial_select_portal_core"], 248));        
-        tempArr.Add(new TutorialPortalCoreComplete(new Vector3i(70, 33, 80)));
+        tutorialList.Add(new TutorialSelectItem(GlobalStringManager.dict["tutorial_select_portal_core"], 248));        
+        tutorialList.Add(new TutorialPortalCoreComplete(new Vector3i(70, 33, 80)));
 
-        tempArr.Add(new TutorialShowMessage(GlobalStringManager.dict["tutorial_portal_attention"]));        
+        tutorialList.Add(new TutorialShowMessage(GlobalStringManager.dict["tutorial_portal_attention"]));        
 
 
-        tempArr.Add(new TutorialShowTarget(new Vector3(29 + 41.5f, 0 + 34f, 39f + 41.5f)));
-        tempArr.Add(new TutorialOpenPortal(GlobalStringManager.dict["tutorial_open_portal"]));
-        tempArr.Add(new TutorialShowMessage(GlobalStringManager.dict["tutorial_message_portal_active"]));
-        tempArr.Add(new TutorialActivePortal(GlobalStringManager.dict["tutorial_portal_active"]));
+        tutorialList.Add(new TutorialShowTarget(new Vector3(29 + 41.5f, 0 + 34f, 39f + 41.5f)));
+        tutorialList.Add(new TutorialOpenPortal(GlobalStringManager.dict["tutorial_open_portal"]));
+        tutorialList.Add(new TutorialShowMessage(GlobalStringManager.dict["tutorial_message_portal_active"]));
+        tutorialList.Add(new TutorialActivePortal(GlobalStringManager.dict["tutorial_portal_active"]));
 
-        tempArr.Add(new TutorialPortalSelect(GlobalStringManager.dict["tutorial_portal_select_target"]));                
-        tempArr.Add(new TutorialPortalTransport(GlobalStringManager.dict["tutorial_portal_transport"], new Vector3(13.5f + 41.5f, 0 + 34f, 7.5f + 41.5f)));
-        tempArr.Add(new TutorialShowTarget(new Vector3(30.5f + 41.5f, 0 + 34.5f, 12.5f + 41.5f)));
-        tempArr.Add(new TutorialShowTarget(new Vector3(-2.5f + 41.5f, 0 + 34.5f, 12.5f + 41.5f)));
+        tutorialList.Add(new TutorialPortalSelect(GlobalStringManager.dict["tutorial_portal_select_target"]));                
+        tutorialList.Add(new TutorialPortalTransport(GlobalStringManager.dict["tutorial_portal_transport"], new Vector3(13.5f + 41.5f, 0 + 34f, 7.5f + 41.5f)));
+        tutorialList.Add(new TutorialShowTarget(new Vector3(30.5f + 41.5f, 0 + 34.5f, 12.5f + 41.5f)));
+        tutorialList.Add(new TutorialShowTarget(new Vector3(-2.5f + 41.5f, 0 + 34.5f, 12.5f + 41.5f)));
 
-        tempArr.Add(new TutorialShowTarget(new Vector3(29 + 41.5f, 0 + 34.5f, 39f + 41.5f)));
-        tempArr.Add(new TutorialShowMessage(GlobalStringManager.dict["tutorial_message_old_portal"]));
+        tutorialList.Add(new TutorialShowTarget(new Vector3(29 + 41.5f, 0 + 34.5f, 39f + 41.5f)));
+        tutorialList.Add(new TutorialShowMessage(GlobalStringManager.dict["tutorial_message_old_portal"]));
 
         // Points back at the first target shown, (14, 8), which is the portal that gets opened a
         // second time.
-        tempArr.Add(new TutorialShowTarget(new Vector3(14 + 41.5f, 0 + 34f, 8f + 41.5f)));
-        tempArr.Add(new TutorialOpenPortal(GlobalStringManager.dict["tutorial_open_portal_again"]));
+        tutorialList.Add(new TutorialShowTarget(new Vector3(14 + 41.5f, 0 + 34f, 8f + 41.5f)));
+        tutorialList.Add(new TutorialOpenPortal(GlobalStringManager.dict["tutorial_open_portal_again"]));
 
-        tempArr.Add(new TutorialOpenDungeon(GlobalStringManager.dict["tutorial_open_dungeon"]));
-        tempArr.Add(new TutorialShowMessage(GlobalStringManager.dict["tutorial_message_dungeon"], UIMessage.MessageSize.Medium, UIMessage.MessagePosition.Center));
-        tempArr.Add(new TutorialUnlockPortal());
+        tutorialList.Add(new TutorialOpenDungeon(GlobalStringManager.dict["tutorial_open_dungeon"]));
+        tutorialList.Add(new TutorialShowMessage(GlobalStringManager.dict["tutorial_message_dungeon"], UIMessage.MessageSize.Medium, UIMessage.MessagePosition.Center));
+        tutorialList.Add(new TutorialUnlockPortal());
        
         // The manager only gets the list after every step has been added.
-        MonoInstance<TutorialManager>.instance.tutorialList = tempArr;
+        MonoInstance<TutorialManager>.instance.tutorialList = tutorialList;
     }
 
     /// <summary>
