@@ -34,48 +34,48 @@ public class TutorialMountInitializor : ITutorialInitializor
 
         // List order is lesson order. TutorialManager enters each step only after the one before
         // reports complete.
-        List<Tutorial> defaultList = new List<Tutorial>();
+        List<Tutorial> tutorialList = new List<Tutorial>();
 
-        defaultList.Add(new TutorialShowMount(12));
-        defaultList.Add(new TutorialShowMessage(GlobalStringManager.dict["tutorial_mount_target"]));
-        defaultList.Add(new TutorialMoveToMount(GlobalStringManager.dict["tutorial_mount_get_close"]));
-        defaultList.Add(new TutorialShowMount(12));
+        tutorialList.Add(new TutorialShowMount(12));
+        tutorialList.Add(new TutorialShowMessage(GlobalStringManager.dict["tutorial_mount_target"]));
+        tutorialList.Add(new TutorialMoveToMount(GlobalStringManager.dict["tutorial_mount_get_close"]));
+        tutorialList.Add(new TutorialShowMount(12));
 
-        defaultList.Add(new TutorialSelectItem(GlobalStringManager.dict["tutorial_mount_select_apple"], Item.orange.id));
+        tutorialList.Add(new TutorialSelectItem(GlobalStringManager.dict["tutorial_mount_select_apple"], Item.orange.id));
 
-        defaultList.Add(new TutorialFeed(GlobalStringManager.dict["tutorial_mount_feed"]));
+        tutorialList.Add(new TutorialFeed(GlobalStringManager.dict["tutorial_mount_feed"]));
 
-        defaultList.Add(new TutorialTame(GlobalStringManager.dict["tutorial_mount_tame"]));
-        defaultList.Add(new TutorialShowMessage(GlobalStringManager.dict["tutorial_mount_tame_over"]));
+        tutorialList.Add(new TutorialTame(GlobalStringManager.dict["tutorial_mount_tame"]));
+        tutorialList.Add(new TutorialShowMessage(GlobalStringManager.dict["tutorial_mount_tame_over"]));
 
-        defaultList.Add(new TutorialMount(GlobalStringManager.dict["tutorial_mount_mount"]));
+        tutorialList.Add(new TutorialMount(GlobalStringManager.dict["tutorial_mount_mount"]));
 
-        defaultList.Add(new TutorialMoveAround(GlobalStringManager.dict["tutorial_mount_move"], 30f));
-        defaultList.Add(new TutorialDismount(GlobalStringManager.dict["tutorial_mount_dismount"]));
-        defaultList.Add(new TutorialShowMessage(GlobalStringManager.dict["tutorial_message_mount_favor"]));
+        tutorialList.Add(new TutorialMoveAround(GlobalStringManager.dict["tutorial_mount_move"], 30f));
+        tutorialList.Add(new TutorialDismount(GlobalStringManager.dict["tutorial_mount_dismount"]));
+        tutorialList.Add(new TutorialShowMessage(GlobalStringManager.dict["tutorial_message_mount_favor"]));
 
-        defaultList.Add(new TutorialOpenPackage(GlobalStringManager.dict["tutorial_mount_open_package"]));
-        defaultList.Add(new TutorialOpenMount(GlobalStringManager.dict["tutorial_open_mount"],4));
-        defaultList.Add(new TutorialSelectMount(GlobalStringManager.dict["tutorial_select_mount"],4));
+        tutorialList.Add(new TutorialOpenPackage(GlobalStringManager.dict["tutorial_mount_open_package"]));
+        tutorialList.Add(new TutorialOpenMount(GlobalStringManager.dict["tutorial_open_mount"],4));
+        tutorialList.Add(new TutorialSelectMount(GlobalStringManager.dict["tutorial_select_mount"],4));
 
 
-        defaultList.Add(new TutorialSummoningFavor(GlobalStringManager.dict["tutorial_summoning_favor"]));
-        defaultList.Add(new TutorialShowMessage(GlobalStringManager.dict["tutorial_message_favor"], UIMessage.MessageSize.Medium, UIMessage.MessagePosition.Center));
+        tutorialList.Add(new TutorialSummoningFavor(GlobalStringManager.dict["tutorial_summoning_favor"]));
+        tutorialList.Add(new TutorialShowMessage(GlobalStringManager.dict["tutorial_message_favor"], UIMessage.MessageSize.Medium, UIMessage.MessagePosition.Center));
 
-        defaultList.Add(new TutorialUIFeed(GlobalStringManager.dict["tutorial_ui_feed"]));
+        tutorialList.Add(new TutorialUIFeed(GlobalStringManager.dict["tutorial_ui_feed"]));
         // Uses the same item id as the earlier select step, so one item covers both feeding steps.
-        defaultList.Add(new TutorialSelectFeed(GlobalStringManager.dict["tutorial_select_feed"], Item.orange.id));
-        defaultList.Add(new TutorialFeedWait(GlobalStringManager.dict["tutorial_feed_digestion"]));
+        tutorialList.Add(new TutorialSelectFeed(GlobalStringManager.dict["tutorial_select_feed"], Item.orange.id));
+        tutorialList.Add(new TutorialFeedWait(GlobalStringManager.dict["tutorial_feed_digestion"]));
 
-        defaultList.Add(new TutorialSelectMount(GlobalStringManager.dict["tutorial_select_unicorn"],7));
-        defaultList.Add(new TutorialSelectSummoning(GlobalStringManager.dict["tutorial_select_summoning"],7));
+        tutorialList.Add(new TutorialSelectMount(GlobalStringManager.dict["tutorial_select_unicorn"],7));
+        tutorialList.Add(new TutorialSelectSummoning(GlobalStringManager.dict["tutorial_select_summoning"],7));
 
-        defaultList.Add(new TutorialClosePackage(GlobalStringManager.dict["tutorial_close_package"], UIMessage.MessageSize.Small));
-        defaultList.Add(new TutorialSummon(GlobalStringManager.dict["tutorial_message_summoning"]));
-        defaultList.Add(new TutorialShowSummoned(Vector3.zero));
-        defaultList.Add(new TutorialShowMessage(GlobalStringManager.dict["tutorial_mount_summoned"]));
+        tutorialList.Add(new TutorialClosePackage(GlobalStringManager.dict["tutorial_close_package"], UIMessage.MessageSize.Small));
+        tutorialList.Add(new TutorialSummon(GlobalStringManager.dict["tutorial_message_summoning"]));
+        tutorialList.Add(new TutorialShowSummoned(Vector3.zero));
+        tutorialList.Add(new TutorialShowMessage(GlobalStringManager.dict["tutorial_mount_summoned"]));
 
-        MonoInstance<TutorialManager>.instance.tutorialList = defaultList;
+        MonoInstance<TutorialManager>.instance.tutorialList = tutorialList;
     }
 
     /// <summary>
