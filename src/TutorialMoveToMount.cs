@@ -70,12 +70,12 @@ public class TutorialMoveToMount : Tutorial
         {
             screenPos *= -1;
         }
-        float screenRealWidth = screenPos.x - Screen.width / 2;
-        float screenRealHeight = screenPos.y - Screen.height / 2;
+        float offsetX = screenPos.x - Screen.width / 2;
+        float offsetY = screenPos.y - Screen.height / 2;
         // Both axes are scaled by 800 / Screen.width. For example, width 1600 with screen x 1200
         // gives (1200 - 800) × 800 / 1600 = 200.
-        float x = screenRealWidth * 800.0f / Screen.width;
-        float y = screenRealHeight * 800.0f / Screen.width;
+        float x = offsetX * 800.0f / Screen.width;
+        float y = offsetY * 800.0f / Screen.width;
         Vector2 screenVector = new Vector2(x, y);
         // Vector2.Angle is unsigned, from 0 to 180. It is negated for targets on the right because
         // a positive z rotation turns the arrow left.

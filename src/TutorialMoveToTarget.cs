@@ -67,12 +67,12 @@ public class TutorialMoveToTarget : Tutorial
         {
             screenPos *= -1;
         }
-        float screenRealWidth = screenPos.x - Screen.width / 2;
-        float screenRealHeight = screenPos.y - Screen.height / 2;
-        float x = screenRealWidth * 800.0f / Screen.width;
+        float offsetX = screenPos.x - Screen.width / 2;
+        float offsetY = screenPos.y - Screen.height / 2;
+        float x = offsetX * 800.0f / Screen.width;
         // Both axes are divided by Screen.width, so with width 800 an offset of 100 pixels stays
         // 100.
-        float y = screenRealHeight * 800.0f / Screen.width;
+        float y = offsetY * 800.0f / Screen.width;
         Vector2 screenVector = new Vector2(x, y);
         // The angle is unsigned, so it is negated for targets on the right to rotate the arrow
         // clockwise.
