@@ -22,9 +22,9 @@ public class TutorialSelectItemInChest : Tutorial
             MonoInstance<TutorialManager>.instance.ShowPressFinger(MonoInstance<TutorialManager>.instance.trTutorialPanel.InverseTransformPoint(itemEntry.transform.position));
         }
 
-        int pos = MonoInstance<GameSceneController>.instance.uiChest.uiChestPackage.currentSelect;
-        // Checks pos >= 0 before indexing, so an empty selection never reads the array.
-        return pos >= 0 && MonoInstance<GameSceneController>.instance.uiChest.uiChestPackage.itemEntrys[pos] == itemEntry;
+        int selectedIndex = MonoInstance<GameSceneController>.instance.uiChest.uiChestPackage.currentSelect;
+        // Checks selectedIndex >= 0 before indexing, so an empty selection never reads the array.
+        return selectedIndex >= 0 && MonoInstance<GameSceneController>.instance.uiChest.uiChestPackage.itemEntrys[selectedIndex] == itemEntry;
     }
 
     public override void Enter()
