@@ -37,8 +37,8 @@ public class TutorialBasicInitializor : ITutorialInitializor {
 		tutorialList.Add(new TutorialAutoDigging(GlobalStringManager.dict["tutorial_auto_digging_wood"], BlockType.Wood));
 		tutorialList.Add(new TutorialShowTarget(new Vector3(68.5f, 33.5f, 62.5f)));
 		tutorialList.Add(new TutorialDigging(GlobalStringManager.dict["tutorial_digging_wood"], BlockType.Wood));
-		// Item 5 with a count of 2. The numbers depend on the item table.
-		tutorialList.Add(new TutorialCollect(GlobalStringManager.dict["tutorial_collect_wood"], 5, 2));
+		// Completes once the package holds 2 wood.
+		tutorialList.Add(new TutorialCollect(GlobalStringManager.dict["tutorial_collect_wood"], Block.wood.blockID, 2));
 
 		MonoInstance<TutorialManager>.instance.tutorialList = tutorialList;
 	}

@@ -30,10 +30,10 @@ public class TutorialBuildInitializor : ITutorialInitializor {
 		tutorialList.Add(new TutorialShowTarget(new Vector3(64.5f, 34.5f, 48.5f)));	// 快门码头上界第一格墙，玩家需要建造
 		tutorialList.Add(new TutorialShowHoles());
 		tutorialList.Add(new TutorialOpenPackage(GlobalStringManager.dict["tutorial_mount_open_package"]));
-		// 80 is an item id that is used in both the package selection and the bar selection.
-		tutorialList.Add(new TutorialSelectItemInPackage(GlobalStringManager.dict["tutorial_select_stone"], 80));
+		// The same item id is used in both the package selection and the bar selection.
+		tutorialList.Add(new TutorialSelectItemInPackage(GlobalStringManager.dict["tutorial_select_stone"], Block.New_Wood_23.blockID));
 		tutorialList.Add(new TutorialClosePackage(GlobalStringManager.dict["tutorial_close_package"], UIMessage.MessageSize.Small));
-		tutorialList.Add(new TutorialSelectItem(GlobalStringManager.dict["tutorial_select_stone"], 80));
+		tutorialList.Add(new TutorialSelectItem(GlobalStringManager.dict["tutorial_select_stone"], Block.New_Wood_23.blockID));
 		// These are the wall cells the player must fill in order, tracing a path around the area
 		// at y 33-35.
 		List<Vector3i> targetList = new List<Vector3i>();

@@ -71,7 +71,7 @@ public class TutorialMove : Tutorial
             }
         }
 
-        MonoInstance<World>.instance.itemPackage.AddItem(80, 80, -1);
+        MonoInstance<World>.instance.itemPackage.AddItem(Block.New_Wood_23.blockID, 80, -1);
         MonoInstance<World>.instance.itemPackage.ClearItemForId(0);
     }
 }

@@ -48,14 +48,14 @@ public class TutorialPlantAndFoodInitializor : ITutorialInitializor {
         tutorialList.Add(new TutorialDigging(GlobalStringManager.dict["tutorial_digging_wheat"], BlockType.Wheat));
         tutorialList.Add(new TutorialCollect(GlobalStringManager.dict["tutorial_collect_wheat"], Item.ripeWheat.id, 4));
         tutorialList.Add(new TutorialSetInputState(false, false, false, false, false, false, false, false));
-        tutorialList.Add(new TutorialSelectItem(GlobalStringManager.dict["tutorial_select_oven"], 241));
+        tutorialList.Add(new TutorialSelectItem(GlobalStringManager.dict["tutorial_select_oven"], Block.oven.blockID));
         tutorialList.Add(new TutorialPlaceBlock(GlobalStringManager.dict["tutorial_place_oven"], BlockType.Oven));
         tutorialList.Add(new TutorialShowTargetOven(Vector3.zero));
         tutorialList.Add(new TutorialOpenOven(GlobalStringManager.dict["tutorial_open_oven"]));
         tutorialList.Add(new TutorialSelectInOven(GlobalStringManager.dict["tutorial_select_oven_bread"], Item.bread.id));
         tutorialList.Add(new TutorialAddMaterialInOven(GlobalStringManager.dict["tutorial_add_bread"], Item.bread.id));
         tutorialList.Add(new TutorialOpenFuelDialog(GlobalStringManager.dict["tutorial_open_fuel"]));
-        tutorialList.Add(new TutorialSelectFuel(GlobalStringManager.dict["tutorial_select_fuel_woodplank"], 33));
+        tutorialList.Add(new TutorialSelectFuel(GlobalStringManager.dict["tutorial_select_fuel_woodplank"], Block.woodPlank.blockID));
         tutorialList.Add(new TutorialOvenWait(GlobalStringManager.dict["tutorial_oven_wait_bread"]));
         tutorialList.Add(new TutorialSelectConverterProduct(GlobalStringManager.dict["tutorial_oven_get_bread"], Item.bread.id, 1));
         tutorialList.Add(new TutorialCloseOven(GlobalStringManager.dict["tutorial_close_oven"]));

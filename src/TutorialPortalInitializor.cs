@@ -70,11 +70,11 @@ public class TutorialPortalInitializor : ITutorialInitializor
 
         // Marks the ground block where the portal is built; y uses 33.5 here, not 34.5.
         tutorialList.Add(new TutorialShowTarget(new Vector3(29+41.5f, 0+33.5f, 39+41.5f)));
-        tutorialList.Add(new TutorialSelectItem(GlobalStringManager.dict["tutorial_select_portal"], 250));        
+        tutorialList.Add(new TutorialSelectItem(GlobalStringManager.dict["tutorial_select_portal"], Block.portal.blockID));        
         // Needs the ring list built above; the core step after it uses the skipped centre cell.
         tutorialList.Add(new TutorialPortalComplete(portalRing));
 
-        tutorialList.Add(new TutorialSelectItem(GlobalStringManager.dict["tutorial_select_portal_core"], 248));        
+        tutorialList.Add(new TutorialSelectItem(GlobalStringManager.dict["tutorial_select_portal_core"], Block.portalBase.blockID));        
         tutorialList.Add(new TutorialPortalCoreComplete(new Vector3i(70, 33, 80)));
 
         tutorialList.Add(new TutorialShowMessage(GlobalStringManager.dict["tutorial_portal_attention"]));        
