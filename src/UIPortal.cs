@@ -227,8 +227,8 @@ public class UIPortal : NewUIBase {
 		}
 		else {
 			// Maps the visible slot to its index in the portal list of the current tab.
-			int dungeonPortalIndex = uiPortalEntrys[currentSelectedIndex].index;
-			DungeonPortalInfo dungeonPortalInfo = portalController.GetPortalList(portalType)[dungeonPortalIndex] as DungeonPortalInfo;
+			int portalIndex = uiPortalEntrys[currentSelectedIndex].index;
+			DungeonPortalInfo dungeonPortalInfo = portalController.GetPortalList(portalType)[portalIndex] as DungeonPortalInfo;
 			if (dungeonPortalInfo != null && dungeonPortalInfo.dungeonInfo != null){
 				DungeonInfo info = dungeonPortalInfo.dungeonInfo;
 				txtDungeonDescription.text = info.description;
@@ -245,16 +245,12 @@ public class UIPortal : NewUIBase {
 						DungeonInfo.ItemUnion item = info.consumableItems[i];
 						entry.txtNum.text = item.count.ToString();
 						//get the number of this item
-						DungeonInfo.ItemUnion unionItem = info.consumableItems[i];
-						int currentHaveCount = itemPackage.GetItemCount(unionItem.id);
+						int currentHaveCount = itemPackage.GetItemCount(item.id);
 						
-						DungeonInfo.ItemUnion unionItem2 = info.consumableItems[i];
-						int count = unionItem2.count;
-						entry.txtNum.text = currentHaveCount + "/" + count;
+						entry.txtNum.text = currentHaveCount + "/" + item.count;
 						
 						//get the texture
-						DungeonInfo.ItemUnion unionItem3 = info.consumableItems[i];
-						entry.imgBt.spriteName = MonoInstance<UIItemIconFactory>.instance.spriteNames[unionItem3.id];
+						entry.imgBt.spriteName = MonoInstance<UIItemIconFactory>.instance.spriteNames[item.id];
 					}
 					else {
 						dungeonRequirements[i].Hide();
