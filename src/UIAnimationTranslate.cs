@@ -29,26 +29,26 @@ public class UIAnimationTranslate : IUIAnimation {
 	/// </summary>
 	public bool Update() {
 		// True while the target still lies ahead along the chosen direction.
-		bool isFalse = false;
+		bool targetAhead = false;
 		switch(direction) {
 			case TranslateDirection.West:
-				isFalse = (target.localPosition.x > targetPosition.x)?true:false;
+				targetAhead = (target.localPosition.x > targetPosition.x)?true:false;
 			break;
 			
 			case TranslateDirection.North:
-				isFalse = (target.localPosition.y < targetPosition.y)?true:false;
+				targetAhead = (target.localPosition.y < targetPosition.y)?true:false;
 			break;
 			
 			case TranslateDirection.East:
-				isFalse = (target.localPosition.x < targetPosition.x)?true:false;
+				targetAhead = (target.localPosition.x < targetPosition.x)?true:false;
 			break;
 			
 			case TranslateDirection.South:
-				isFalse = (target.localPosition.y > targetPosition.y)?true:false;
+				targetAhead = (target.localPosition.y > targetPosition.y)?true:false;
 			break;
 		}
 		
-		if(isFalse) {
+		if(targetAhead) {
 			// moveSpeed must point the same way as direction, or the target is never reached. Uses
 			// RealTime so it runs while the game is paused.
 			target.localPosition += moveSpeed * RealTime.deltaTime;
