@@ -64,7 +64,7 @@ public class UIShop : MonoBehaviour
         MonoInstance<AudioManager>.instance.PlayButtonSound();
         // This assumes exactly ten sale slots, which must match saleItemList and the shop's sale
         // count.
-        for (int i = 0; i < 10; ++i)
+        for (int i = 0; i < Shop.SALE_COUNT; ++i)
         {
             if (saleEntry == saleItemList[i])
             {
@@ -87,7 +87,7 @@ public class UIShop : MonoBehaviour
     {
         sellItemEntry = null;
         // The sell amount resets to 1, the minimum, so the counter starts valid for the next item.
-        sellAmount = 1;
+        sellAmount = MIN_SELL_AMOUNT;
         sellImgIcon.enabled = false;
         sellTxtNum.enabled = false;
         sellPrice.text = "0";
@@ -141,7 +141,7 @@ public class UIShop : MonoBehaviour
             shop.RefreshSales();
             salesScrollView.ResetPosition();
         }
-        for (int i = 0; i < 10; ++i)
+        for (int i = 0; i < Shop.SALE_COUNT; ++i)
         {
             ShopEntry saleEntry = shop.GetSaleEntry(i);
 
@@ -189,7 +189,7 @@ public class UIShop : MonoBehaviour
             {
                 // After a partial sale the amount goes back to 1, so it cannot exceed the reduced
                 // count.
-                sellAmount = 1;
+                sellAmount = MIN_SELL_AMOUNT;
                 sellTxtNum.text = "x" + sellAmount.ToString();
                 sellPrice.text = (sellAmount * Item.GetItemPrice(sellItemEntry.id)).ToString();
             }
@@ -217,7 +217,7 @@ public class UIShop : MonoBehaviour
             return;
         }
         sellItemEntry = itemEntry;
-        sellAmount = 1;
+        sellAmount = MIN_SELL_AMOUNT;
         sellImgIcon.spriteName = MonoInstance<UIItemIconFactory>.instance.spriteNames[itemEntry.id];
         sellTxtNum.text = "x" + sellAmount.ToString();
         sellPrice.text = (sellAmount * Item.GetItemPrice(itemEntry.id)).ToString();
