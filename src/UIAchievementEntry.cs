@@ -40,7 +40,7 @@ public class UIAchievementEntry : MonoBehaviour {
 		description.text = achievement.GetDescription();
 		// Three stars, one per level. Stars below Level are lit, and the star for the current
 		// level lights once it is complete, e.g. Level 1 complete lights stars 0 and 1.
-		for(int i = 0; i < 3; ++i) {
+		for(int i = 0; i < Achievement.MAX_LEVEL; ++i) {
 			if(i < achievement.Level
 			|| (i == achievement.Level && achievement.CheckComplete())) {
 				imgStarArray[i].spriteName = normalStarSpriteName;
@@ -57,7 +57,7 @@ public class UIAchievementEntry : MonoBehaviour {
 		
 		// Level 3 is the last level, so progress and reward are shown only below it; otherwise the
 		// slider and reward are hidden and the finished mark is shown.
-		if(achievement.Level < 3) {
+		if(achievement.Level < Achievement.MAX_LEVEL) {
 			progressSlider.value = achievement.GetProgress();
 			txtProgress.text = achievement.GetProgressStr();
 			
