@@ -73,23 +73,23 @@ public class UIPause : MonoBehaviour {
 				}
 				// Size rounds up to the next multiple of 3 above the count: 7 missions give 9
 				// slots, and 3 give 6.
-				UIQuestEntry[] temp = new UIQuestEntry[(missions.Count/3 + 1) * 3];
-				for (int i = 0; i < temp.Length; i++){
+				UIQuestEntry[] grownEntries = new UIQuestEntry[(missions.Count/3 + 1) * 3];
+				for (int i = 0; i < grownEntries.Length; i++){
 					if (i < originNum){
-						temp[i] = questEntrys[i];
+						grownEntries[i] = questEntrys[i];
 					}
 					else {
 						GameObject item = NGUITools.AddChild(itemScrollView.gameObject, prefabItem);
 						item.transform.localPosition = firstItemPos.localPosition + 
 							new Vector3(itemPosOffset.x, itemPosOffset.y * i, 0);
 						
-						temp[i] = item.GetComponent<UIQuestEntry>();
-						temp[i].uiPause = this;
+						grownEntries[i] = item.GetComponent<UIQuestEntry>();
+						grownEntries[i].uiPause = this;
 						item.name = "item" + i;
 					}
 				}
 				
-				questEntrys = temp;
+				questEntrys = grownEntries;
 			}
 		}
 	}
