@@ -64,9 +64,9 @@ public class UILimitSales : NewUIBase
 	{
 		UIButton[] buttons = objBtBuy.GetComponents<UIButton>();
 		
-		foreach( UIButton b in buttons)
+		foreach( UIButton button in buttons)
 		{
-			b.isEnabled = false;
+			button.isEnabled = false;
 		}
 	}
 	

@@ -65,20 +65,20 @@ public class UIQuestEntry : MonoBehaviour{
 			txtProgress.enabled = false;            
 
 
-            foreach (UIButton tempBtn in btComfirmArray)
+            foreach (UIButton button in btComfirmArray)
             {
-                tempBtn.isEnabled = true;
-                tempBtn.transform.GetComponent<UISprite>().spriteName = "anniu1";
+                button.isEnabled = true;
+                button.transform.GetComponent<UISprite>().spriteName = "anniu1";
             }
 		}
 		else{
 			txtProgress.enabled = true;                
 
 
-            foreach (UIButton tempBtn in btComfirmArray)
+            foreach (UIButton button in btComfirmArray)
             {
-                tempBtn.isEnabled = false;
-                tempBtn.transform.GetComponent<UISprite>().spriteName = "ui_bt_high";
+                button.isEnabled = false;
+                button.transform.GetComponent<UISprite>().spriteName = "ui_bt_high";
             }
 		}
 		NGUITools.SetActive(gameObject,true);

@@ -59,11 +59,11 @@ public class UISelectWorldEntry : MonoBehaviour
         imgDelete.enabled = !(mode == UISelect.SelectMode.Normal);
 
         {
-            foreach (UIButton tempBtn in buttonArray)
+            foreach (UIButton button in buttonArray)
             {
                 // In edit mode the entry's buttons are disabled, so a tap cannot enter the world
                 // while deleting or renaming.
-                tempBtn.isEnabled = (mode == UISelect.SelectMode.Normal);
+                button.isEnabled = (mode == UISelect.SelectMode.Normal);
             }
 
         }
