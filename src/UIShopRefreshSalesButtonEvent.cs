@@ -10,7 +10,7 @@ public class UIShopRefreshSalesButtonEvent : MonoBehaviour
     {
         // Nothing is refreshed here. RefreshShopSales runs only when the confirmation dialog
         // invokes it.
-        MonoInstance<GameSceneController>.instance.uiPurchaseComfirmation.Show((string)GlobalStringManager.dict["purchase_refresh_sales"],
+        MonoInstance<GameSceneController>.instance.uiPurchaseComfirmation.Show(GlobalStringManager.dict["purchase_refresh_sales"],
             price, moneyType, RefreshShopSales, JumpType.ShopRefresh);
     }
 
