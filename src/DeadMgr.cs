@@ -6,7 +6,7 @@ using UnityEngine;
 /// </summary>
 public class DeadMgr : MonoBehaviour {
     float TimeForDead;
-    float TimeDown;
+    float TimeSinceDeath;
     public UISprite Title;
     public GameObject VideoToRevive;
     public GameObject BaoshiToRevive;
@@ -130,12 +130,12 @@ public class DeadMgr : MonoBehaviour {
 
 	// Update is called once per frame
 	void Update () {
-        TimeDown = Time.time - TimeForDead;
+        TimeSinceDeath = Time.time - TimeForDead;
 
-        if (10-TimeDown > 0)
+        if (10-TimeSinceDeath > 0)
         {
             // The slider drains from 1 to 0 over ten seconds: 3 s elapsed gives 0.7.
-            TimeSlider.value = (10 - TimeDown) / 10;
+            TimeSlider.value = (10 - TimeSinceDeath) / 10;
         }
         else
         {
