@@ -68,7 +68,7 @@ public class NewUITabFurniture : NewUITabBase
 
 	public override void InstanceItems()
 	{
-		if (!(uiPackage.itemPackage == null) && !hasInstanceItem)
+		if (uiPackage.itemPackage != null && !hasInstanceItem)
 		{
 			hasInstanceItem = true;
 			// The array is sized from the furniture package, but the guard and the expand-button
@@ -82,14 +82,14 @@ public class NewUITabFurniture : NewUITabBase
 			}
 			for (int j = 6; j < uiPackage.furnaturePackage.currentCapacity; j++)
 			{
-				GameObject gameObject = NGUITools.AddChild(itemScrollView.gameObject, prefabItem);
-				itemEntrys[j] = gameObject.GetComponent<NewUIItemPackageEntry>();
+				GameObject newPackageItem = NGUITools.AddChild(itemScrollView.gameObject, prefabItem);
+				itemEntrys[j] = newPackageItem.GetComponent<NewUIItemPackageEntry>();
 				itemEntrys[j].imgBt.GetComponent<UIPackageItemSelectEvent>().uiTabFurniture = this;
 				// Grid cells are numbered from zero after the quick bar, so slot 6 lands at grid
 				// index 0 and slot 13 starts the second row.
-				int num = j - 6;
-				SetItemPos(gameObject.transform, num);
-				gameObject.name = "item" + num;
+				int gridIndex = j - 6;
+				SetItemPos(newPackageItem.transform, gridIndex);
+				newPackageItem.name = "item" + gridIndex;
 			}
 			// The expand button is removed once the slot count reaches its limit. Otherwise it
 			// sits in the first free cell after the last slot.
@@ -110,22 +110,22 @@ public class NewUITabFurniture : NewUITabBase
 		// get fresh cells.
 		if (itemEntrys.Length < uiPackage.furnaturePackage.currentCapacity)
 		{
-			NewUIItemPackageEntry[] array = new NewUIItemPackageEntry[uiPackage.furnaturePackage.currentCapacity];
+			NewUIItemPackageEntry[] newEntrys = new NewUIItemPackageEntry[uiPackage.furnaturePackage.currentCapacity];
 			for (int i = 0; i < itemEntrys.Length; i++)
 			{
-				array[i] = itemEntrys[i];
+				newEntrys[i] = itemEntrys[i];
 			}
 			for (int j = itemEntrys.Length; j < uiPackage.furnaturePackage.currentCapacity; j++)
 			{
-				GameObject gameObject = NGUITools.AddChild(itemScrollView.gameObject, prefabItem);
-				array[j] = gameObject.GetComponent<NewUIItemPackageEntry>();
-				array[j].imgBt.GetComponent<UIPackageItemSelectEvent>().uiTabFurniture = this;
-				int num = j - 6;
-				SetItemPos(gameObject.transform, num);
-				gameObject.name = "item" + num;
+				GameObject newPackageItem = NGUITools.AddChild(itemScrollView.gameObject, prefabItem);
+				newEntrys[j] = newPackageItem.GetComponent<NewUIItemPackageEntry>();
+				newEntrys[j].imgBt.GetComponent<UIPackageItemSelectEvent>().uiTabFurniture = this;
+				int gridIndex = j - 6;
+				SetItemPos(newPackageItem.transform, gridIndex);
+				newPackageItem.name = "item" + gridIndex;
 			}
 			// The same limit as in InstanceItems: Expand stops at 55 slots.
-			if (array.Length == 55)
+			if (newEntrys.Length == 55)
 			{
 				Object.Destroy(ojAddItemPackage);
 			}
@@ -135,7 +135,7 @@ public class NewUITabFurniture : NewUITabBase
 			}
 			// The array is swapped in before RefreshPackage so the refresh can index the new
 			// cells.
-			itemEntrys = array;
+			itemEntrys = newEntrys;
 			RefreshPackage();
 			scrollViewPanel.RebuildAllDrawCalls();
 		}
@@ -201,55 +201,50 @@ public class NewUITabFurniture : NewUITabBase
 	private void SetItemPos(Transform trans, int index)
 	{
 		// Seven columns per row. Index 16 gives row 2, column 2.
-		int num = index / 7;
-		int num2 = index % 7;
-		trans.localPosition = firstItemPos.localPosition + new Vector3((float)num2 * itemPosOffset.x, (float)num * itemPosOffset.y, trans.localPosition.z);
+		int row = index / 7;
+		int column = index % 7;
+		trans.localPosition = firstItemPos.localPosition + new Vector3(column * itemPosOffset.x, row * itemPosOffset.y, trans.localPosition.z);
 	}
 
 	public void SetItemSpecific(List<ItemSpecific> itemSpecific)
 	{
 		if (itemSpecific == null || itemSpecific.Count == 0)
 		{
-			UISprite[] array = itemAttributeTitleArray;
-			foreach (UISprite uISprite in array)
+			foreach (UISprite itemSprite in itemAttributeTitleArray)
 			{
-				uISprite.enabled = false;
+				itemSprite.enabled = false;
 			}
-			UISprite[] array2 = itemAttributeArrayFore;
-			foreach (UISprite uISprite2 in array2)
+			foreach (UISprite itemSprite in itemAttributeArrayFore)
 			{
-				uISprite2.enabled = false;
+				itemSprite.enabled = false;
 			}
-			UISprite[] array3 = itemAttributeArrayBack;
-			foreach (UISprite uISprite3 in array3)
+			foreach (UISprite itemSprite in itemAttributeArrayBack)
 			{
-				uISprite3.enabled = false;
+				itemSprite.enabled = false;
 			}
 		}
 		else
 		{
-			for (int l = 0; l < itemSpecific.Count; l++)
+			for (int i = 0; i < itemSpecific.Count; i++)
 			{
 				// Attributes past the number of sprite slots are skipped, so only the first
 				// itemAttributeArrayBack.Length attributes show.
-				if (l < itemAttributeArrayBack.Length)
+				if (i < itemAttributeArrayBack.Length)
 				{
-					itemAttributeTitleArray[l].enabled = true;
-					itemAttributeTitleArray[l].spriteName = attributeNames[itemSpecific[l].specificID];
-					itemAttributeArrayBack[l].enabled = true;
-					itemAttributeArrayFore[l].fillAmount = itemSpecific[l].fillAmount;
-					itemAttributeArrayFore[l].enabled = true;
+					itemAttributeTitleArray[i].enabled = true;
+					itemAttributeTitleArray[i].spriteName = attributeNames[itemSpecific[i].specificID];
+					itemAttributeArrayBack[i].enabled = true;
+					itemAttributeArrayFore[i].fillAmount = itemSpecific[i].fillAmount;
+					itemAttributeArrayFore[i].enabled = true;
 				}
 				uiPanel.RebuildAllDrawCalls();
 			}
 			// Hides sprite slots left over from an item that had more attributes.
-			for (int m = itemSpecific.Count; m < itemAttributeArrayBack.Length; m++)
+			for (int i = itemSpecific.Count; i < itemAttributeArrayBack.Length; i++)
 			{
-				bool flag = false;
-				itemAttributeArrayFore[m].enabled = flag;
-				flag = false;
-				itemAttributeArrayBack[m].enabled = flag;
-				itemAttributeTitleArray[m].enabled = flag;
+				itemAttributeArrayFore[i].enabled = false;
+				itemAttributeArrayBack[i].enabled = false;
+				itemAttributeTitleArray[i].enabled = false;
 			}
 		}
 	}
