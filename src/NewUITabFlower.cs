@@ -162,9 +162,9 @@ public class NewUITabFlower : NewUITabBase
     /// Seven icons per row: index 9 goes to column 2, row 1.
     /// </summary>
     private void SetItemPos(Transform trans,int index){
-        var i = index / 7;
-        var j = index % 7;
-        trans.localPosition = firstItemPos.localPosition + new Vector3(j * itemPosOffset.x, i * itemPosOffset.y, trans.localPosition.z);
+        var row = index / 7;
+        var column = index % 7;
+        trans.localPosition = firstItemPos.localPosition + new Vector3(column * itemPosOffset.x, row * itemPosOffset.y, trans.localPosition.z);
     }
     public void SetItemSpecific(List<ItemSpecific> itemSpecific){
     }

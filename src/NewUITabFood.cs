@@ -157,9 +157,9 @@ public class NewUITabFood : NewUITabBase
     /// Seven icons per row: index 13 goes to column 6, row 1.
     /// </summary>
     private void SetItemPos(Transform trans,int index){
-        var i = index / 7;
-        var j = index % 7;
-        trans.localPosition = firstItemPos.localPosition + new Vector3(j * itemPosOffset.x, i * itemPosOffset.y, trans.localPosition.z);
+        var row = index / 7;
+        var column = index % 7;
+        trans.localPosition = firstItemPos.localPosition + new Vector3(column * itemPosOffset.x, row * itemPosOffset.y, trans.localPosition.z);
     }
     /// <summary>
     /// Fills one attribute row per specific and hides the rest; a null or empty list hides every
@@ -167,14 +167,14 @@ public class NewUITabFood : NewUITabBase
     /// </summary>
     public void SetItemSpecific(System.Collections.Generic.List<ItemSpecific> itemSpecific){
         if(itemSpecific == null || itemSpecific.Count == 0){
-            foreach(var ss in itemAttributeTitleArray){
-                ss.enabled = false;
+            foreach(var itemSprite in itemAttributeTitleArray){
+                itemSprite.enabled = false;
             }
-            foreach(var ss in itemAttributeArrayFore){
-                ss.enabled = false;
+            foreach(var itemSprite in itemAttributeArrayFore){
+                itemSprite.enabled = false;
             }
-            foreach(var ss in itemAttributeArrayBack){
-                ss.enabled = false;
+            foreach(var itemSprite in itemAttributeArrayBack){
+                itemSprite.enabled = false;
             }
             return;
         }
@@ -182,24 +182,20 @@ public class NewUITabFood : NewUITabBase
             // Specifics beyond the number of rows on screen are skipped.
             if(i < itemAttributeArrayBack.Length){
                 itemAttributeTitleArray[i].enabled = true;
-                var specific = itemSpecific[i];
                 // specificID is used directly as an index into attributeNames.
-                itemAttributeTitleArray[i].spriteName = attributeNames[specific.specificID];
+                itemAttributeTitleArray[i].spriteName = attributeNames[itemSpecific[i].specificID];
                 itemAttributeArrayBack[i].enabled = true;
-                var sp = itemSpecific[i];
                 // The front sprite's fill amount draws the bar length for that attribute.
-                itemAttributeArrayFore[i].fillAmount = sp.fillAmount;
+                itemAttributeArrayFore[i].fillAmount = itemSpecific[i].fillAmount;
                 itemAttributeArrayFore[i].enabled = true;
             }
             uiPanel.RebuildAllDrawCalls();
         }
         // Rows left over from a previously selected item with more attributes are hidden here.
         for(int i = itemSpecific.Count;i < itemAttributeArrayBack.Length;i ++){
-            var state = false;
-            itemAttributeArrayFore[i].enabled = state;
-            state = state;
-            itemAttributeArrayBack[i].enabled = state;
-            itemAttributeTitleArray[i].enabled = state;
+            itemAttributeArrayFore[i].enabled = false;
+            itemAttributeArrayBack[i].enabled = false;
+            itemAttributeTitleArray[i].enabled = false;
         }
     }
     public void SetSelect(NewUIItemPackageEntry itemEntry){
