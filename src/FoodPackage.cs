@@ -118,11 +118,11 @@ public class FoodPackage {
                         count = 0;
                     } else {
                         // Fills the stack to 150 and carries the rest to the next slot.
-                        int _count = 150 - foodEntrys[index].count;
-                        this.foodEntrys[index].count += _count;
-                        this.itemCountList[id] += _count;
-                        count -= _count;
-                        addedCount += _count;
+                        int leftCapacity = 150 - foodEntrys[index].count;
+                        this.foodEntrys[index].count += leftCapacity;
+                        this.itemCountList[id] += leftCapacity;
+                        count -= leftCapacity;
+                        addedCount += leftCapacity;
                     }
                     if (count <= 0) {
                         return addedCount;
@@ -151,9 +151,9 @@ public class FoodPackage {
                 addedCount += setCount;
                 // The next empty slot is searched only after the one just filled. When none is
                 // left, the rest is not counted in the return value.
-                int num = emptyIndex + 1;
+                int searchStart = emptyIndex + 1;
                 emptyIndex = -1;
-                for (int index = num; index < this.currentCapacity; ++index) {
+                for (int index = searchStart; index < this.currentCapacity; ++index) {
                     if (foodEntrys[index] == null || foodEntrys[index].id < 0) {
                         if (emptyIndex == -1) {
                             emptyIndex = index;
@@ -196,8 +196,8 @@ public class FoodPackage {
                         if (foodEntrys[index].count + count <= 150) {
                             count = 0;
                         } else {
-                            int _count = 150 - foodEntrys[index].count;
-                            count -= _count;
+                            int leftCapacity = 150 - foodEntrys[index].count;
+                            count -= leftCapacity;
                         }
                         if (count <= 0) {
                             return count;
@@ -214,9 +214,9 @@ public class FoodPackage {
                     setCount = 1;
                 }
                 count -= setCount;
-                int num = emptyIndex + 1;
+                int searchStart = emptyIndex + 1;
                 emptyIndex = -1;
-                for (int index = num; index < this.currentCapacity; ++index) {
+                for (int index = searchStart; index < this.currentCapacity; ++index) {
                     if (foodEntrys[index] == null || foodEntrys[index].id < 0) {
                         if (emptyIndex == -1) {
                             emptyIndex = index;
@@ -343,21 +343,21 @@ public class FoodPackage {
         if (itemEntry == null) {
             return 0;
         }
-        int num = UnityEngine.Mathf.Min(itemEntry.count, count);
-        this.itemCountList[itemEntry.id] -= num;
-        itemEntry.count -= num;
+        int removed = UnityEngine.Mathf.Min(itemEntry.count, count);
+        this.itemCountList[itemEntry.id] -= removed;
+        itemEntry.count -= removed;
         // An emptied entry goes to the hand holder. A partly used tool or armor stack has its
         // durability reset to the maximum.
         if (itemEntry.count <= 0) {
             MonoInstance<World>.instance.handHolder.HandleRemoveItem(itemEntry);
-            return num;
+            return removed;
         }
         ItemCommonProperty itemProperty = Item.GetItemProperty(itemEntry.id);
         if (itemProperty != null && (itemProperty.itemType == ItemType.Tool || 
             itemProperty.itemType == ItemType.Armor)) {
             itemEntry.durability = (itemProperty as ItemToolProperty).durability;
         }
-        return num;
+        return removed;
     }
 
     /// <summary>
@@ -412,17 +412,17 @@ public class FoodPackage {
             if (checkIndex < index + 1) {
                 checkIndex = index + 1;
             }
-            bool canSwitch = true;
+            bool allNull = true;
             for (int j = checkIndex; j < this.currentCapacity; ++j) {
                 if (this.foodEntrys[j] != null) {
                     checkIndex = j + 1;
                     this.foodEntrys[index] = this.foodEntrys[j];
                     this.foodEntrys[j] = null;
-                    canSwitch = false;
+                    allNull = false;
                     break;
                 }
             }
-            if (canSwitch) {
+            if (allNull) {
                 break;
             }
         }
@@ -435,7 +435,7 @@ public class FoodPackage {
     /// </summary>
     public void SwitchItem(int index1, int index2) {
         if (index1 < this.currentCapacity && index1 < SHORT_BAR_COUNT && index2 >= 0 && index2 < this.currentCapacity) {
-            for (int index = 0; index < 6; ++index) {
+            for (int index = 0; index < SHORT_BAR_COUNT; ++index) {
                 if (MonoInstance<World>.instance.itemPackage.itemEntrys[index] == foodEntrys[index2]) {
                     MonoInstance<World>.instance.itemPackage.itemEntrys[index] = ItemPackageEntry.emptyPackageEntry;
                 }

@@ -117,11 +117,11 @@ public class FurnaturePackage {
                         addedNum += count;
                         count = 0;
                     } else {
-                        int _count = 150 - furnatureEntrys[index].count;
-                        this.furnatureEntrys[index].count += _count;
-                        this.itemCountList[id] += _count;
-                        count -= _count;
-                        addedNum += _count;
+                        int leftCapacity = 150 - furnatureEntrys[index].count;
+                        this.furnatureEntrys[index].count += leftCapacity;
+                        this.itemCountList[id] += leftCapacity;
+                        count -= leftCapacity;
+                        addedNum += leftCapacity;
                     }
                     if (count <= 0) {
                         return addedNum;
@@ -148,9 +148,9 @@ public class FurnaturePackage {
                 addedNum += setCount;
                 // The next empty slot is searched only after the one just filled. When none
                 // remains, the rest is not counted in the return value.
-                int num = emptyIndex + 1;
+                int searchStart = emptyIndex + 1;
                 emptyIndex = -1;
-                for (int index2 = num; index2 < this.currentCapacity; ++index2) {
+                for (int index2 = searchStart; index2 < this.currentCapacity; ++index2) {
                     if (furnatureEntrys[index2] == null || furnatureEntrys[index2].id < 0) {
                         if (emptyIndex == -1) {
                             emptyIndex = index2;
@@ -193,8 +193,8 @@ public class FurnaturePackage {
                         if (furnatureEntrys[i].count + count <= 150) {
                             count = 0;
                         } else {
-                            int _count = 150 - furnatureEntrys[i].count;
-                            count -= _count;
+                            int leftCapacity = 150 - furnatureEntrys[i].count;
+                            count -= leftCapacity;
                         }
                         if (count <= 0) {
                             return count;
@@ -211,9 +211,9 @@ public class FurnaturePackage {
                     setCount = 1;
                 }
                 count -= setCount;
-                int num = emptyIndex + 1;
+                int searchStart = emptyIndex + 1;
                 emptyIndex = -1;
-                for (int i = num; i < this.currentCapacity; i++) {
+                for (int i = searchStart; i < this.currentCapacity; i++) {
                     if (furnatureEntrys[i] == null || furnatureEntrys[i].id < 0) {
                         if (emptyIndex == -1) {
                             emptyIndex = i;
@@ -323,19 +323,19 @@ public class FurnaturePackage {
         if (itemEntry == null) {
             return 0;
         }
-        int num = UnityEngine.Mathf.Min(itemEntry.count, count);
-        this.itemCountList[itemEntry.id] -= num;
-        itemEntry.count -= num;
+        int removed = UnityEngine.Mathf.Min(itemEntry.count, count);
+        this.itemCountList[itemEntry.id] -= removed;
+        itemEntry.count -= removed;
         if (itemEntry.count <= 0) {
             MonoInstance<World>.instance.handHolder.HandleRemoveItem(itemEntry);
-            return num;
+            return removed;
         }
         ItemCommonProperty itemProperty = Item.GetItemProperty(itemEntry.id);
         if (itemProperty != null && (itemProperty.itemType == ItemType.Tool || 
             itemProperty.itemType == ItemType.Armor)) {
             itemEntry.durability = (itemProperty as ItemToolProperty).durability;
         }
-        return num;
+        return removed;
     }
 
     /// <summary>
@@ -387,17 +387,17 @@ public class FurnaturePackage {
             if (checkIndex < index + 1) {
                 checkIndex = index + 1;
             }
-            bool canSwitch = true;
+            bool allNull = true;
             for (int j = checkIndex; j < this.currentCapacity; ++j) {
                 if (furnatureEntrys[j] != null) {
                     checkIndex = j + 1;
                     this.furnatureEntrys[index] = this.furnatureEntrys[j];
                     this.furnatureEntrys[j] = null;
-                    canSwitch = false;
+                    allNull = false;
                     break;
                 }
             }
-            if (canSwitch) {
+            if (allNull) {
                 break;
             }
         }
