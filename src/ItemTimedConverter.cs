@@ -160,7 +160,7 @@ public class ItemTimedConverter : ItemConverter
             return false;
         }
 
-        int temp = 0;
+        int claimedCount = 0;
         for (int i = 0; i < bundle.finished; i++)
         {
             if (!ClaimResult(bundle.compound))
@@ -168,17 +168,17 @@ public class ItemTimedConverter : ItemConverter
                 break;
             }
 
-            temp++;
+            claimedCount++;
         }
 
         // Nothing claimed at all means the package had no room.
-        if (temp == 0)
+        if (claimedCount == 0)
         {
             MonoInstance<GameSceneController>.instance.uiMessage.ShowErrorMessage(GlobalStringManager.dict["error_package_full"]);
         }
 
-        bundle.count = Mathf.Max(0, bundle.count - temp);
-        bundle.finished -= temp;
+        bundle.count = Mathf.Max(0, bundle.count - claimedCount);
+        bundle.finished -= claimedCount;
 
         if (bundle.count == 0)
         {
@@ -363,16 +363,14 @@ public class ItemTimedConverter : ItemConverter
                             //Trigger energy and compound
                             leftEnergy--;
 
-                            CompoundBundle cb = compoundBundleQueue[i];
-                            cb.percentage++;
+                            compoundBundleQueue[i].percentage++;
                             isPercentageStateChanged = true;
 
                             if (compoundBundleQueue[i].percentage >= 10)
                             {
                                 compoundBundleQueue[i].percentage = 0;
 
-                                CompoundBundle cb1 = compoundBundleQueue[i];
-                                cb1.finished++;
+                                compoundBundleQueue[i].finished++;
                                 isQueueStateChanged = true;
                             }
                         }
