@@ -450,16 +450,16 @@ public class NewUITabMount : NewUITabBase
                     // AddItem's return is compared with the count given: if it equals the full
                     // count, the slot is swapped to the new food; if it is smaller, only that many
                     // leave the slot; if it is zero, nothing changes and no refresh runs.
-                    int lackCount = itemPackage.AddItem(feedController.currentFeedItem, feedController.currentFeedCount, -1);
-                    if (lackCount == feedController.currentFeedCount)
+                    int returnedCount = itemPackage.AddItem(feedController.currentFeedItem, feedController.currentFeedCount, -1);
+                    if (returnedCount == feedController.currentFeedCount)
                     {
                         itemPackage.RemoveItem(itemID, 1);
                         feedController.currentFeedItem = itemID;
                         feedController.currentFeedCount = 1;
                     }
-                    else if (lackCount > 0)
+                    else if (returnedCount > 0)
                     {
-                        feedController.currentFeedCount -= lackCount;
+                        feedController.currentFeedCount -= returnedCount;
                     }
                     else
                     {
