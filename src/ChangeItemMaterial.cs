@@ -16,12 +16,12 @@ public class ChangeItemMaterial : MonoBehaviour{
 
 	public void SetMaterial(ItemMaterial itemMaterial, EnchantType enchantType){
 		if (itemMaterial != ItemMaterial.Null) {
-			int num = (int)enchantType;
+			int enchantIndex = (int)enchantType;
 			// Each enchant type uses its own block of five materials; for example material 2 with
 			// enchant 1 uses index 6. Out-of-range indices leave the material unchanged.
-			if ((int)itemMaterial - 1 + 5 * num < itemMaterials.Length) {
+			if ((int)itemMaterial - 1 + 5 * enchantIndex < itemMaterials.Length) {
 				for (int i = 0; i < childRenderers.Length; i++) {
-					childRenderers [i].material = itemMaterials [(int)itemMaterial - 1 + 5 * num];
+					childRenderers [i].material = itemMaterials [(int)itemMaterial - 1 + 5 * enchantIndex];
 				}
 			}
 		}

@@ -38,7 +38,7 @@ public class NewUITabHolder : MonoBehaviour
 			MonoInstance<GameSceneController>.instance.uiMessage.ShowErrorMessage(uiTabs[index].GetErrorMessage());
 			return;
 		}
-		int num = currentSelect;
+		int lastSelect = currentSelect;
 		currentSelect = index;
 		// The loop runs over the buttons, so uiTabs and TitleName need at least as many entries as
 		// btTabs whenever uiTabs is not empty.
@@ -73,7 +73,7 @@ public class NewUITabHolder : MonoBehaviour
 		// Listeners receive both the previous and the new index.
 		if (eventChangeTab != null)
 		{
-			eventChangeTab(num, currentSelect);
+			eventChangeTab(lastSelect, currentSelect);
 		}
 	}
 }
