@@ -52,7 +52,7 @@ public class ArmorManager : MonoBehaviour
 				return;
 			}
 
-			if ((int)(commonProperty as ItemToolProperty).toolType != (6 + index))
+			if ((commonProperty as ItemToolProperty).toolType != ToolType.Cloth + index)
 			{
 				UnequipArmor(index);
 				return;

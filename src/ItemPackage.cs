@@ -128,7 +128,7 @@ public class ItemPackage {
     /// <param name="id"></param>
     public int AddItemIndex(int id)
     {
-        for (int i = 6; i < itemEntrys.Length; i++)
+        for (int i = SHORT_BAR_COUNT; i < itemEntrys.Length; i++)
         {
             if (itemEntrys[i].id == id)
             {
