@@ -120,7 +120,7 @@ public class ItemMeshGenerator
 
             // The top face is always tinted with the plains colour, as are blocks flagged
             // hasColor; other faces are white.
-            if (Block.blocks[(byte)blockType].blockProperty.hasColor || (byte)blockFace == (byte)BlockFace.Up)
+            if (Block.blocks[(byte)blockType].blockProperty.hasColor || blockFace == BlockFace.Up)
             {
                 blockColors.Add(Block.blocks[(byte)blockType].ColorMultiplier(Biome.plain, blockType));
                 blockColors.Add(Block.blocks[(byte)blockType].ColorMultiplier(Biome.plain, blockType));
