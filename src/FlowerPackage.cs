@@ -171,14 +171,14 @@ public class FlowerPackage
 				ItemPackageEntry _itemPackageEntry = new ItemPackageEntry();
 				_itemPackageEntry.id = id;
 			
-				int _leftCount = count > 150 ? 150 : count;
+				int _slotCount = count > 150 ? 150 : count;
 				// Items that cannot stack take one slot each, so adding 3 of them needs 3 empty
 				// slots.
-				if (!canOverlap && _leftCount > 0)
+				if (!canOverlap && _slotCount > 0)
 				{
-					_leftCount = 1;
+					_slotCount = 1;
 				}
-				_itemPackageEntry.count = _leftCount; 
+				_itemPackageEntry.count = _slotCount; 
 				
 				if (maxDurbility > 0)
 				{
@@ -186,17 +186,17 @@ public class FlowerPackage
 					_itemPackageEntry.maxDurability = maxDurbility;
 				}
 				
-				itemCountList[id] += _leftCount;
+				itemCountList[id] += _slotCount;
 				
 				flowerEntrys[emptyIndex] = _itemPackageEntry;
 				
-				count -= _leftCount;
-				_addItemCount += _leftCount;
+				count -= _slotCount;
+				_addItemCount += _slotCount;
 				
-				int _emptyIndex = emptyIndex + 1;
+				int _searchStart = emptyIndex + 1;
 				emptyIndex = -1;
 				
-				for (int i = _emptyIndex; i < currentCapacity; i ++)
+				for (int i = _searchStart; i < currentCapacity; i ++)
 				{
 					if (flowerEntrys[i] == null || flowerEntrys[i].id < 0)
 					{
@@ -278,18 +278,18 @@ public class FlowerPackage
 
 		while (count > 0) //still have more to add.
 		{
-			int _leftCount = count > 150 ? 150 : count;
-			if (!canOverlap && _leftCount > 0)
+			int _slotCount = count > 150 ? 150 : count;
+			if (!canOverlap && _slotCount > 0)
 			{
-				_leftCount = 1;
+				_slotCount = 1;
 			}
 			
-			count -= _leftCount;
+			count -= _slotCount;
 
-			int _emptyIndex = emptyIndex + 1;
+			int _searchStart = emptyIndex + 1;
 			emptyIndex = -1;
 			
-			for (int i = _emptyIndex; i < currentCapacity; i ++)
+			for (int i = _searchStart; i < currentCapacity; i ++)
 			{
 				if (flowerEntrys[i] == null || flowerEntrys[i].id < 0)
 				{
