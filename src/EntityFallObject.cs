@@ -12,7 +12,7 @@ public class EntityFallObject : Entity
 	{
 		// Nothing happens in the first COLLECT_COOL_TIME (1 s) after Reset, so a freshly dropped
 		// item is not picked straight back up.
-		if (!(MonoInstance<TimeManager>.instance.time - this.timeFlag < 1f))
+		if (!(MonoInstance<TimeManager>.instance.time - this.timeFlag < EntityFallObject.COLLECT_COOL_TIME))
 		{
 			if (this.entityPlayer.IsDead)
 			{
@@ -59,67 +59,67 @@ public class EntityFallObject : Entity
 				}
 				else if (this.entityPlayer.aabb.IsVec3Inside(this.pos))
 				{
-					int num = 0;
+					int addedCount = 0;
 					// Slot from IsEmptyPack is passed to SwitchItem below for whichever bag takes
 					// the item.
-					int num2 = NewUIPlaying._instance.IsEmptyPack(this.itemID);
+					int shortBarSlot = NewUIPlaying._instance.IsEmptyPack(this.itemID);
 					// Bag checks run in this order, so an ID matching several lists goes to the
 					// first; for example 84 is furniture even though it is in the item range.
 					if (this.isFurnaturePack())
 					{
-						num = MonoInstance<World>.instance.furnaturePackage.AddItem(this.itemID, this.amount, this.durability);
-						MonoInstance<World>.instance.furnaturePackage.SwitchItem(num2, MonoInstance<World>.instance.furnaturePackage.AddItemIndex(this.itemID));
+						addedCount = MonoInstance<World>.instance.furnaturePackage.AddItem(this.itemID, this.amount, this.durability);
+						MonoInstance<World>.instance.furnaturePackage.SwitchItem(shortBarSlot, MonoInstance<World>.instance.furnaturePackage.AddItemIndex(this.itemID));
 						// The per-world collection counter is keyed by "COLLECTION" + itemID +
 						// worldID, so item 1 in world 23 and item 12 in world 3 share one key.
-						int num3 = PlayerPrefs.GetInt("COLLECTION" + this.itemID + GlobalData.worldID, 0);
-						num3 += num;
-						PlayerPrefs.SetInt("COLLECTION" + this.itemID + GlobalData.worldID, num3);
+						int collectionCount = PlayerPrefs.GetInt("COLLECTION" + this.itemID + GlobalData.worldID, 0);
+						collectionCount += addedCount;
+						PlayerPrefs.SetInt("COLLECTION" + this.itemID + GlobalData.worldID, collectionCount);
 					}
 					else if (this.isFlowerPack())
 					{
-						num = MonoInstance<World>.instance.flowerPackage.AddItem(this.itemID, this.amount, this.durability);
-						MonoInstance<World>.instance.flowerPackage.SwitchItem(num2, MonoInstance<World>.instance.flowerPackage.AddItemIndex(this.itemID));
-						int num3 = PlayerPrefs.GetInt("COLLECTION" + this.itemID + GlobalData.worldID, 0);
-						num3 += num;
-						PlayerPrefs.SetInt("COLLECTION" + this.itemID + GlobalData.worldID, num3);
+						addedCount = MonoInstance<World>.instance.flowerPackage.AddItem(this.itemID, this.amount, this.durability);
+						MonoInstance<World>.instance.flowerPackage.SwitchItem(shortBarSlot, MonoInstance<World>.instance.flowerPackage.AddItemIndex(this.itemID));
+						int collectionCount = PlayerPrefs.GetInt("COLLECTION" + this.itemID + GlobalData.worldID, 0);
+						collectionCount += addedCount;
+						PlayerPrefs.SetInt("COLLECTION" + this.itemID + GlobalData.worldID, collectionCount);
 						Debug.Log("COLLECTION + this.itemID + GlobalData.worldID == " + PlayerPrefs.GetInt("COLLECTION" + this.itemID + GlobalData.worldID, 0));
 					}
 					else if (this.isToolPack())
 					{
-						num = MonoInstance<World>.instance.toolPackage.AddItem(this.itemID, this.amount, this.durability);
-						MonoInstance<World>.instance.toolPackage.SwitchItem(num2, MonoInstance<World>.instance.toolPackage.AddItemIndex(this.itemID));
-						int num3 = PlayerPrefs.GetInt("COLLECTION" + this.itemID + GlobalData.worldID, 0);
-						num3 += num;
-						PlayerPrefs.SetInt("COLLECTION" + this.itemID + GlobalData.worldID, num3);
+						addedCount = MonoInstance<World>.instance.toolPackage.AddItem(this.itemID, this.amount, this.durability);
+						MonoInstance<World>.instance.toolPackage.SwitchItem(shortBarSlot, MonoInstance<World>.instance.toolPackage.AddItemIndex(this.itemID));
+						int collectionCount = PlayerPrefs.GetInt("COLLECTION" + this.itemID + GlobalData.worldID, 0);
+						collectionCount += addedCount;
+						PlayerPrefs.SetInt("COLLECTION" + this.itemID + GlobalData.worldID, collectionCount);
 						Debug.Log("COLLECTION + this.itemID + GlobalData.worldID == " + PlayerPrefs.GetInt("COLLECTION" + this.itemID + GlobalData.worldID, 0));
 					}
 					else if (this.isFoodPack())
 					{
-						num = MonoInstance<World>.instance.foodPackage.AddItem(this.itemID, this.amount, this.durability);
-						MonoInstance<World>.instance.foodPackage.SwitchItem(num2, MonoInstance<World>.instance.foodPackage.AddItemIndex(this.itemID));
-						int num3 = PlayerPrefs.GetInt("COLLECTION" + this.itemID + GlobalData.worldID, 0);
-						num3 += num;
-						PlayerPrefs.SetInt("COLLECTION" + this.itemID + GlobalData.worldID, num3);
+						addedCount = MonoInstance<World>.instance.foodPackage.AddItem(this.itemID, this.amount, this.durability);
+						MonoInstance<World>.instance.foodPackage.SwitchItem(shortBarSlot, MonoInstance<World>.instance.foodPackage.AddItemIndex(this.itemID));
+						int collectionCount = PlayerPrefs.GetInt("COLLECTION" + this.itemID + GlobalData.worldID, 0);
+						collectionCount += addedCount;
+						PlayerPrefs.SetInt("COLLECTION" + this.itemID + GlobalData.worldID, collectionCount);
 						Debug.Log("COLLECTION + this.itemID + GlobalData.worldID == " + PlayerPrefs.GetInt("COLLECTION" + this.itemID + GlobalData.worldID, 0));
 					}
 					else
 					{
-						num = MonoInstance<World>.instance.itemPackage.AddItem(this.itemID, this.amount, this.durability);
-						int num4 = MonoInstance<World>.instance.itemPackage.AddItemIndex(this.itemID);
-						MonoInstance<World>.instance.itemPackage.SwitchItem(num2, num4);
-						int num3 = PlayerPrefs.GetInt("COLLECTION" + this.itemID + GlobalData.worldID, 0);
-						num3 += num;
-						PlayerPrefs.SetInt("COLLECTION" + this.itemID + GlobalData.worldID, num3);
+						addedCount = MonoInstance<World>.instance.itemPackage.AddItem(this.itemID, this.amount, this.durability);
+						int itemIndex = MonoInstance<World>.instance.itemPackage.AddItemIndex(this.itemID);
+						MonoInstance<World>.instance.itemPackage.SwitchItem(shortBarSlot, itemIndex);
+						int collectionCount = PlayerPrefs.GetInt("COLLECTION" + this.itemID + GlobalData.worldID, 0);
+						collectionCount += addedCount;
+						PlayerPrefs.SetInt("COLLECTION" + this.itemID + GlobalData.worldID, collectionCount);
 						Debug.Log("COLLECTION + this.itemID + GlobalData.worldID == " + PlayerPrefs.GetInt("COLLECTION" + this.itemID + GlobalData.worldID, 0));
 					}
 					// What the bag did not accept stays on the ground, waiting for room.
-					if (num >= this.amount)
+					if (addedCount >= this.amount)
 					{
 						this.Recycle(true);
 					}
 					else
 					{
-						this.amount -= num;
+						this.amount -= addedCount;
 						this.hasCollected = false;
 					}
 					MonoInstance<AudioManager>.instance.PlayPickUpAudio();
@@ -231,9 +231,9 @@ public class EntityFallObject : Entity
 
 	public override void MoveEntity(float x, float y, float z)
 	{
-		float num = x;
-		float num2 = y;
-		float num3 = z;
+		float originalX = x;
+		float originalY = y;
+		float originalZ = z;
 		// Axes are resolved Y first, then X, then Z, each against the box already moved along the
 		// earlier axes.
 		List<PhysicsHelper.CollideInfo> collidingAABBs = PhysicsHelper.GetCollidingAABBs(this, this.aabb.AddCoord(x, y, z), false, true, Entity.CollideLayer.All);
@@ -243,13 +243,11 @@ public class EntityFallObject : Entity
 			// rises out of it instead of being stopped.
 			if (MonoInstance<TimeManager>.instance.time - this.timeFlag > 3f)
 			{
-				PhysicsHelper.CollideInfo collideInfo = collidingAABBs[i];
-				y = collideInfo.aabb.CalculateYOffsetFloatUp(this.aabb, y);
+				y = collidingAABBs[i].aabb.CalculateYOffsetFloatUp(this.aabb, y);
 			}
 			else
 			{
-				PhysicsHelper.CollideInfo collideInfo2 = collidingAABBs[i];
-				y = collideInfo2.aabb.CalculateYOffset(this.aabb, y);
+				y = collidingAABBs[i].aabb.CalculateYOffset(this.aabb, y);
 			}
 		}
 		this.aabb.Offset(0f, y, 0f);
@@ -257,29 +255,27 @@ public class EntityFallObject : Entity
 		{
 			// Once an axis is fully blocked to zero, the remaining boxes cannot change it, so the
 			// loop exits early.
-			if (!(x != 0f))
+			if (x == 0f)
 			{
 				break;
 			}
-			PhysicsHelper.CollideInfo collideInfo3 = collidingAABBs[j];
-			x = collideInfo3.aabb.CalculateXOffset(this.aabb, x);
+			x = collidingAABBs[j].aabb.CalculateXOffset(this.aabb, x);
 		}
 		this.aabb.Offset(x, 0f, 0f);
 		for (int k = 0; k < collidingAABBs.Count; k++)
 		{
-			if (!(z != 0f))
+			if (z == 0f)
 			{
 				break;
 			}
-			PhysicsHelper.CollideInfo collideInfo4 = collidingAABBs[k];
-			z = collideInfo4.aabb.CalculateZOffset(this.aabb, z);
+			z = collidingAABBs[k].aabb.CalculateZOffset(this.aabb, z);
 		}
 		this.aabb.Offset(0f, 0f, z);
 		this.nextPosition = this.aabb.getPos();
-		this.isCollidedHorizontally = (!Mathf.Approximately(num, x) || !Mathf.Approximately(num3, z));
-		this.isCollidedVertically = !Mathf.Approximately(num2, y);
+		this.isCollidedHorizontally = (!Mathf.Approximately(originalX, x) || !Mathf.Approximately(originalZ, z));
+		this.isCollidedVertically = !Mathf.Approximately(originalY, y);
 		// Grounded only when downward motion was cut short by a collision.
-		this.isGrounded = (!Mathf.Approximately(num2, y) && num2 < 0f);
+		this.isGrounded = (!Mathf.Approximately(originalY, y) && originalY < 0f);
 	}
 
 	public override void Recycle(bool removeFromChunk = false)
@@ -319,9 +315,8 @@ public class EntityFallObject : Entity
 			// Horizontal drift stops on landing so the item rests where it fell.
 			this.velocity.x = (this.velocity.z = 0.0f);
 		}
-		Transform transform = this.animRoot.transform;
 		// Spins the model 90 degrees per second around Y.
-		transform.localEulerAngles += new Vector3(0f, 90f, 0f) * Time.deltaTime;
+		this.animRoot.transform.localEulerAngles += new Vector3(0f, 90f, 0f) * Time.deltaTime;
 		this.Collect();
 		this.UpdateSavedChunk();
 	}
