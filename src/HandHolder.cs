@@ -103,10 +103,10 @@ public class HandHolder : MonoBehaviour
 			ItemToolProperty itemToolProperty = itemProperty as ItemToolProperty;
 			if (itemToolProperty.toolType == ToolType.Sword)
 			{
-				ChangeItemMaterial component = this.ojCurrentHold.GetComponent<ChangeItemMaterial>();
-				if (component != null && itemToolProperty.toolType == ToolType.Sword)
+				ChangeItemMaterial changeItemMaterial = this.ojCurrentHold.GetComponent<ChangeItemMaterial>();
+				if (changeItemMaterial != null && itemToolProperty.toolType == ToolType.Sword)
 				{
-					component.SetMaterial(itemToolProperty.itemMaterial, this.player.skillManager.enchantType);
+					changeItemMaterial.SetMaterial(itemToolProperty.itemMaterial, this.player.skillManager.enchantType);
 				}
 			}
 		}
@@ -229,14 +229,14 @@ public class HandHolder : MonoBehaviour
 					// GainAddition is used as a radius and squared so it can be compared with
 					// sqrMagnitude without a square root. For example, a radius of 5 puts animals
 					// closer than 25 squared units to sleep.
-					float num = this.player.skillManager.GainAddition;
-					num *= num;
+					float radiusSquared = this.player.skillManager.GainAddition;
+					radiusSquared *= radiusSquared;
 					for (int i = 0; i < AnimalCreator.instance.usingEntityTable.Length; i++)
 					{
 						for (int j = 0; j < AnimalCreator.instance.usingEntityTable[i].Count; j++)
 						{
 							EntityLiving entityLiving = AnimalCreator.instance.usingEntityTable[i][j];
-							if ((this.player.pos - entityLiving.pos).sqrMagnitude < num)
+							if ((this.player.pos - entityLiving.pos).sqrMagnitude < radiusSquared)
 							{
 								entityLiving.buffController.SetBuff(BuffType.Sleep, this.player.skillManager.GainLevel);
 							}
@@ -376,7 +376,7 @@ public class HandHolder : MonoBehaviour
 	/// </summary>
 	public void SetHoldItem(ItemPackageEntry itemPackageEntry, bool forceRefresh = false)
 	{
-		int num = (itemPackageEntry != null) ? itemPackageEntry.id : -1;
+		int itemID = (itemPackageEntry != null) ? itemPackageEntry.id : -1;
 		this.dropTimeFlag = TimeManager.instance.time;
 		if (forceRefresh || this.holdPackageEntry != itemPackageEntry)
 		{
@@ -388,22 +388,22 @@ public class HandHolder : MonoBehaviour
 				this.state.InterruptCurrentAction();
 				this.state = handState;
 			}
-			if (num >= 0 && ItemMaterialController.instance.itemUVIndex[num] >= 0)
+			if (itemID >= 0 && ItemMaterialController.instance.itemUVIndex[itemID] >= 0)
 			{
 				// The previous visual is hidden before ojCurrentHold is reassigned. Otherwise it
 				// would stay visible next to the new one.
 				this.ojCurrentHold.SetActiveRecursively(false);
-				if (num == Item.compass.id)
+				if (itemID == Item.compass.id)
 				{
 					IndicatorManager.instance.ShowCompass();
-					this.currentHoldItemId = num;
+					this.currentHoldItemId = itemID;
 					this.holdPackageEntry = itemPackageEntry;
 					this.isInDropping = true;
 				}
 				else
 				{
-					ItemCommonProperty itemProperty = Item.GetItemProperty(num);
-					this.currentHoldItemId = num;
+					ItemCommonProperty itemProperty = Item.GetItemProperty(itemID);
+					this.currentHoldItemId = itemID;
 					if (itemProperty != null && itemProperty.itemType == ItemType.Tool)
 					{
 						ItemToolProperty itemToolProperty = itemProperty as ItemToolProperty;
@@ -412,16 +412,16 @@ public class HandHolder : MonoBehaviour
 							// ojTools is indexed by the ToolType value, so its order must match
 							// the enum. Shears have no model and fall through to the plane.
 							this.ojCurrentHold = this.ojTools[(int)itemToolProperty.toolType];
-							ChangeItemMaterial component = this.ojCurrentHold.GetComponent<ChangeItemMaterial>();
-							if (component != null)
+							ChangeItemMaterial changeItemMaterial = this.ojCurrentHold.GetComponent<ChangeItemMaterial>();
+							if (changeItemMaterial != null)
 							{
 								if (itemToolProperty.toolType == ToolType.Sword)
 								{
-									component.SetMaterial(itemToolProperty.itemMaterial, this.player.skillManager.enchantType);
+									changeItemMaterial.SetMaterial(itemToolProperty.itemMaterial, this.player.skillManager.enchantType);
 								}
 								else
 								{
-									component.SetMaterial(itemToolProperty.itemMaterial);
+									changeItemMaterial.SetMaterial(itemToolProperty.itemMaterial);
 								}
 							}
 							this.holdPackageEntry = itemPackageEntry;
@@ -431,7 +431,7 @@ public class HandHolder : MonoBehaviour
 						}
 					}
 					this.ojCurrentHold = this.itemPlane;
-					World.instance.itemMeshGenerator.GenPlaneMesh(num, this.ojCurrentHold.GetComponent<MeshFilter>(), ItemMeshGenerator.PlaneType.Small);
+					World.instance.itemMeshGenerator.GenPlaneMesh(itemID, this.ojCurrentHold.GetComponent<MeshFilter>(), ItemMeshGenerator.PlaneType.Small);
 					this.ojCurrentHold.SetActiveRecursively(true);
 					this.holdPackageEntry = itemPackageEntry;
 					this.isInDropping = true;
@@ -440,7 +440,7 @@ public class HandHolder : MonoBehaviour
 			else
 			{
 				this.ojCurrentHold.SetActiveRecursively(false);
-				this.currentHoldItemId = num;
+				this.currentHoldItemId = itemID;
 				if (this.currentHoldItemId == -1)
 				{
 					this.ojCurrentHold = this.ojHand;
@@ -473,7 +473,7 @@ public class HandHolder : MonoBehaviour
 		// No drop progress is shown for the first 0.3 s (DROPPING_PREPARE_TIME). The ratio then
 		// grows over 2 s (DROPPING_DURTION). For example, 1.3 s after holding starts the bar shows
 		// 0.5, and at 2.3 s the whole stack falls.
-		if (this.isInDropping && TimeManager.instance.time - this.dropTimeFlag > 0.3f)
+		if (this.isInDropping && TimeManager.instance.time - this.dropTimeFlag > DROPPING_PREPARE_TIME)
 		{
 			GameSceneController.instance.uiPlaying.ShowDropPercentage((TimeManager.instance.time - this.dropTimeFlag - DROPPING_PREPARE_TIME) / DROPPING_DURTION);
 			if (TimeManager.instance.time - this.dropTimeFlag > 2.3f)
