@@ -108,9 +108,9 @@ public abstract class HandState
 				// The hit point is pushed 0.01 along the ray so flooring lands inside the hit
 				// block rather than on its face.
 				Vector3 position = rayHitInfo.point + ray.direction.normalized * 0.01f;
-				Vector3i vector3i = new Vector3i(MathHelper.FastFloor(position.x), MathHelper.FastFloor(position.y), MathHelper.FastFloor(position.z));
-				Block block = World.instance.blockRemover.Digging(vector3i);
-				GameSceneController.instance.diggingProgress.ResetPosition(vector3i, rayHitInfo.point);
+				Vector3i blockPos = new Vector3i(MathHelper.FastFloor(position.x), MathHelper.FastFloor(position.y), MathHelper.FastFloor(position.z));
+				Block block = World.instance.blockRemover.Digging(blockPos);
+				GameSceneController.instance.diggingProgress.ResetPosition(blockPos, rayHitInfo.point);
 				if (!GameSceneController.instance.diggingProgress.IsPlaying())
 				{
 					GameSceneController.instance.diggingProgress.Play();
@@ -183,17 +183,17 @@ public abstract class HandState
 	/// </summary>
 	public HandState SetHoldItem(ItemPackageEntry itemPackageEntry)
 	{
-		int num = (itemPackageEntry != null) ? itemPackageEntry.id : -1;
+		int itemID = (itemPackageEntry != null) ? itemPackageEntry.id : -1;
 		HandState result;
-		if (num < 0)
+		if (itemID < 0)
 		{
 			result = HandState.free;
 		}
 		else
 		{
-			ItemCommonProperty itemProperty = Item.GetItemProperty(num);
+			ItemCommonProperty itemProperty = Item.GetItemProperty(itemID);
 			// A block id with no registered property is still placeable as a plain block.
-			if (itemProperty == null && num < 256)
+			if (itemProperty == null && itemID < 256)
 			{
 				result = HandState.holdBlock;
 			}
@@ -203,7 +203,7 @@ public abstract class HandState
 			}
 			else if (itemProperty.itemType == ItemType.Tool)
 			{
-				HandState handState = null;
+				HandState toolState = null;
 				ItemToolProperty itemToolProperty = itemProperty as ItemToolProperty;
 				if (itemToolProperty == null)
 				{
@@ -212,51 +212,51 @@ public abstract class HandState
 				}
 				if (itemToolProperty.toolType == ToolType.Bow)
 				{
-					handState = HandState.holdBow;
+					toolState = HandState.holdBow;
 				}
 				else if (itemToolProperty.toolType == ToolType.Wand)
 				{
-					handState = HandState.holdWand;
+					toolState = HandState.holdWand;
 				}
 				else
 				{
-					handState = HandState.holdTool;
+					toolState = HandState.holdTool;
 				}
-				handState.SetProperty(itemProperty);
-				result = handState;
+				toolState.SetProperty(itemProperty);
+				result = toolState;
 			}
 			else if (itemProperty.itemType == ItemType.Food)
 			{
-				HandState handState2 = null;
+				HandState foodState = null;
 				if (itemProperty as ItemFoodProperty == null)
 				{
 					result = null;
 					return result;
 				}
-				if (num < 256)
+				if (itemID < 256)
 				{
-					handState2 = HandState.holdFoodBlock;
+					foodState = HandState.holdFoodBlock;
 				}
 				else
 				{
-					handState2 = HandState.holdFood;
+					foodState = HandState.holdFood;
 				}
-				handState2.SetProperty(itemProperty);
-				result = handState2;
+				foodState.SetProperty(itemProperty);
+				result = foodState;
 			}
-			else if (num == Item.emptyBucket.id)
+			else if (itemID == Item.emptyBucket.id)
 			{
 				result = HandState.holdEmptyBucket;
 			}
-			else if (num == Item.compass.id)
+			else if (itemID == Item.compass.id)
 			{
 				result = HandState.holdCompass;
 			}
-			else if (num == Block.waterLily.blockID || num == Block.waterLilyPad.blockID)
+			else if (itemID == Block.waterLily.blockID || itemID == Block.waterLilyPad.blockID)
 			{
 				result = HandState.holdWaterLily;
 			}
-			else if (num < 256)
+			else if (itemID < 256)
 			{
 				result = HandState.holdBlock;
 			}

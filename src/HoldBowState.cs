@@ -96,30 +96,30 @@ public class HoldBowState : HandState
 	{
 		// The draw time is mapped to a level from 0 to 3 that indexes both arrow tables. For
 		// example, 0.5 s gives level 1. Both arrays need at least four entries.
-		int num = 0;
+		int drawLevel = 0;
 		float drawAnimationTime = HandState.handHolder.animationController.DrawAnimationTime;
 		if (drawAnimationTime <= 0.3f)
 		{
-			num = 0;
+			drawLevel = 0;
 		}
 		else if (drawAnimationTime > 0.3f && drawAnimationTime <= 0.6f)
 		{
-			num = 1;
+			drawLevel = 1;
 		}
 		else if (drawAnimationTime > 0.6f && drawAnimationTime < 0.9f)
 		{
-			num = 2;
+			drawLevel = 2;
 		}
 		else
 		{
-			num = 3;
+			drawLevel = 3;
 		}
 		HandState.handHolder.animationController.StopDrawAnimation();
 		if (this.isInDrawing)
 		{
 			AudioManager.instance.PlayArrowShootAudio();
 			// The arrow's damage is its level damage plus the bow's own damage.
-			ProjectileFactory.instance.Create(ProjectileType.Arrow, HandState.handHolder.arrowSpawnPos.position + HandState.player.velocity * Time.deltaTime, HandState.handHolder.arrowSpawnPos.rotation, UnityEngine.Camera.main.transform.rotation, HoldBowState.arrowSpeedLevel[num], HoldBowState.arrowDamageLevel[num] + this.bowProperty.damage, Entity.CollideLayer.Animal, HandState.player.pos, 0);
+			ProjectileFactory.instance.Create(ProjectileType.Arrow, HandState.handHolder.arrowSpawnPos.position + HandState.player.velocity * Time.deltaTime, HandState.handHolder.arrowSpawnPos.rotation, UnityEngine.Camera.main.transform.rotation, HoldBowState.arrowSpeedLevel[drawLevel], HoldBowState.arrowDamageLevel[drawLevel] + this.bowProperty.damage, Entity.CollideLayer.Animal, HandState.player.pos, 0);
 			World.instance.itemPackage.RemoveItem(Item.arrow.id, 1);
 			GameSceneController.instance.uiPlaying.RefreshShortPackage();
 			this.isInDrawing = false;
