@@ -11,7 +11,7 @@ public class FreeHandState : HandState {
         PhysicsHelper.RayHitInfo rayHitInfo;
         if (PhysicsHelper.RayCast(
                 UnityEngine.Camera.mainCamera.ScreenPointToRay(
-                    (UnityEngine.Vector3) (UnityEngine.Vector2) touchPos), 
+                    (UnityEngine.Vector3) touchPos), 
                 out rayHitInfo, 
                 base.rayCastDistance + 2f, 
                 base.rayCastEntityDistance + 2f, false, true)) {

@@ -14,7 +14,7 @@ public class HoldBlockState : HandState
 		{
 			if (rayHitInfo.blockEntityUnion.IsBlock())
 			{
-				if (!Block.blocks[(int)rayHitInfo.blockEntityUnion.id].OnHit(rayHitInfo.hitAABB))
+				if (!Block.blocks[rayHitInfo.blockEntityUnion.id].OnHit(rayHitInfo.hitAABB))
 				{
 					World.instance.AddBlockAt(rayHitInfo.point + ray.direction.normalized * 0.01f);
 				}

@@ -48,7 +48,7 @@ public class HoldBowState : HandState
 		{
 			if (rayHitInfo.blockEntityUnion.IsBlock())
 			{
-				if (Block.blocks[(int)rayHitInfo.blockEntityUnion.id].OnHit(rayHitInfo.hitAABB))
+				if (Block.blocks[rayHitInfo.blockEntityUnion.id].OnHit(rayHitInfo.hitAABB))
 				{
 					HandState.handHolder.OnHit();
 				}

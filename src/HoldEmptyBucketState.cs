@@ -14,7 +14,7 @@ public class HoldEmptyBucketState : HandState
 			if (rayHitInfo.blockEntityUnion.IsBlock())
 			{
 				// The block's OnHit result is ignored, so an empty bucket never places anything.
-				Block.blocks[(int)rayHitInfo.blockEntityUnion.id].OnHit(rayHitInfo.hitAABB);
+				Block.blocks[rayHitInfo.blockEntityUnion.id].OnHit(rayHitInfo.hitAABB);
 			}
 			else
 			{

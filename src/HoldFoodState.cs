@@ -35,7 +35,7 @@ public class HoldFoodState : HandState
 		{
 			if (rayHitInfo.blockEntityUnion.IsBlock())
 			{
-				Block.blocks[(int)rayHitInfo.blockEntityUnion.id].OnHit(rayHitInfo.hitAABB);
+				Block.blocks[rayHitInfo.blockEntityUnion.id].OnHit(rayHitInfo.hitAABB);
 			}
 			else
 			{
