@@ -4,23 +4,23 @@ public class EntityHen : EntityLiving
 {
 	protected override void AddExtraBevTreeNode()
 	{
-		BevNode bevNode = new AnimalBehavior_Panic(this.bevRoot);
-		this.bevRoot.AddChildNode(bevNode);
+		BevNode panicNode = new AnimalBehavior_Panic(this.bevRoot);
+		this.bevRoot.AddChildNode(panicNode);
 		// Escape sits inside a loop selector with count 3, between panic and the idle choices.
-		BevNode bevNode2 = new BevNodeLoopSelector(this.bevRoot, 3, true);
-		this.bevRoot.AddChildNode(bevNode2);
-		BevNode bevNode3 = new AnimalBehavior_Escape(bevNode2);
-		bevNode2.AddChildNode(bevNode3);
+		BevNode escapeLoopNode = new BevNodeLoopSelector(this.bevRoot, 3, true);
+		this.bevRoot.AddChildNode(escapeLoopNode);
+		BevNode escapeNode = new AnimalBehavior_Escape(escapeLoopNode);
+		escapeLoopNode.AddChildNode(escapeNode);
 		BevNodeWeightedRandomSelector bevNodeWeightedRandomSelector = new BevNodeWeightedRandomSelector(this.bevRoot);
 		this.bevRoot.AddChildNode(bevNodeWeightedRandomSelector);
-		BevNode bevNode4 = new AnimalBehavior_Wander(bevNodeWeightedRandomSelector, new UnityEngine.Vector2(3f, 6f));
+		BevNode wanderNode = new AnimalBehavior_Wander(bevNodeWeightedRandomSelector, new UnityEngine.Vector2(3f, 6f));
 		// Weights 9, 3 and 1 give wander 9/13, idle 3/13 and eating 1/13 of the random picks.
-		bevNodeWeightedRandomSelector.AddChildNode(bevNode4, 9f);
-		BevNode bevNode5 = new AnimalBehavior_Idle(bevNodeWeightedRandomSelector, new UnityEngine.Vector2(2f, 4f), AnimalBehavior_Idle.IdleAnimationType.Idle);
-		bevNodeWeightedRandomSelector.AddChildNode(bevNode5, 3f);
+		bevNodeWeightedRandomSelector.AddChildNode(wanderNode, 9f);
+		BevNode idleNode = new AnimalBehavior_Idle(bevNodeWeightedRandomSelector, new UnityEngine.Vector2(2f, 4f), AnimalBehavior_Idle.IdleAnimationType.Idle);
+		bevNodeWeightedRandomSelector.AddChildNode(idleNode, 3f);
 		// Eating idles last 2.2–2.5 s, a tighter range than plain idle.
-		BevNode bevNode6 = new AnimalBehavior_Idle(bevNodeWeightedRandomSelector, new UnityEngine.Vector2(2.2f, 2.5f), AnimalBehavior_Idle.IdleAnimationType.Eat);
-		bevNodeWeightedRandomSelector.AddChildNode(bevNode6, 1f);
+		BevNode eatNode = new AnimalBehavior_Idle(bevNodeWeightedRandomSelector, new UnityEngine.Vector2(2.2f, 2.5f), AnimalBehavior_Idle.IdleAnimationType.Eat);
+		bevNodeWeightedRandomSelector.AddChildNode(eatNode, 1f);
 	}
 
 	protected override void SpawnFavorParticle()
