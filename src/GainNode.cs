@@ -13,13 +13,13 @@ public class GainNode : NodeCombat {
             this.extraDescription.Append("[00ffb4]Cost: ");
             this.extraDescription.Append(magicCost);
             if (magicCost != nextMagicCost) {
-                int num = nextMagicCost - magicCost;
-                if (num > 0) {
+                int costChange = nextMagicCost - magicCost;
+                if (costChange > 0) {
                     this.extraDescription.Append("[ff0000]+");
                 } else {
                     this.extraDescription.Append("[f4e200]-");
                 }
-                this.extraDescription.Append(UnityEngine.Mathf.Abs(num));
+                this.extraDescription.Append(UnityEngine.Mathf.Abs(costChange));
             }
         }
     }

@@ -18,15 +18,15 @@ public class MagicNode : NodeCombat {
 			extraDescription.Append (currentDamage);
 			
 			if (nextDamage != currentDamage) {
-				float temp = nextDamage - currentDamage;
+				float damageChange = nextDamage - currentDamage;
 				// More damage is shown in yellow and less in red, while for cost below the colours
 				// are swapped, since a higher cost is worse.
-				if (temp > 0)
+				if (damageChange > 0)
 					extraDescription.Append ("[f4e200]+");
 				else
 					extraDescription.Append ("[ff0000]-");
 				
-				extraDescription.Append (Mathf.Abs (temp));
+				extraDescription.Append (Mathf.Abs (damageChange));
 				extraDescription.Append (" ");
 			} else {
 				// Padding keeps the cost text lined up when the damage does not change.
@@ -39,13 +39,13 @@ public class MagicNode : NodeCombat {
 			extraDescription.Append (currentCost);
 			
 			if (currentCost != nextCost) {
-				int temp = nextCost - currentCost;
-				if (temp > 0)
+				int costChange = nextCost - currentCost;
+				if (costChange > 0)
 					extraDescription.Append ("[ff0000]+");
 				else
 					extraDescription.Append ("[f4e200]-");
 				
-				extraDescription.Append (Mathf.Abs (temp));
+				extraDescription.Append (Mathf.Abs (costChange));
 			}
 		}
 	}
