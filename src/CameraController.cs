@@ -156,8 +156,8 @@ public class CameraController : MonoInstance<CameraController>
 		
 		// Limits each update to at most 10 degrees in either direction, so a large jump in touch
 		// input cannot spin the camera.
-		dPitch = Mathf.Clamp(dPitch, -10.0f, maxDeltaAngle);
-		dYaw = Mathf.Clamp(dYaw, -10.0f, maxDeltaAngle);
+		dPitch = Mathf.Clamp(dPitch, -maxDeltaAngle, maxDeltaAngle);
+		dYaw = Mathf.Clamp(dYaw, -maxDeltaAngle, maxDeltaAngle);
 		
 		//上下左右を制限する
 		pitch += dPitch;
