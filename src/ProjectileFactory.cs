@@ -72,17 +72,17 @@ public class ProjectileFactory: MonoInstance<ProjectileFactory>
                              int buffLevel=0)
     {
         GameObject result = null;
-        int tempType = (int)type;
-        GameObject tempObj = projectilePrefabs[tempType];
-        if (storedOjs[tempType].Count == 0)
+        int typeIndex = (int)type;
+        GameObject prefab = projectilePrefabs[typeIndex];
+        if (storedOjs[typeIndex].Count == 0)
         {
-            result = Object.Instantiate(tempObj) as GameObject;
+            result = Object.Instantiate(prefab) as GameObject;
         }
         else
         {
             // Reuses the oldest stored object before instantiating a new one.
-            result = storedOjs[tempType][0];
-            storedOjs[tempType].RemoveAt(0);
+            result = storedOjs[typeIndex][0];
+            storedOjs[typeIndex].RemoveAt(0);
         }
         result.transform.position = pos;
         result.transform.rotation = rot;
@@ -98,7 +98,7 @@ public class ProjectileFactory: MonoInstance<ProjectileFactory>
         // previous shot's values.
         entity.Reset();
         result.SetActiveRecursively(true);
-        usingOjs[tempType].Add(result);       
+        usingOjs[typeIndex].Add(result);       
         return result;
     }
 
@@ -120,9 +120,9 @@ public class ProjectileFactory: MonoInstance<ProjectileFactory>
 
     public void Recycle(EntityProjectile projectile)
     {
-        int tempType = (int)projectile.projectileType;
-        usingOjs[tempType].Remove(projectile.gameObject);
-        storedOjs[tempType].Add(projectile.gameObject);
+        int typeIndex = (int)projectile.projectileType;
+        usingOjs[typeIndex].Remove(projectile.gameObject);
+        storedOjs[typeIndex].Add(projectile.gameObject);
         projectile.gameObject.SetActiveRecursively(false);
 
         projectile.OnPostRecycle();
