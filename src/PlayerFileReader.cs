@@ -18,11 +18,11 @@ public class PlayerFileReader {
             char[] delemiters1 = { '\n' };
             TextAsset textAsset = Resources.Load(PLAYER_ARROW_FILE_NAME) as TextAsset;
             // Line 0 is a header row, so the count check includes it and parsing starts at line 1.
-            var strArr1 = textAsset.text.Trim().Split(delemiters1);
+            var rows = textAsset.text.Trim().Split(delemiters1);
 
             // Expects exactly 1 header plus 4 arrow rows; extra blank lines inside the text change
             // the count and fail the load.
-            if (strArr1.Length != 5)
+            if (rows.Length != 5)
             {
                 throw new IOException("Wrong data length");
             }
@@ -33,16 +33,16 @@ public class PlayerFileReader {
 
             // Column 0 of each row is skipped; columns 1 and 2 are attack rate and speed for arrow
             // i.
-            for (int i = 0; i < strArr1.Length - 1; ++i)
+            for (int i = 0; i < rows.Length - 1; ++i)
             {
                 char[] delemiters2 = { ',' };
-                var strArr2 = strArr1[i + 1].Trim().Split(delemiters2);
-                if (strArr2.Length != 3)
+                var columns = rows[i + 1].Trim().Split(delemiters2);
+                if (columns.Length != 3)
                 {
                     throw new IOException("Wrong data length");
                 }
-                arrowAttackRate_L1[i] = float.Parse(strArr2[1], CultureInfo.InvariantCulture);
-                arrowSpeed_L1[i] = float.Parse(strArr2[2], CultureInfo.InvariantCulture);
+                arrowAttackRate_L1[i] = float.Parse(columns[1], CultureInfo.InvariantCulture);
+                arrowSpeed_L1[i] = float.Parse(columns[2], CultureInfo.InvariantCulture);
             }
 
             HoldBowState.InitializeArrow(arrowSpeed_L1, arrowAttackRate_L1);
@@ -62,34 +62,34 @@ public class PlayerFileReader {
         {
             char[] delemiters1 = { '\n' };
             TextAsset textAsset = Resources.Load(PLAYER_BUFF_FILE_NAME) as TextAsset;
-            var strArr1 = textAsset.text.Trim().Split(delemiters1);
+            var rows = textAsset.text.Trim().Split(delemiters1);
 
             // 1 header plus 3 groups of 5 rows, giving 16 lines.
-            if (strArr1.Length != 16)
+            if (rows.Length != 16)
             {
                 throw new IOException("Wrong data length");
             }
 
             float[][] attackBuff = new float[3][];
             float[][] defenseBuff = new float[3][];
-            for (int i1 = 0; i1 < 3; ++i1)
+            for (int group = 0; group < 3; ++group)
             {
-                attackBuff[i1] = new float[6];
-                defenseBuff[i1] = new float[6];
+                attackBuff[group] = new float[6];
+                defenseBuff[group] = new float[6];
 
                 for (int i = 0; i < 5; ++i)
                 {
-                    // Group i1 row i sits at line 1 + i1*5 + i, e.g. group 2 row 0 is line 11.
-                    int lineIndex = i + 1 + i1 * 5;
+                    // Row i of a group sits at line 1 + group*5 + i, e.g. group 2 row 0 is line 11.
+                    int lineIndex = i + 1 + group * 5;
 
                     char[] delemiters2 = { ',' };
-                    var strArr2 = strArr1[lineIndex].Trim().Split(delemiters2);
-                    if (strArr2.Length != 4)
+                    var columns = rows[lineIndex].Trim().Split(delemiters2);
+                    if (columns.Length != 4)
                     {
                         throw new IOException("Wrong data length");
                     }
-                    attackBuff[i1][i + 1] = float.Parse(strArr2[2], CultureInfo.InvariantCulture);
-                    defenseBuff[i1][i + 1] = float.Parse(strArr2[3], CultureInfo.InvariantCulture);
+                    attackBuff[group][i + 1] = float.Parse(columns[2], CultureInfo.InvariantCulture);
+                    defenseBuff[group][i + 1] = float.Parse(columns[3], CultureInfo.InvariantCulture);
                 }
             }
 
@@ -111,27 +111,27 @@ public class PlayerFileReader {
         {
             char[] delemiters1 = { '\n' };
             TextAsset textAsset = Resources.Load(PLAYER_EXPERIENCE_FILE_NAME) as TextAsset;
-            var strArr1 = textAsset.text.Trim().Split(delemiters1);
+            var rows = textAsset.text.Trim().Split(delemiters1);
 
             SkillManager skillManager = MonoInstance<World>.instance.player.skillManager;
 
             // 1 header plus 61 experience rows.
-            if (strArr1.Length != 62)
+            if (rows.Length != 62)
             {
                 throw new IOException("Wrong data length");
             }
 
             int[] experienceArr = new int[61];           
 
-            for (int i = 0; i < strArr1.Length - 1; ++i)
+            for (int i = 0; i < rows.Length - 1; ++i)
             {
                 char[] delemiters2 = { ',' };
-                var strArr2 = strArr1[i + 1].Trim().Split(delemiters2);
-                if (strArr2.Length != 2)
+                var columns = rows[i + 1].Trim().Split(delemiters2);
+                if (columns.Length != 2)
                 {
                     throw new IOException("Wrong data length");
                 }
-                experienceArr[i] = int.Parse(strArr2[1]);
+                experienceArr[i] = int.Parse(columns[1]);
             }
             skillManager.SetLevelUpExperience(experienceArr);
         }
@@ -158,21 +158,21 @@ public class PlayerFileReader {
         {
             char[] delemiters1 = { '\n' };
             TextAsset textAsset1 = Resources.Load(PLAYER_COMBAT_SKILL_FILE_NAME) as TextAsset;
-            var strArr1 = textAsset1.text.Trim().Split(delemiters1);
+            var combatRows = textAsset1.text.Trim().Split(delemiters1);
             char[] delemiters2 = { '\n' };
             TextAsset textAsset2 = Resources.Load(PLAYER_PASSIVE_SKILL_FILE_NAME) as TextAsset;
-            var strArr2 = textAsset2.text.Trim().Split(delemiters2);
+            var passiveRows = textAsset2.text.Trim().Split(delemiters2);
 
             // Combat file: 1 header plus 9 skills of 5 rows each (46). Passive file: 1 header plus
             // 6 skills of 5 rows each (31).
-            if (strArr1.Length != 46 || strArr2.Length != 31)
+            if (combatRows.Length != 46 || passiveRows.Length != 31)
             {
                 throw new IOException("Wrong data length");
             }
 
             SkillTree skillTree = MonoInstance<World>.instance.player.skillManager.skillTree;
 
-            for (int i1 = 0; i1 < 9; ++i1)
+            for (int skillIndex = 0; skillIndex < 9; ++skillIndex)
             {
                 string name = string.Empty;
                 string description = string.Empty;
@@ -185,35 +185,35 @@ public class PlayerFileReader {
 
                 for (int i = 0; i < 5; ++i)
                 {
-                    int lineIndex = i + 1 + i1 * 5;
+                    int lineIndex = i + 1 + skillIndex * 5;
 
                     char[] delemiters3 = { ',' };
-                    var strArr3 = strArr1[lineIndex].Trim().Split(delemiters3);
-                    if (strArr3.Length != 9)
+                    var columns = combatRows[lineIndex].Trim().Split(delemiters3);
+                    if (columns.Length != 9)
                     {
                         throw new IOException("Wrong data length");
                     }
                     // Name and description come from every row, so the last of the 5 rows wins.
-                    name = strArr3[0].ToUpper();
+                    name = columns[0].ToUpper();
                     // '#' in the data stands for a comma, since a literal comma would split the
                     // field.
-                    description = strArr3[7].Replace('#', ',');
-                    attackPower[i + 1] = float.Parse(strArr3[2], CultureInfo.InvariantCulture);
-                    incAttackPower[i + 1] = float.Parse(strArr3[3], CultureInfo.InvariantCulture);
-                    attackPowerConsume[i + 1] = int.Parse(strArr3[6]);
-                    coolDownTime[i + 1] = float.Parse(strArr3[5], CultureInfo.InvariantCulture);
-                    manaConsume[i + 1] = int.Parse(strArr3[4]);
-                    incAttackPowerConsume[i + 1] = int.Parse(strArr3[8]);
+                    description = columns[7].Replace('#', ',');
+                    attackPower[i + 1] = float.Parse(columns[2], CultureInfo.InvariantCulture);
+                    incAttackPower[i + 1] = float.Parse(columns[3], CultureInfo.InvariantCulture);
+                    attackPowerConsume[i + 1] = int.Parse(columns[6]);
+                    coolDownTime[i + 1] = float.Parse(columns[5], CultureInfo.InvariantCulture);
+                    manaConsume[i + 1] = int.Parse(columns[4]);
+                    incAttackPowerConsume[i + 1] = int.Parse(columns[8]);
                 }
                 // The 9 combat skills map onto 3 routes of 3 nodes, e.g. skill 5 goes to route 1,
                 // node 2.
-                skillTree.combatSkills.routes[i1 / 3][i1 % 3].SetNode(name, description, attackPower, attackPowerConsume,
+                skillTree.combatSkills.routes[skillIndex / 3][skillIndex % 3].SetNode(name, description, attackPower, attackPowerConsume,
                                                                       coolDownTime, manaConsume, 
                                                                       incAttackPower, incAttackPowerConsume);
             }
 
 
-            for (int i1 = 0; i1 < 6; ++i1)
+            for (int skillIndex = 0; skillIndex < 6; ++skillIndex)
             {
                 string name = string.Empty;
                 string description = string.Empty;
@@ -226,22 +226,22 @@ public class PlayerFileReader {
                 percentage[0] = 1;
                 for (int i = 0; i < 5; ++i)
                 {
-                    int lineIndex = i + 1 + i1 * 5;
+                    int lineIndex = i + 1 + skillIndex * 5;
 
                     char[] delemiters3 = { ',' };
-                    var strArr3 = strArr2[lineIndex].Trim().Split(delemiters3);
-                    if (strArr3.Length != 6)
+                    var columns = passiveRows[lineIndex].Trim().Split(delemiters3);
+                    if (columns.Length != 6)
                     {
                         throw new IOException("Wrong data length");
                     }
-                    name = strArr3[0].ToUpper();
-                    description = strArr3[4].Replace('#', ',');
-                    percentage[i + 1] = float.Parse(strArr3[2], CultureInfo.InvariantCulture);
-                    consume[i + 1] = int.Parse(strArr3[3]);
-                    upgradeConsume[i + 1] = int.Parse(strArr3[5]);
+                    name = columns[0].ToUpper();
+                    description = columns[4].Replace('#', ',');
+                    percentage[i + 1] = float.Parse(columns[2], CultureInfo.InvariantCulture);
+                    consume[i + 1] = int.Parse(columns[3]);
+                    upgradeConsume[i + 1] = int.Parse(columns[5]);
 
                 }
-                skillTree.passiveSkills[i1].SetNode(name, description, percentage, consume, upgradeConsume);
+                skillTree.passiveSkills[skillIndex].SetNode(name, description, percentage, consume, upgradeConsume);
             }
 
         }
