@@ -186,11 +186,11 @@ public class BlockRemover
         var allChunks = map.GetAllChunks();
         for(int i = 0; i < allChunks.Count; i ++)
         {
-            Chunk allchk = allChunks[i];
-            if(allchk.isLightDirt)
+            Chunk loadedChunk = allChunks[i];
+            if(loadedChunk.isLightDirt)
             {
-                allchk.isLightDirt = false;
-                allchk.markedUpdate = true;
+                loadedChunk.isLightDirt = false;
+                loadedChunk.markedUpdate = true;
             }
         }
     }
