@@ -549,21 +549,21 @@ public class EntityLiving : Entity
 		health = newHealth;
 	}
 
-	private void SetMaterialLight(Vector3i posi)
+	private void SetMaterialLight(Vector3i blockPos)
 	{
 		// Light is left unchanged while the block is missing, sky light is pending, or the chunk
 		// mesh is being rebuilt, which avoids reading stale light values.
-		if(!MonoInstance<World>.instance.map.IsBlockExist(posi.x, posi.y, posi.z) || MonoInstance<World>.instance.NeedUpdateSkyLight)
+		if(!MonoInstance<World>.instance.map.IsBlockExist(blockPos.x, blockPos.y, blockPos.z) || MonoInstance<World>.instance.NeedUpdateSkyLight)
 		{
 			return;
 		}
-		int chunkX = posi.x >> 4;
-		int chunkZ = posi.z >> 4;
+		int chunkX = blockPos.x >> 4;
+		int chunkZ = blockPos.z >> 4;
 		if(MonoInstance<World>.instance.map.GetChunk(chunkX, chunkZ).needGenMesh)
 		{
 			return;
 		}
-		int lightValue = MonoInstance<World>.instance.map.GetBlockLightValue(posi.x, posi.y, posi.z);
+		int lightValue = MonoInstance<World>.instance.map.GetBlockLightValue(blockPos.x, blockPos.y, blockPos.z);
 		clonedMaterial.SetFloat("_Light", World.lightValue[lightValue]);
 		if(clonedExtraMaterial != null)
 		{
