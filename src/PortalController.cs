@@ -52,9 +52,7 @@ public class PortalController
         for (int i = 0; i < dungeonInfo.consumableItems.Count; i++)
         {
             DungeonInfo.ItemUnion itemUnion = dungeonInfo.consumableItems[i];
-            // Both read the same entry; one supplies the id and the other the count.
-            DungeonInfo.ItemUnion itemUnion2 = dungeonInfo.consumableItems[i];
-            if (!this.itemPackage.IsItemEnough(itemUnion.id, itemUnion2.count))
+            if (!this.itemPackage.IsItemEnough(itemUnion.id, itemUnion.count))
             {
                 return false;
             }
@@ -64,19 +62,19 @@ public class PortalController
 
     public int CreateBossPortal()
     {
-        int num = MathHelper.FastFloor(World.instance.playerSpawnPositionInBossStage.x);
-        int num2 = MathHelper.FastFloor(World.instance.playerSpawnPositionInBossStage.z);
+        int baseX = MathHelper.FastFloor(World.instance.playerSpawnPositionInBossStage.x);
+        int baseZ = MathHelper.FastFloor(World.instance.playerSpawnPositionInBossStage.z);
         // Starts at 128 and keeps the lowest precipitation height under the 3x3 footprint, so the
         // portal floor sits at the lowest column.
-        int num3 = 128;
+        int baseY = 128;
         for (int i = -1; i < 2; i++)
         {
             for (int j = -1; j < 2; j++)
             {
-                int precipitationHeightInBossStage = this.map.GetPrecipitationHeightInBossStage(num + i, num2 + j);
-                if (precipitationHeightInBossStage < num3)
+                int height = this.map.GetPrecipitationHeightInBossStage(baseX + i, baseZ + j);
+                if (height < baseY)
                 {
-                    num3 = precipitationHeightInBossStage;
+                    baseY = height;
                 }
             }
         }
@@ -84,28 +82,28 @@ public class PortalController
         {
             for (int m = -1; m < 2; m++)
             {
-                this.map.SetBlockType(num + k, num3, num2 + m, BlockType.PortalBoss);
+                this.map.SetBlockType(baseX + k, baseY, baseZ + m, BlockType.PortalBoss);
             }
         }
         for (int n = 0; n < PortalController.flatDirections.Length; n++)
         {
             // Links each frame block to the centre; Destroy and OpenPortal subtract this direction
             // to find the base.
-            this.map.SetBlockMetaData(num + PortalController.flatDirections[n].x, num3 + PortalController.flatDirections[n].y, num2 + PortalController.flatDirections[n].z, n + 1);
+            this.map.SetBlockMetaData(baseX + PortalController.flatDirections[n].x, baseY + PortalController.flatDirections[n].y, baseZ + PortalController.flatDirections[n].z, n + 1);
         }
-        for (int num4 = 1; num4 < 3; num4++)
+        for (int layer = 1; layer < 3; layer++)
         {
-            for (int num5 = 0; num5 < PortalController.flatDirections.Length; num5++)
+            for (int dir = 0; dir < PortalController.flatDirections.Length; dir++)
             {
-                this.map.SetBlockType(num + PortalController.flatDirections[num5].x, num3 + PortalController.flatDirections[num5].y + num4, num2 + PortalController.flatDirections[num5].z, BlockType.PortalSpace);
+                this.map.SetBlockType(baseX + PortalController.flatDirections[dir].x, baseY + PortalController.flatDirections[dir].y + layer, baseZ + PortalController.flatDirections[dir].z, BlockType.PortalSpace);
             }
-            this.map.SetBlockType(num, num3 + num4, num2, BlockType.PortalSpace);
+            this.map.SetBlockType(baseX, baseY + layer, baseZ, BlockType.PortalSpace);
         }
         // Metadata 1 on the centre and the block above it marks the portal as active, the same as
         // TryCreate does.
-        this.map.SetBlockMetaData(num, num3 + 1, num2, 1);
-        this.map.SetBlockMetaData(num, num3, num2, 1);
-        return num3;
+        this.map.SetBlockMetaData(baseX, baseY + 1, baseZ, 1);
+        this.map.SetBlockMetaData(baseX, baseY, baseZ, 1);
+        return baseY;
     }
 
     public void Destroy(Vector3i pos, BlockType blockType)
@@ -114,14 +112,14 @@ public class PortalController
         {
             if (blockType == BlockType.Portal)
             {
-                int num = this.map.GetBlockMetaData(pos.x, pos.y, pos.z);
-                if (num <= 0)
+                int metaData = this.map.GetBlockMetaData(pos.x, pos.y, pos.z);
+                if (metaData <= 0)
                 {
                     return;
                 }
                 // Walks back from a frame block to its base: metadata n means the block sits at
                 // flatDirections[n-1] from the base.
-                pos = new Vector3i(pos.x - PortalController.flatDirections[num - 1].x, pos.y - PortalController.flatDirections[num - 1].y, pos.z - PortalController.flatDirections[num - 1].z);
+                pos = new Vector3i(pos.x - PortalController.flatDirections[metaData - 1].x, pos.y - PortalController.flatDirections[metaData - 1].y, pos.z - PortalController.flatDirections[metaData - 1].z);
             }
             PortalInfo portalInfo = null;
             for (int i = 0; i < this.portalList.Count; i++)
@@ -145,13 +143,13 @@ public class PortalController
                 // different chunk, so each is marked dirty.
                 this.map.GetChunk(pos.x + PortalController.flatDirections[j].x >> 4, pos.z + PortalController.flatDirections[j].z >> 4).isBlockDirty = true;
             }
-            for (int num2 = 1; num2 < 3; num2++)
+            for (int layer = 1; layer < 3; layer++)
             {
-                for (int num3 = 0; num3 < PortalController.flatDirections.Length; num3++)
+                for (int dir = 0; dir < PortalController.flatDirections.Length; dir++)
                 {
-                    this.map.SetBlockType(pos.x + PortalController.flatDirections[num3].x, pos.y + PortalController.flatDirections[num3].y + num2, pos.z + PortalController.flatDirections[num3].z, BlockType.Air);
+                    this.map.SetBlockType(pos.x + PortalController.flatDirections[dir].x, pos.y + PortalController.flatDirections[dir].y + layer, pos.z + PortalController.flatDirections[dir].z, BlockType.Air);
                 }
-                this.map.SetBlockType(pos.x, pos.y + num2, pos.z, BlockType.Air);
+                this.map.SetBlockType(pos.x, pos.y + layer, pos.z, BlockType.Air);
             }
             this.map.SetBlockMetaData(pos.x, pos.y + 1, pos.z, 0);
             this.map.SetBlockMetaData(pos.x, pos.y, pos.z, 0);
@@ -189,12 +187,12 @@ public class PortalController
         else
         {
             BlockType blockType = this.map.GetBlockType(pos.x, pos.y, pos.z);
-            int num = pos.y;
+            int startY = pos.y;
             // Searches at most 2 blocks down from the clicked block for the portal floor, so
             // clicking inside the portal space still finds it; it gives up at y 1.
             while (blockType != BlockType.Portal && blockType != BlockType.PortalBase)
             {
-                if (pos.y <= 1 || num - pos.y >= 2)
+                if (pos.y <= 1 || startY - pos.y >= 2)
                 {
                     return;
                 }
@@ -203,12 +201,12 @@ public class PortalController
             Vector3i key = pos;
             if (blockType != BlockType.PortalBase)
             {
-                int num2 = this.map.GetBlockMetaData(pos.x, pos.y, pos.z);
-                if (num2 <= 0)
+                int metaData = this.map.GetBlockMetaData(pos.x, pos.y, pos.z);
+                if (metaData <= 0)
                 {
                     return;
                 }
-                key = new Vector3i(pos.x - PortalController.flatDirections[num2 - 1].x, pos.y - PortalController.flatDirections[num2 - 1].y, pos.z - PortalController.flatDirections[num2 - 1].z);
+                key = new Vector3i(pos.x - PortalController.flatDirections[metaData - 1].x, pos.y - PortalController.flatDirections[metaData - 1].y, pos.z - PortalController.flatDirections[metaData - 1].z);
             }
             GameSceneController.instance.ShowPortalInterface(key);
         }
@@ -307,13 +305,13 @@ public class PortalController
             {
                 this.map.SetBlockMetaData(worldPos.x + PortalController.flatDirections[m].x, worldPos.y + PortalController.flatDirections[m].y, worldPos.z + PortalController.flatDirections[m].z, m + 1);
             }
-            for (int num = 1; num < 3; num++)
+            for (int layer = 1; layer < 3; layer++)
             {
-                for (int num2 = 0; num2 < PortalController.flatDirections.Length; num2++)
+                for (int dir = 0; dir < PortalController.flatDirections.Length; dir++)
                 {
-                    this.map.SetBlockType(worldPos.x + PortalController.flatDirections[num2].x, worldPos.y + PortalController.flatDirections[num2].y + num, worldPos.z + PortalController.flatDirections[num2].z, BlockType.PortalSpace);
+                    this.map.SetBlockType(worldPos.x + PortalController.flatDirections[dir].x, worldPos.y + PortalController.flatDirections[dir].y + layer, worldPos.z + PortalController.flatDirections[dir].z, BlockType.PortalSpace);
                 }
-                this.map.SetBlockType(worldPos.x, worldPos.y + num, worldPos.z, BlockType.PortalSpace);
+                this.map.SetBlockType(worldPos.x, worldPos.y + layer, worldPos.z, BlockType.PortalSpace);
             }
             this.map.SetBlockMetaData(worldPos.x, worldPos.y + 1, worldPos.z, 1);
             this.map.SetBlockMetaData(worldPos.x, worldPos.y, worldPos.z, 1);
@@ -341,15 +339,15 @@ public class PortalController
     {
         get
         {
-            int num = 0;
+            int count = 0;
             for (int i = 0; i < this.portalList.Count; i++)
             {
                 if (this.portalList[i].isActive)
                 {
-                    num++;
+                    count++;
                 }
             }
-            return num;
+            return count;
         }
     }
 
