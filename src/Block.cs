@@ -599,7 +599,7 @@ public partial class Block {
 	/// </summary>
 	public virtual bool CanPlaceBlockAt(Block attachBlock, BlockFromDirection direction)
 	{
-		return (this.IsSolid22() && attachBlock.CanDigging()) || attachBlock.IsSolid22();
+		return (this.IsSolid() && attachBlock.CanDigging()) || attachBlock.IsSolid();
 	}
 	/// <summary>
 	/// Only checks whether this block can be replaced; the position arguments are not read.
@@ -1074,7 +1074,7 @@ public partial class Block {
 		// An id whose block has no registered property throws here.
 		return Block.blocks[(int)type] != null && Block.blocks[(int)type].RenderAsNormalBlock();
 	}
-	public bool IsSolid22()
+	public bool IsSolid()
 	{
 		return Block.IsSolid(this.type);
 	}

@@ -18,7 +18,7 @@ public class BlockLadder : Block
     public override bool CanPlaceBlockAt(Block attachBlock, BlockFromDirection direction)
     {
         // Only side faces of a solid block can hold a ladder, never the top or bottom.
-        return direction != BlockFromDirection.Up && direction != BlockFromDirection.Down && attachBlock.IsSolid22();
+        return direction != BlockFromDirection.Up && direction != BlockFromDirection.Down && attachBlock.IsSolid();
     }
     public override DiggingConvertType ConvertAfterDiggingAround(BlockFromDirection direction, int metaData)
     {

@@ -92,7 +92,7 @@ public class BlockLavaFlow : BlockLavaStill
         }
         Block block = map.GetBlock(pos.x, pos.y, pos.z);
         // Solid block? forbid
-        if (block.IsSolid22())
+        if (block.IsSolid())
         {
             return OccupyType.Forbid;
         }

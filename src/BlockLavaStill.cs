@@ -51,7 +51,7 @@ public class BlockLavaStill : Block
             return OccupyType.None;
         }
         // Solid block? forbid
-        if (block.IsSolid22())
+        if (block.IsSolid())
         {
             return OccupyType.Forbid;
         }

@@ -41,7 +41,7 @@ public class BlockPhoto : Block {
 	/// </summary>
 	public override bool CanPlaceBlockAt(Block attachBlock, BlockFromDirection direction){
 		// Photos hang only on the sides of a block, never above or below it.
-		return direction != BlockFromDirection.Up && direction != BlockFromDirection.Down && attachBlock.IsSolid22();
+		return direction != BlockFromDirection.Up && direction != BlockFromDirection.Down && attachBlock.IsSolid();
 	}
 
 	/// <summary>

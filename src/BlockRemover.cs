@@ -97,7 +97,7 @@ public class BlockRemover
             && map.IsBlockExist(hitPoint.x - 1, hitPoint.y, hitPoint.z))
         {
             // left neighbor
-            if (!map.GetBlock(hitPoint.x - 1, hitPoint.y, hitPoint.z).IsSolid22())
+            if (!map.GetBlock(hitPoint.x - 1, hitPoint.y, hitPoint.z).IsSolid())
             {
                 Chunk adjacentChunk = map.GetChunk(chunkX - 1, chunkZ);
                 adjacentChunk.markedUpdate = true;
@@ -114,7 +114,7 @@ public class BlockRemover
             && map.IsBlockExist(hitPoint.x + 1, hitPoint.y, hitPoint.z))
         {
             // right neighbor
-            if (!map.GetBlock(hitPoint.x + 1, hitPoint.y, hitPoint.z).IsSolid22())
+            if (!map.GetBlock(hitPoint.x + 1, hitPoint.y, hitPoint.z).IsSolid())
             {
                 Chunk adjacentChunk = map.GetChunk(chunkX + 1, chunkZ);
                 adjacentChunk.markedUpdate = true;
@@ -133,7 +133,7 @@ public class BlockRemover
             && map.IsBlockExist(hitPoint.x, hitPoint.y, hitPoint.z - 1))
         {
             // back neighbor
-            if (!map.GetBlock(hitPoint.x, hitPoint.y, hitPoint.z - 1).IsSolid22())
+            if (!map.GetBlock(hitPoint.x, hitPoint.y, hitPoint.z - 1).IsSolid())
             {
                 Chunk adjacentChunk = map.GetChunk(chunkX, chunkZ - 1);
                 adjacentChunk.markedUpdate = true;
@@ -150,7 +150,7 @@ public class BlockRemover
             && map.IsBlockExist(hitPoint.x, hitPoint.y, hitPoint.z + 1))
         {
             // forward neighbor
-            if (!map.GetBlock(hitPoint.x, hitPoint.y, hitPoint.z + 1).IsSolid22())
+            if (!map.GetBlock(hitPoint.x, hitPoint.y, hitPoint.z + 1).IsSolid())
             {
                 Chunk adjacentChunk = map.GetChunk(chunkX, chunkZ + 1);
                 adjacentChunk.markedUpdate = true;
@@ -169,11 +169,11 @@ public class BlockRemover
         if (neighborX != 0 && neighborZ != 0)
         {
             if (map.IsBlockExist(hitPoint.x + neighborX, hitPoint.y, hitPoint.z + neighborZ)
-                && !map.GetBlock(hitPoint.x + neighborX, hitPoint.y, hitPoint.z + neighborZ).IsSolid22()
+                && !map.GetBlock(hitPoint.x + neighborX, hitPoint.y, hitPoint.z + neighborZ).IsSolid()
                 && map.IsBlockExist(hitPoint.x + neighborX, hitPoint.y - 1, hitPoint.z + neighborZ)
-                && map.GetBlock(hitPoint.x + neighborX, hitPoint.y - 1, hitPoint.z + neighborZ).IsSolid22()
+                && map.GetBlock(hitPoint.x + neighborX, hitPoint.y - 1, hitPoint.z + neighborZ).IsSolid()
                 || map.IsBlockExist(hitPoint.x + neighborX, hitPoint.y + 1, hitPoint.z + neighborZ)
-                && map.GetBlock(hitPoint.x + neighborX, hitPoint.y + 1, hitPoint.z + neighborZ).IsSolid22()
+                && map.GetBlock(hitPoint.x + neighborX, hitPoint.y + 1, hitPoint.z + neighborZ).IsSolid()
                 )
             {
                 Chunk adjacentChunk = map.GetChunk(chunkX + neighborX, chunkZ + neighborZ);
@@ -347,7 +347,7 @@ public class BlockRemover
             Debug.LogError(e.Message + "\n" + e.StackTrace);
         }
 
-        if (block.IsSolid22() || block.type == BlockType.Fence || block.type == BlockType.FenceGate)
+        if (block.IsSolid() || block.type == BlockType.Fence || block.type == BlockType.FenceGate)
         {
             // if solid, recalculate fence neighbor
             for (int i = 0; i < 4; i ++)

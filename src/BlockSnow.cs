@@ -22,7 +22,7 @@ public class BlockSnow : Block
 
     public override bool CanPlaceBlockAt(Block attachBlock, BlockFromDirection direction)
     {
-        return (direction == BlockFromDirection.Down) && attachBlock.IsSolid22();
+        return (direction == BlockFromDirection.Down) && attachBlock.IsSolid();
     }
 
     /// <summary>

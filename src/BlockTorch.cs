@@ -40,7 +40,7 @@ public class BlockTorch : Block
     public override bool CanPlaceBlockAt(Block attachBlock, BlockFromDirection direction)
     {
         // Cannot hang from the underside of a block.
-        return direction != BlockFromDirection.Up && attachBlock.IsSolid22();
+        return direction != BlockFromDirection.Up && attachBlock.IsSolid();
     }
 
     /// <summary>

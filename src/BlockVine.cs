@@ -33,7 +33,7 @@ public class BlockVine : Block
     public override bool CanPlaceBlockAt(Block attachBlock, BlockFromDirection direction)
     {
         // Attaches only to the side of a solid block.
-        return direction != BlockFromDirection.Up && direction != BlockFromDirection.Down && attachBlock.IsSolid22();
+        return direction != BlockFromDirection.Up && direction != BlockFromDirection.Down && attachBlock.IsSolid();
     }
 
     public override Color ColorMultiplier(Biome biome, BlockType type)

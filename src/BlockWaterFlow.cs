@@ -90,7 +90,7 @@ public class BlockWaterFlow : BlockWaterStill
 		}
 		Block block = map.GetBlock (pos.x, pos.y, pos.z);
 
-		if (block.IsSolid22 () || block.type == BlockType.Glass || block.blockProperty.isCollideWithEntity) {
+		if (block.IsSolid () || block.type == BlockType.Glass || block.blockProperty.isCollideWithEntity) {
 			return OccupyType.Forbid;
 		} else {
 			switch (block.type) {

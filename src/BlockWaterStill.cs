@@ -54,7 +54,7 @@ public class BlockWaterStill : Block
 			return OccupyType.Forbid;
 		}
 
-		if (block.IsSolid22 () || block.type == BlockType.Glass || block.blockProperty.isCollideWithEntity) {
+		if (block.IsSolid () || block.type == BlockType.Glass || block.blockProperty.isCollideWithEntity) {
 			return OccupyType.Forbid;
 		} else {
 			switch (block.type) {
