@@ -26,12 +26,6 @@ public partial class Block {
 		/// Constructing a second property for the same id replaces the first.
 		/// </summary>
 		public BlockProperty(int blockId) {
-			renderAsNormalBlock = true;
-			canRayCheck = true;
-			isCollideWithEntity = true;
-			renderAsNormalBlock = true;
-			canRayCheck = true;
-			isCollideWithEntity = true;
 			blocks[blockId].blockProperty = this;
 		}
 		/// <summary>
