@@ -1,15 +1,15 @@
 public class BlockLamp : Block
 {
-    float[] flowerAABBOffset;
+    float[] lampAABBOffset;
 
     public BlockLamp(BlockType type) : base(type)
     {
         // A narrower, slightly shorter box than a full block: 0.3 to 0.7 across and 0.9 high.
-        flowerAABBOffset = new float[] { 0.3f, 0, 0.3f, 0.7f, 0.9f, 0.7f };
+        lampAABBOffset = new float[] { 0.3f, 0, 0.3f, 0.7f, 0.9f, 0.7f };
     }
     public BlockLamp(BlockType type, DiggingType material) : base(type, material)
     {
-        flowerAABBOffset = new float[] { 0.3f, 0, 0.3f, 0.7f, 0.9f, 0.7f };
+        lampAABBOffset = new float[] { 0.3f, 0, 0.3f, 0.7f, 0.9f, 0.7f };
     }
 
     public override bool CanPlaceBlockAt(Block attachBlock, BlockFromDirection direction)
@@ -33,6 +33,6 @@ public class BlockLamp : Block
     }
     public override float[] GetAABBOffset(int metaData)
     {
-        return flowerAABBOffset;
+        return lampAABBOffset;
     }
 }

@@ -4,7 +4,7 @@ public class BlockPhoto : Block {
 	/// <summary>
 	/// Indexed by metaData minus 1: 1 is the wall, then south, north, east and west.
 	/// </summary>
-	private static float[][] ladderAABBOffset;
+	private static float[][] photoAABBOffset;
 
 	public BlockPhoto(BlockType type) : base(type){
 	}
@@ -33,7 +33,7 @@ public class BlockPhoto : Block {
 		float[] westOffset = new float[]{0F, 0F, 0.4F, 1F, 1F, 0.6F};
 		
 		// The order must match metaData 1 to 5 as GetAABBOffset reads it.
-		BlockPhoto.ladderAABBOffset = new float[][]{wallOffset, southOffset, northOffset, eastOffset, westOffset};
+		BlockPhoto.photoAABBOffset = new float[][]{wallOffset, southOffset, northOffset, eastOffset, westOffset};
 	}
 
 	/// <summary>
@@ -82,7 +82,7 @@ public class BlockPhoto : Block {
 	/// </summary>
 	public override float[] GetAABBOffset(int metaData){
 		// metaData outside 1..5, including 0, has no collision box and returns null.
-		return metaData >= 1 && metaData <= ladderAABBOffset.Length ? ladderAABBOffset[metaData - 1] : null;
+		return metaData >= 1 && metaData <= photoAABBOffset.Length ? photoAABBOffset[metaData - 1] : null;
 	}
 
 	/// <summary>

@@ -5,11 +5,11 @@ using UnityEngine;
 /// </summary>
 public class BlockTable : Block
 {
-    private float[][] fenceGateAABBOffset;
+    private float[][] tableAABBOffset;
     public BlockTable(BlockType _type)
         : base(_type)
     {
-        fenceGateAABBOffset = new float[][]
+        tableAABBOffset = new float[][]
         {
             new float[]{ 0f, 0f, 0f, 1f, 1f,   1f },
             new float[]{ 0f, 0f, 0.4f, 1f, 1f,   0.6f },
@@ -26,7 +26,7 @@ public class BlockTable : Block
     public BlockTable(BlockType _type, DiggingType _material)
         : base(_type, _material)
     {
-        fenceGateAABBOffset = new float[][]
+        tableAABBOffset = new float[][]
         {
             new float[]{ 0f, 0f, 0f, 1f, 1f,   1f },
             new float[]{ 0f, 0f, 0.4f, 1f, 1f,   0.6f },
@@ -59,7 +59,7 @@ public class BlockTable : Block
     public override float[] GetAABBOffset(int metaData)
     {
         // Metadata must be within 0 to 8, or the index is out of range.
-        return fenceGateAABBOffset[metaData];
+        return tableAABBOffset[metaData];
     }
 
     public override bool OnHit(AABB hitAABB)
