@@ -15,6 +15,6 @@ public class BlockSurfaceCorrodedDirt : Block
 
     public override int GetDropItem(int metaData)
     {
-        return 45;
+        return (int)BlockType.CorrodedDirt;
     }
 }
