@@ -17,8 +17,8 @@ public class BlockPortalBase:Block{
 	/// The world parameter is not used; the block registers through the World singleton.
 	/// </summary>
 	public override void OnBlockAdd(World world, int worldX, int worldY, int worldZ){
-		Vector3i ws = new Vector3i(worldX, worldY, worldZ);
-		MonoInstance<World>.instance.portalController.Register(ws);
+		Vector3i worldPos = new Vector3i(worldX, worldY, worldZ);
+		MonoInstance<World>.instance.portalController.Register(worldPos);
 	}
 
 	public override void OnBlockDestroy(World world, int worldX, int worldY, int worldZ){

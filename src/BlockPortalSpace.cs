@@ -21,9 +21,9 @@ public class BlockPortalSpace:Block{
 			Vector3i pos = new Vector3i(blockX, blockY, blockZ);
 			// Local coordinates relative to centerAxis, with the particle centred on x and z and
 			// placed one unit above the block.
-			Vector3i centerAxis = pos - MonoInstance<World>.instance.centerAxis;
+			Vector3i localPos = pos - MonoInstance<World>.instance.centerAxis;
 			// A particle is created on every mesh rebuild of this block.
-			MonoInstance<ParticleController>.instance.Create(ParticleType.PortalLight, pos, new Vector3((float)centerAxis.x + 0.5f, (float)(centerAxis.y + 1), (float)centerAxis.z + 0.5f));
+			MonoInstance<ParticleController>.instance.Create(ParticleType.PortalLight, pos, new Vector3(localPos.x + 0.5f, localPos.y + 1, localPos.z + 0.5f));
 		}
 	}
 

@@ -68,8 +68,8 @@ public class BlockTorch : Block
         // removed again in OnBlockDestroy.
         int metaData = map.GetBlockMetaData(blockX, blockY, blockZ);
         Vector3i position = new Vector3i(blockX, blockY, blockZ);
-        Vector3i center = position - MonoInstance<World>.instance.centerAxis;
-        MonoInstance<ParticleController>.instance.Create(ParticleType.TorchFire, position, (Vector3)center + torchFirePosList[metaData - 1]);
+        Vector3i localPos = position - MonoInstance<World>.instance.centerAxis;
+        MonoInstance<ParticleController>.instance.Create(ParticleType.TorchFire, position, (Vector3)localPos + torchFirePosList[metaData - 1]);
     }
 
     public override float[] GetAABBOffset(int metaData)
