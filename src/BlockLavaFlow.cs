@@ -20,7 +20,7 @@ public class BlockLavaFlow : BlockLavaStill
     }
     public Vector3 GetFlowDirection(Map map, int worldX, int worldY, int worldZ)
     {
-        Vector3 vector = Vector3.zero;
+        Vector3 flowDirection = Vector3.zero;
         // Actual decay
         int metaData = map.GetBlockMetaData(worldX, worldY, worldZ);
 
@@ -69,15 +69,15 @@ public class BlockLavaFlow : BlockLavaStill
                         // Decay (strength) falls as lava goes far from its source,
                         // we need direction opposed to the decay increase
                         delta = metaData - neighborMetaData;
-                        vector = vector + new Vector3((offsetX - worldX) * delta, 0, (offsetZ - worldZ) * delta);
+                        flowDirection = flowDirection + new Vector3((offsetX - worldX) * delta, 0, (offsetZ - worldZ) * delta);
                         break;
                 }
             }
         }
         // If no neighbour is lava or all deltas cancel, the vector stays zero and Normalize leaves
         // it zero.
-        vector.Normalize();
-        return vector;
+        flowDirection.Normalize();
+        return flowDirection;
     }
     /// <summary>
     /// Unlike IsBlockLavaCanOccupy, existing flowing lava is not checked for decay here and is

@@ -68,7 +68,7 @@ public class BlockWaterFlow : BlockWaterStill
 
 					// Example: west neighbour at metadata 5, this block at 3, power -2 gives (2,
 					// 0, 0) toward the east, away from the west.
-					flowDirection += new Vector3((float)((blockSearchX - worldX) * power), 0.0f, (float)((blockSearchZ - worldZ) * power));
+					flowDirection += new Vector3((blockSearchX - worldX) * power, 0.0f, (blockSearchZ - worldZ) * power);
 					break;
 				}
 			}
@@ -140,15 +140,15 @@ public class BlockWaterFlow : BlockWaterStill
 
 
 		for (int i = 0; i < Block.directions.Length; i++) {
-			Vector3i neighborInChunk = pos + Block.directions [i];
+			Vector3i neighborInWorld = pos + Block.directions [i];
 
-			if (world.map.IsBlockExist (neighborInChunk.x, neighborInChunk.y, neighborInChunk.z)) {
-				BlockType neighborType = world.map.GetBlockType (neighborInChunk.x, neighborInChunk.y, neighborInChunk.z);
+			if (world.map.IsBlockExist (neighborInWorld.x, neighborInWorld.y, neighborInWorld.z)) {
+				BlockType neighborType = world.map.GetBlockType (neighborInWorld.x, neighborInWorld.y, neighborInWorld.z);
 				if (neighborType == BlockType.WaterStill) {
 					waterStillCount += 1;	
 				}
 				if (neighborType == BlockType.WaterFlow &&
-					world.map.GetBlockMetaData (neighborInChunk.x, neighborInChunk.y, neighborInChunk.z) > metaData) {
+					world.map.GetBlockMetaData (neighborInWorld.x, neighborInWorld.y, neighborInWorld.z) > metaData) {
 					waterStillCount += 1;
 				}
 
@@ -188,9 +188,9 @@ public class BlockWaterFlow : BlockWaterStill
 			}
 			
 			for (int i = 0; i < Block.directions.Length; i++) {
-				Vector3i neighborInChunk = pos + Block.directions [i];
-				if (world.map.IsBlockExist (neighborInChunk.x, neighborInChunk.y, neighborInChunk.z)) {
-					BlockType neighborType = world.map.GetBlockType (neighborInChunk.x, neighborInChunk.y, neighborInChunk.z);
+				Vector3i neighborInWorld = pos + Block.directions [i];
+				if (world.map.IsBlockExist (neighborInWorld.x, neighborInWorld.y, neighborInWorld.z)) {
+					BlockType neighborType = world.map.GetBlockType (neighborInWorld.x, neighborInWorld.y, neighborInWorld.z);
 
 					switch (neighborType) {
 					case BlockType.Water:

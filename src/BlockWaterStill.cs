@@ -109,15 +109,15 @@ public class BlockWaterStill : Block
 		
 		// True while the block is fully enclosed by solids or water; at y 0 there is nothing below
 		// to check.
-		bool flag = true;
+		bool isEnclosed = true;
 		
 		//最下位でなければ 下が孤立しているかどうか 
 		if (y > 0) {
 			BlockType belowType = chunk.GetBlockType (x, y-1, z);
-			flag = Block.IsSolid (belowType) || belowType == BlockType.Water || belowType == BlockType.WaterStill;
+			isEnclosed = Block.IsSolid (belowType) || belowType == BlockType.Water || belowType == BlockType.WaterStill;
 		}
 		
-		if (flag) {
+		if (isEnclosed) {
 			for (int i = 0; i < Block.directions.Length; i++) {
 				Vector3i neighborInWorld = pos + Block.directions [i];
 			
@@ -125,16 +125,16 @@ public class BlockWaterStill : Block
 					BlockType type = world.map.GetBlockType (neighborInWorld.x, neighborInWorld.y, neighborInWorld.z);
 					// Each checked neighbour overwrites the flag, and neighbours outside the map
 					// leave it unchanged.
-					flag = Block.IsSolid (type) || type == BlockType.Water || type == BlockType.WaterStill;
+					isEnclosed = Block.IsSolid (type) || type == BlockType.Water || type == BlockType.WaterStill;
 				}
-				if (!flag) {
+				if (!isEnclosed) {
 					break;
 				}
 			}
 		}
 		
 		// An enclosed still block becomes the settled Water type and stops spreading.
-		if (flag) {
+		if (isEnclosed) {
 			//Waterに変換	
 			chunk.SetBlockType (x, y, z, BlockType.Water);
 			chunk.markedUpdate = true;
