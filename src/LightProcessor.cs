@@ -31,12 +31,12 @@ public class LightProcessor {
 
     private void FindReferedBlocksRecursive(int x, int y, int z, byte light) {
         if (this.map.IsBlockExist(x, y, z)) {
-            int localX = x >> 4;
-            int localZ = z >> 4;
+            int chunkX = x >> 4;
+            int chunkZ = z >> 4;
             int blockX = x & 15;
             int blockZ = z & 15;
             int blockY = y;
-            byte blockLight = this.map.GetChunk(localX, localZ).GetBlockLight(blockX, blockY, blockZ);
+            byte blockLight = this.map.GetChunk(chunkX, chunkZ).GetBlockLight(blockX, blockY, blockZ);
             // Only a cell one step dimmer could have been lit by the parent. Equal or brighter
             // cells could not.
             if ((int)light - (int)blockLight == 1) {
@@ -73,12 +73,12 @@ public class LightProcessor {
 
     private void FindSkyLightReferedBlocksRecursive(int x, int y, int z, byte light) {
         if (this.map.IsBlockExist(x, y, z)) {
-            int localX = x >> 4;
-            int localZ = z >> 4;
+            int chunkX = x >> 4;
+            int chunkZ = z >> 4;
             int blockX = x & 15;
             int blockZ = z & 15;
             int blockY = y;
-            byte skyLight = this.map.GetChunk(localX, localZ).GetSkyLight(blockX, blockY, blockZ);
+            byte skyLight = this.map.GetChunk(chunkX, chunkZ).GetSkyLight(blockX, blockY, blockZ);
             if ((int)light - (int)skyLight == 1) {
                 this.referedBlockList.Add(new Vector3i(x, y, z));
                 this.map.SetSkyLight(x, y, z, 0);
@@ -319,11 +319,11 @@ public class LightProcessor {
     /// </summary>
     public void RecalculateBlockLightAround(int x, int y, int z) {
         byte blockLight = this.map.GetBlockLight(x, y, z);
-        bool debug = true;
+        bool canSpread = true;
         if (blockLight <= 1) {
-            debug = false;
+            canSpread = false;
         }
-        if (debug) {
+        if (canSpread) {
             this.RecalculateBlockLightAround(x, y, z, blockLight);
             this.isSetChunkLightDirt = true;
             this.RecalculateBlockLightAroundRecursive(x - 1, y, z);
@@ -403,11 +403,11 @@ public class LightProcessor {
         if (this.map.GetHeight(x, z) < y) {
             skyLight = this.shadesOfLight[0];
         }
-        bool debug = true;
+        bool canSpread = true;
         if (skyLight <= 1) {
-            debug = false;
+            canSpread = false;
         }
-        if (debug) {
+        if (canSpread) {
             this.RecalculateSkyLightAround(x, y, z, skyLight);
             this.isSetChunkLightDirt = true;
             this.RecalculateSkyLightAroundRecursive(x - 1, y, z);
@@ -600,12 +600,12 @@ public class LightProcessor {
     /// </summary>
     private void SpreadBlockLightRecursive(int x, int y, int z, int lightIndex) {
         if (this.map.IsBlockExist(x, y, z)) {
-            int localX = x >> 4;
-            int localZ = z >> 4;
+            int chunkX = x >> 4;
+            int chunkZ = z >> 4;
             int blockX = x & 15;
             int blockZ = z & 15;
             int blockY = y;
-            Chunk chunk = this.map.GetChunk(localX, localZ);
+            Chunk chunk = this.map.GetChunk(chunkX, chunkZ);
             if (chunk.GetBlock(blockX, blockY, blockZ).RenderAsNormalBlock()) {
                 return;
             }
@@ -679,12 +679,12 @@ public class LightProcessor {
     /// </summary>
     private void SpreadSkyLightRecursive(int x, int y, int z, int lightIndex) {
         if (this.map.IsBlockExist(x, y, z)) {
-            int localX = x >> 4;
-            int localZ = z >> 4;
+            int chunkX = x >> 4;
+            int chunkZ = z >> 4;
             int blockX = x & 15;
             int blockZ = z & 15;
             int blockY = y;
-            Chunk chunk = this.map.GetChunk(localX, localZ);
+            Chunk chunk = this.map.GetChunk(chunkX, chunkZ);
             if (Block.IsSolid(chunk.GetBlockType(blockX, blockY, blockZ))) {
                 return;
             }
