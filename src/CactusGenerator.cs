@@ -18,8 +18,8 @@ public class CactusGenerator : DecorationGenerator
 	{
 		// The +1 offset and a range of 30 let cacti land in neighbouring chunks as well as this
 		// one.
-		int randomBlockX = chunk.chunkX * 16 + 1;
-		int randomBlockZ = chunk.chunkZ * 16 + 1;
+		int randomBlockX = chunk.chunkX * Block.ChunkWidth + 1;
+		int randomBlockZ = chunk.chunkZ * Block.ChunkWidth + 1;
 		
 		for (int i = 0; i < countPerChunk; i++) {
 			if (rand.Next (100) < probabilityPercentage) {
