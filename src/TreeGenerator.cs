@@ -30,18 +30,18 @@ public class TreeGenerator : DecorationGenerator, ITreeGenerator
             // is room for the crown.
             if (i == height - 1)
             {
-                int left = 0;
+                int airCount = 0;
                 //检查四周是否也为最后一层
                 for (int k = 0; k < Vector3i.Directions.Length - 1; k++)
                 {
-                    BlockType temp = MonoInstance<World>.instance.map.GetBlockType(
+                    BlockType neighborType = MonoInstance<World>.instance.map.GetBlockType(
                         x + Vector3i.Directions[k].x, y + i + Vector3i.Directions[k].y, z + Vector3i.Directions[k].z);
-                    if (temp == BlockType.Air)
+                    if (neighborType == BlockType.Air)
                     {
-                        left++;
+                        airCount++;
                     }
                 }
-                if (left < 4)
+                if (airCount < 4)
                 {
                     return false;
                 }
@@ -54,8 +54,8 @@ public class TreeGenerator : DecorationGenerator, ITreeGenerator
     {
         // The +8 moves the 16x16 sampling square half a chunk over. For chunk 2 the base is 40, so
         // x falls in 40..55 and the crown can spill into neighbouring chunks.
-        int realX = chunk.chunkX * 16 + 8;
-        int realZ = chunk.chunkZ * 16 + 8;
+        int realX = chunk.chunkX * Block.ChunkWidth + 8;
+        int realZ = chunk.chunkZ * Block.ChunkWidth + 8;
 
         for (int i = 0; i < countPerChunk; ++i)
         {
