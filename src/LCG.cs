@@ -25,16 +25,16 @@ public class LCG
     {
         // XOR makes the result depend only on the values, not their order, e.g. chunkX 1, chunkZ 2
         // equals chunkX 2, chunkZ 1.
-        int num = chunkX ^ chunkZ ^ blockX ^ blockZ ^ seed;
-        num = num * lcg_a + lcg_b;
+        int hash = chunkX ^ chunkZ ^ blockX ^ blockZ ^ seed;
+        hash = hash * lcg_a + lcg_b;
         // Int products wrap; scaling by about 1/2^32 maps them into [-0.5, 0.5).
-        return new Vector2((float)num * INV_MAX_INT, (float)((num * lcg_a + lcg_b)) * INV_MAX_INT);     
+        return new Vector2(hash * INV_MAX_INT, (hash * lcg_a + lcg_b) * INV_MAX_INT);     
     }        
 
     public static int RandomDepth(int chunkX, int chunkZ, int blockX, int blockZ)
     {
-        int num = chunkX ^ chunkZ ^ blockX ^ blockZ ^ seed;        
-        return num * lcg_a + lcg_b;
+        int hash = chunkX ^ chunkZ ^ blockX ^ blockZ ^ seed;        
+        return hash * lcg_a + lcg_b;
     }
 
     public static void SetSeed(int newSeed)
