@@ -109,8 +109,8 @@ public class MathHelper
 	{
 		// The cast truncates toward zero, so negatives need one subtracted: -1.5 casts to -1,
 		// which is above -1.5, giving -2.
-		int num = (int)x;
-		return ((x < (float)num) ? (num - 1) : num);		
+		int truncated = (int)x;
+		return ((x < truncated) ? (truncated - 1) : truncated);		
 	}
 	/// <summary>
 	/// 向下取整。
@@ -131,9 +131,9 @@ public class MathHelper
 	/// <returns></returns>
 	public static long Floor_double_long(double par0)
 	{
-		long num = (long)par0;
+		long truncated = (long)par0;
 		// Long version for values beyond the int range, e.g. -2.5 gives -2 and then -3.
-		return ((par0 >= (double)num) ? num : (num - 1L));
+		return ((par0 >= truncated) ? truncated : (truncated - 1L));
 	}
 	/// <summary>
 	/// 对vector的xyz向下取整
@@ -391,12 +391,12 @@ public class MathHelper
 		// itself, giving every permutation equal chance.
 		for (int i = n - 1; i > 0; i--)
 		{
-			int num = UnityEngine.Random.Range(0, i + 1);
-			if (num != i)
+			int swapIndex = UnityEngine.Random.Range(0, i + 1);
+			if (swapIndex != i)
 			{
-				int res = array[i];
-				array[i] = array[num];
-				array[num] = res;
+				int temp = array[i];
+				array[i] = array[swapIndex];
+				array[swapIndex] = temp;
 			}
 		}
 		return array;
@@ -423,12 +423,12 @@ public class MathHelper
 				}
 				for (int i = n - 1; i > 0; i--)
 				{
-					int num = UnityEngine.Random.Range(0, i + 1);
-					if (num != i)
+					int swapIndex = UnityEngine.Random.Range(0, i + 1);
+					if (swapIndex != i)
 					{
-						int res = result[i];
-						result[i] = result[num];
-						result[num] = res;
+						int temp = result[i];
+						result[i] = result[swapIndex];
+						result[swapIndex] = temp;
 					}
 				}
 			}
