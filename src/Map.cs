@@ -56,16 +56,16 @@ public class Map
 		{
 			if (loadedChunks [i].markedUpdate == true)
 			{
-				Chunk item=loadedChunks [i];
-				item.markedUpdate=false;
+				Chunk chunk=loadedChunks [i];
+				chunk.markedUpdate=false;
 				// A chunk that is already queued is only meshed here again when the background
 				// thread is idle.
-				if (!item.needGenMesh || !world.IsBackgroundThreadWorking)
+				if (!chunk.needGenMesh || !world.IsBackgroundThreadWorking)
 				{
-					item.needGenMesh=true;
-					world.meshGenerator.GenMesh (item);
-					item.chunkGameObject.CreateFromChunk (item);
-					item.chunkGameObject.transform.position=item.chunkGameObject.newPos;
+					chunk.needGenMesh=true;
+					world.meshGenerator.GenMesh (chunk);
+					chunk.chunkGameObject.CreateFromChunk (chunk);
+					chunk.chunkGameObject.transform.position=chunk.chunkGameObject.newPos;
 				}
 			}
 		}
@@ -249,8 +249,7 @@ public class Map
 	{
 		// Turns a world chunk position into an array index relative to chunkRectMinX and
 		// chunkRectMinZ.
-		Chunk returnChunk=loadedChunks [(chunkX - chunkRectMinX) * chunkRectWidthZ + chunkZ - chunkRectMinZ];
-		return returnChunk;
+		return loadedChunks [(chunkX - chunkRectMinX) * chunkRectWidthZ + chunkZ - chunkRectMinZ];
 	}
 
 	public int GetChunkRectCenterX ()
@@ -311,9 +310,7 @@ public class Map
 
 	public Chunk GetRectLocalChunk (int localX, int localZ)
 	{
-		Chunk returnChunk=loadedChunks [localX * chunkRectWidthZ + localZ];
-
-		return returnChunk;
+		return loadedChunks [localX * chunkRectWidthZ + localZ];
 	}
 
 	public byte GetSkyLight (int x, int y, int z)
@@ -529,9 +526,9 @@ public class Map
 		loadedChunks [(chunk.chunkX - chunkRectMinX) * chunkRectWidthZ + chunk.chunkZ - chunkRectMinZ]=chunk;
 	}
 
-	public void SetRectLocalChunk (Chunk chunk, int loclaX, int localZ)
+	public void SetRectLocalChunk (Chunk chunk, int localX, int localZ)
 	{
-		loadedChunks [loclaX * chunkRectWidthZ + localZ]=chunk;
+		loadedChunks [localX * chunkRectWidthZ + localZ]=chunk;
 	}
 
 	public void SetSkyLight (int x, int y, int z, byte light)
