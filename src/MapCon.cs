@@ -74,24 +74,24 @@ public class MapCon : MonoBehaviour {
         dirX *= moveSpeed;
         dirZ *= moveSpeed;
 
-        Vector3 camForward1 = cameraTransform.right;
+        Vector3 camRight = cameraTransform.right;
         // Flattening before normalizing keeps a pitched camera from slowing or lifting the pan.
-        camForward1.y = 0;
-        camForward1.Normalize();
-        camForward1 = camForward1.normalized * dirX;
+        camRight.y = 0;
+        camRight.Normalize();
+        camRight = camRight.normalized * dirX;
         // Each axis is halved: moveSpeed 10 and dir (1,0,0) give 5 units along the camera's flat
         // right, which Update turns into 1 unit per second.
-        camForward1 = camForward1 * 0.5f;
+        camRight = camRight * 0.5f;
 
-        Vector3 camForward2 = cameraTransform.forward;
-        camForward2.y = 0;
-        camForward2.Normalize();
-        camForward2 = camForward2.normalized * dirZ;
-        camForward2 = camForward2 * 0.5f;
+        Vector3 camForward = cameraTransform.forward;
+        camForward.y = 0;
+        camForward.Normalize();
+        camForward = camForward.normalized * dirZ;
+        camForward = camForward * 0.5f;
 
-        camForward2 = camForward2 + camForward1;
+        camForward = camForward + camRight;
 
-        m_move = camForward2;
+        m_move = camForward;
     }
 
 
