@@ -16,10 +16,10 @@ public class BlockMaterialController: MonoInstance<BlockMaterialController>
 	/// Static and shared by every instance; each slot stays null until init sets a material for
 	/// that type.
 	/// </summary>
-	public static BlockMaterial[] blockMaterials = new BlockMaterial[256];
+	public static BlockMaterial[] blockMaterials = new BlockMaterial[Block.MAX_COUNT];
 
 	public BlockTexturePacker texturePacker;
-	private static System.Random rd;
+	private static System.Random random;
 	/// <summary>
 	/// Awake calls init, which reads the atlas list through the singleton instance, so atlasList
 	/// must be assigned before this runs.
@@ -40,7 +40,7 @@ public class BlockMaterialController: MonoInstance<BlockMaterialController>
 			// The flag is set before any SetBlock call, so an exception partway through leaves the
 			// remaining types unset and init never retries them.
 			hasInit = true;
-			rd = new System.Random();
+			random = new System.Random();
 			// Arguments are the atlas index followed by one uv index per face slot; GrassLand uses
 			// atlas 2 with slots 3, 4 and 11.
 			SetBlock(BlockType.GrassLand,2,3,4,11);
@@ -300,7 +300,7 @@ public class BlockMaterialController: MonoInstance<BlockMaterialController>
 		if(_type == BlockType.Leaves){//叶子的贴图有两张，随机显示其中一张
 			// Draws a new random number on every call, so one Leaves block can get different
 			// images each time its mesh is rebuilt.
-			int r = rd.Next();
+			int r = random.Next();
 			if(uvIdx == 1 && r%2==0){//除2的余数为0使用另一张贴图
 				uvIdx = 0;
 			}
@@ -308,8 +308,7 @@ public class BlockMaterialController: MonoInstance<BlockMaterialController>
 		var blockM = blockMaterials[(byte)_type];
 		
 		// For Leaves, slot 1 turns into slot 0 about half the time.
-		var uvRect = blockM.uvs[uvIdx];
-		return uvRect;
+		return blockM.uvs[uvIdx];
 	}
 
 	
