@@ -57,11 +57,11 @@ public class MeshCreator : MonoBehaviour
 		
 		// The second pair of triangles repeats the first with reversed winding, so the quad
 		// renders from both sides without a two-sided shader.
-		int[] dt = {	baseIndex + 0, baseIndex + 1, baseIndex + 2,
+		int[] quadTriangles = {	baseIndex + 0, baseIndex + 1, baseIndex + 2,
 						baseIndex + 1, baseIndex + 3, baseIndex + 2,
 						baseIndex + 0, baseIndex + 2, baseIndex + 1,
 						baseIndex + 1, baseIndex + 2, baseIndex + 3};
-		triangles.AddRange(dt);
+		triangles.AddRange(quadTriangles);
 	}
 	/// <summary>
 	/// 构造火光mesh
