@@ -167,12 +167,12 @@ public class Map
 	{
 		// The arithmetic shift rounds toward negative infinity, so x = -1 gives chunk -1 and
 		// in-chunk 15.
-		int chunkBlockX=x >> 4;
-		int chunkBlockZ=z >> 4;
+		int chunkX=x >> 4;
+		int chunkZ=z >> 4;
 		int inChunkX=x & 0x0F;
 		int inChunkZ=z & 0x0F;
 
-		return GetChunk (chunkBlockX, chunkBlockZ).GetBiomeAt (inChunkX, inChunkZ);
+		return GetChunk (chunkX, chunkZ).GetBiomeAt (inChunkX, inChunkZ);
 	}
 
 	public Block GetBlock (int x, int y, int z)
@@ -182,49 +182,49 @@ public class Map
 			return null;
 		}
 
-		int chunkBlockX=x >> 4;
-		int chunkBlockZ=z >> 4;
+		int chunkX=x >> 4;
+		int chunkZ=z >> 4;
 		int inChunkX=x & 0x0F;
 		int inChunkY=y;
 		int inChunkZ=z & 0x0F;
 
 		// Returns null for positions outside the grid or the height limit.
-		return GetChunk (chunkBlockX, chunkBlockZ).GetBlock (inChunkX, inChunkY, inChunkZ);
+		return GetChunk (chunkX, chunkZ).GetBlock (inChunkX, inChunkY, inChunkZ);
 	}
 
 	public byte GetBlockLight (int x, int y, int z)
 	{
 		// This and the other getters without a bounds check index the array directly, so the
 		// caller must pass a position inside the grid.
-		int chunkBlockX=x >> 4;
-		int chunkBlockZ=z >> 4;
+		int chunkX=x >> 4;
+		int chunkZ=z >> 4;
 		int inChunkX=x & 0x0F;
 		int inChunkY=y;
 		int inChunkZ=z & 0x0F;
 
-		return GetChunk (chunkBlockX, chunkBlockZ).GetBlockLight (inChunkX, inChunkY, inChunkZ);
+		return GetChunk (chunkX, chunkZ).GetBlockLight (inChunkX, inChunkY, inChunkZ);
 	}
 
 	public byte GetBlockLightValue (int x, int y, int z)
 	{
-		int chunkBlockX=x >> 4;
-		int chunkBlockZ=z >> 4;
+		int chunkX=x >> 4;
+		int chunkZ=z >> 4;
 		int inChunkX=x & 0x0F;
 		int inChunkY=y;
 		int inChunkZ=z & 0x0F;
 
-		return GetChunk (chunkBlockX, chunkBlockZ).GetLightValue (inChunkX, inChunkY, inChunkZ);
+		return GetChunk (chunkX, chunkZ).GetLightValue (inChunkX, inChunkY, inChunkZ);
 	}
 
 	public int GetBlockMetaData (int x, int y, int z)
 	{
-		int chunkBlockX=x >> 4;
-		int chunkBlockZ=z >> 4;
+		int chunkX=x >> 4;
+		int chunkZ=z >> 4;
 		int inChunkX=x & 0x0F;
 		int inChunkY=y;
 		int inChunkZ=z & 0x0F;
 
-		return GetChunk (chunkBlockX, chunkBlockZ).GetBlockMetaData (inChunkX, inChunkY, inChunkZ);
+		return GetChunk (chunkX, chunkZ).GetBlockMetaData (inChunkX, inChunkY, inChunkZ);
 	}
 
 	public BlockType GetBlockType (int x, int y, int z)
@@ -270,12 +270,12 @@ public class Map
 			return -1;
 		}
 	
-		int chunkBlockX=worldX >> 4;
-		int chunkBlockZ=worldZ >> 4;
+		int chunkX=worldX >> 4;
+		int chunkZ=worldZ >> 4;
 		int inChunkX=worldX & 0x0F;
 		int inChunkZ=worldZ & 0x0F;
 
-		return GetChunk (chunkBlockX, chunkBlockZ).GetHeight (inChunkX, inChunkZ);
+		return GetChunk (chunkX, chunkZ).GetHeight (inChunkX, inChunkZ);
 	}
 
 	public int GetPrecipitationHeight (int worldX, int worldZ)
@@ -285,12 +285,12 @@ public class Map
 			return -1;
 		}
 
-		int chunkBlockX=worldX >> 4;
-		int chunkBlockZ=worldZ >> 4;
+		int chunkX=worldX >> 4;
+		int chunkZ=worldZ >> 4;
 		int inChunkX=worldX & 0x0F;
 		int inChunkZ=worldZ & 0x0F;
 
-		return GetChunk (chunkBlockX, chunkBlockZ).GetPrecipitationHeight (inChunkX, inChunkZ);
+		return GetChunk (chunkX, chunkZ).GetPrecipitationHeight (inChunkX, inChunkZ);
 	}
 
 	public int GetPrecipitationHeightInBossStage (int worldX, int worldZ)
@@ -300,12 +300,12 @@ public class Map
 			return -1;
 		}
 
-		int chunkBlockX=worldX >> 4;
-		int chunkBlockZ=worldZ >> 4;
+		int chunkX=worldX >> 4;
+		int chunkZ=worldZ >> 4;
 		int inChunkX=worldX & 0x0F;
 		int inChunkZ=worldZ & 0x0F;
 
-		return GetChunk (chunkBlockX, chunkBlockZ).GetPrecipitationHeightInBossStage (inChunkX, inChunkZ);
+		return GetChunk (chunkX, chunkZ).GetPrecipitationHeightInBossStage (inChunkX, inChunkZ);
 	}
 
 	public Chunk GetRectLocalChunk (int localX, int localZ)
@@ -315,13 +315,13 @@ public class Map
 
 	public byte GetSkyLight (int x, int y, int z)
 	{
-		int chunkBlockX=x >> 4;
-		int chunkBlockZ=z >> 4;
+		int chunkX=x >> 4;
+		int chunkZ=z >> 4;
 		int inChunkX=x & 0x0F;
 		int inChunkY=y;
 		int inChunkZ=z & 0x0F;
 
-		return GetChunk (chunkBlockX, chunkBlockZ).GetSkyLight (inChunkX, inChunkY, inChunkZ);
+		return GetChunk (chunkX, chunkZ).GetSkyLight (inChunkX, inChunkY, inChunkZ);
 	}
 
 	public void InitializeGridChunks (int playerChunkX, int playerChunkZ)
