@@ -163,8 +163,8 @@ public class PortalController
                 portalInfo.isActive = false;
             }
 
-            Chunk c = map.GetChunk(pos.x >> 4, pos.z >> 4);
-            c.markedUpdate = true;
+            Chunk chunk = map.GetChunk(pos.x >> 4, pos.z >> 4);
+            chunk.markedUpdate = true;
         }
     }
 
