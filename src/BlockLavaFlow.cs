@@ -65,10 +65,9 @@ public class BlockLavaFlow : BlockLavaStill
                     case BlockType.LavaFlow:
                     case BlockType.LavaStill:
                         int neighborMetaData = map.GetBlockMetaData(offsetX, worldY, offsetZ);
-                        int delta = 0;
                         // Decay (strength) falls as lava goes far from its source,
                         // we need direction opposed to the decay increase
-                        delta = metaData - neighborMetaData;
+                        int delta = metaData - neighborMetaData;
                         flowDirection = flowDirection + new Vector3((offsetX - worldX) * delta, 0, (offsetZ - worldZ) * delta);
                         break;
                 }

@@ -62,9 +62,7 @@ public class BlockWaterFlow : BlockWaterStill
 				case BlockType.WaterFlow:
 				case BlockType.WaterStill:
 					int searchMetaData = map.GetBlockMetaData(blockSearchX, worldY, blockSearchZ);
-					int power = 0;
-
-					power = metaData - searchMetaData;
+					int power = metaData - searchMetaData;
 
 					// Example: west neighbour at metadata 5, this block at 3, power -2 gives (2,
 					// 0, 0) toward the east, away from the west.
